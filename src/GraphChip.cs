@@ -61,6 +61,7 @@ namespace EasyWriter_6
 
         private void GraphChip_Paint(object sender, PaintEventArgs e)
         {
+            DrawLine();
         }
 
         private void DrawLine()
@@ -71,9 +72,9 @@ namespace EasyWriter_6
             // entries as the start list.
             for(int i = 0;i < DrawPointStart.Count;i++)
             {
-                // Integer division sets the scale: height 200 over range 0..50 gives 4 pixels per
-                // unit, so 10 lands at y 40. Equal min and max throws DivideByZeroException.
-                g.DrawLine(DrawPens[i], new Point(0, (int)(ClientSize.Height / (Y_MAX[i] - Y_MIN[i]) * (Y_MIN[i] + DrawPointStart[i]))), new Point(ClientSize.Width, (int)(ClientSize.Height / (Y_MAX[i] - Y_MIN[i]) * (Y_MIN[i] + DrawPointEnd[i]))));
+                // Min is drawn at the bottom and max at the top: height 200 over range 0..50 puts
+                // 10 at y 160. Equal min and max throws DivideByZeroException.
+                g.DrawLine(DrawPens[i], new Point(0, ClientSize.Height - ClientSize.Height * (DrawPointStart[i] - Y_MIN[i]) / (Y_MAX[i] - Y_MIN[i])), new Point(ClientSize.Width, ClientSize.Height - ClientSize.Height * (DrawPointEnd[i] - Y_MIN[i]) / (Y_MAX[i] - Y_MIN[i])));
             }
         }
 
