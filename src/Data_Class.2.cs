@@ -176,6 +176,125 @@ namespace EasyWriter_6
                     }
                     return 0;
                 }
+                set
+                {
+                    // Mirror of get: the same offsets, high byte at the even offset of each word.
+                    if (52 <= index && index < 52 + 15)
+                    {
+                        map_index = (index - 52) / 5;
+                        tabel_index = index - 52 - 5 * map_index;
+                        map.tbl_rpm[map_index, tabel_index] = value;
+                        return;
+                    }
+                    else if (68 <= index && index < 68 + 15)
+                    {
+                        map_index = (index - 68) / 5;
+                        tabel_index = index - 68 - 5 * map_index;
+                        map.tbl_speed[map_index, tabel_index] = value;
+                        return;
+                    }
+                    else if (84 <= index && index < 84 + 15)
+                    {
+                        map_index = (index - 84) / 5;
+                        tabel_index = index - 84 - 5 * map_index;
+                        map.tbl_thr[map_index, tabel_index] = value;
+                        return;
+                    }
+                    else if (100 <= index && index < 100 + 75 * 2)
+                    {
+                        bool high = Convert.ToBoolean(index & 0x0001);
+                        index = (index - 100) / 2;
+                        map_kokoni = index / 25;
+                        map_index = (index / 5) - (5 * map_kokoni);
+                        tabel_index = (index - (25 * map_kokoni + 5 * map_index));
+                        Int16 cell = map.bst[map_kokoni, map_index, tabel_index];
+                        if (!high)
+                        {
+                            map.bst[map_kokoni, map_index, tabel_index] = (Int16)((cell & 0x00FF) | (value << 8));
+                        }
+                        else
+                        {
+                            map.bst[map_kokoni, map_index, tabel_index] = (Int16)((cell & 0xFF00) | value);
+                        }
+                        return;
+                    }
+                    else if (250 <= index && index < 250 + 75)
+                    {
+                        index = index - 250;
+                        map_kokoni = index / 25;
+                        map_index = (index / 5) - (5 * map_kokoni);
+                        tabel_index = (index - (25 * map_kokoni + 5 * map_index));
+                        map.offset[map_kokoni, map_index, tabel_index] = value;
+                        return;
+                    }
+                    switch (index)
+                    {
+                        case 0: BackColor = value; break;
+                        case 1: buzzer_off = value; break;
+                        case 2: f_lcd = value; break;
+                        case 3: pow_on = value; break;
+                        case 4: Languages = value; break;
+                        case 5: BackLight[0] = value; break;
+                        case 6: BackLight[1] = value; break;
+                        case 7: BackLightSel = value; break;
+                        case 8: syokisetend = value; break;
+                        case 9: sel_rev0_spd1 = value; break;
+                        case 10: comp_unit = value; break;
+                        case 11: bypassType = value; break;
+                        case 12: kitou_su = value; break;
+                        case 13: ix_spped = value; break;
+                        case 14: thr_para[0] = (UInt16)((thr_para[0] & 0x00FF) | (value << 8)); break;
+                        case 15: thr_para[0] = (UInt16)((thr_para[0] & 0xFF00) | value); break;
+                        case 16: thr_para[1] = (UInt16)((thr_para[1] & 0x00FF) | (value << 8)); break;
+                        case 17: thr_para[1] = (UInt16)((thr_para[1] & 0xFF00) | value); break;
+                        case 18: normal_bst_max = (UInt16)((normal_bst_max & 0x00FF) | (value << 8)); break;
+                        case 19: normal_bst_max = (UInt16)((normal_bst_max & 0xFF00) | value); break;
+                        case 20: syoki_bst = (UInt16)((syoki_bst & 0x00FF) | (value << 8)); break;
+                        case 21: syoki_bst = (UInt16)((syoki_bst & 0xFF00) | value); break;
+                        case 22: syoki_offset = value; break;
+                        case 23: dsp_timing = value; break;
+
+                        case 24: kihon_bst[0] = (Int16)((kihon_bst[0] & 0x00FF) | (value << 8)); break;
+                        case 25: kihon_bst[0] = (Int16)((kihon_bst[0] & 0xFF00) | value); break;
+                        case 26: kihon_bst[1] = (Int16)((kihon_bst[1] & 0x00FF) | (value << 8)); break;
+                        case 27: kihon_bst[1] = (Int16)((kihon_bst[1] & 0xFF00) | value); break;
+                        case 28: kihon_bst[2] = (Int16)((kihon_bst[2] & 0x00FF) | (value << 8)); break;
+                        case 29: kihon_bst[2] = (Int16)((kihon_bst[2] & 0xFF00) | value); break;
+                        case 30: kihon_offset[0] = value; break;
+                        case 31: kihon_offset[1] = value; break;
+                        case 32: kihon_offset[2] = value; break;
+
+                        case 34: peek_hold = (Int16)((peek_hold & 0x00FF) | (value << 8)); break;
+                        case 35: peek_hold = (Int16)((peek_hold & 0xFF00) | value); break;
+                        case 36: drop_bst = (UInt16)((drop_bst & 0x00FF) | (value << 8)); break;
+                        case 37: drop_bst = (UInt16)((drop_bst & 0xFF00) | value); break;
+                        case 38: warning_bst = (UInt16)((warning_bst & 0x00FF) | (value << 8)); break;
+                        case 39: warning_bst = (UInt16)((warning_bst & 0xFF00) | value); break;
+                        case 40: bar_max8[0] = value; break;
+                        case 41: bar_max8[1] = value; break;
+                        case 42: drop_bst_on = value; break;
+                        case 43: warning_bst_on = value; break;
+                        case 44: bar_grapha = value; break;
+                        case 45: bar_peek = value; break;
+                        case 46: map_kinou[0] = value; break;
+                        case 47: map_kinou[1] = value; break;
+                        case 48: map_kinou[2] = value; break;
+                        case 49: after_image = value; break;
+                        case 50: sampling_time = value; break;
+                        case 51: settei_AB = value; break;
+
+                        case 326: lock_data = (UInt16)((lock_data & 0x00FF) | (value << 8)); break;
+                        case 327: lock_data = (UInt16)((lock_data & 0xFF00) | value); break;
+                        case 328: scr_boost = value; break;
+                        case 329: scr_time = value; break;
+                        case 330: bar_max[0] = (UInt16)((bar_max[0] & 0x00FF) | (value << 8)); break;
+                        case 331: bar_max[0] = (UInt16)((bar_max[0] & 0xFF00) | value); break;
+                        case 332: bar_max[1] = (UInt16)((bar_max[1] & 0x00FF) | (value << 8)); break;
+                        case 333: bar_max[1] = (UInt16)((bar_max[1] & 0xFF00) | value); break;
+                        case 334: flash_wrcmd = (UInt16)((flash_wrcmd & 0x00FF) | (value << 8)); break;
+                        case 335: flash_wrcmd = (UInt16)((flash_wrcmd & 0xFF00) | value); break;
+                    }
+                }
             }
 
             /// <summary>
@@ -285,6 +404,11 @@ namespace EasyWriter_6
                 public byte[,,] offset;
 
                 private int _mode;
+
+                /// <summary>
+                /// Values of _mode: 0 the 5x5 map, 1 the 10x10 map.
+                /// </summary>
+                public enum eMode { MODE5x5 = 0, MODE10x10 = 1 }
 
                 /// <summary>
                 /// The inner array is chosen by _mode and must hold at least as many values as the

@@ -20,8 +20,7 @@ namespace EasyWriter_6
 
 		public Data_Class_2_4(Data_Class_2_4 data)
 		{
-			// ToByteArray is rebuilt on every pass of this loop, and setting has no setter for its
-			// indexer. So this copy relies on members that are not shown here.
+			// ToByteArray is rebuilt on every pass of this loop.
 			for (UInt32 i = 0; i < data.setting_data.ToByteArray().Length; i++)
 			{
 				this.setting_data[i] = data.setting_data[i];
@@ -1038,6 +1037,196 @@ namespace EasyWriter_6
 						case 1490: return reserve2[1];
 						case 1491: return reserve2[2];
 						default: return 0;
+					}
+				}
+				set
+				{
+					// getの逆: 同じアドレス、ワードは下位byteが偶数アドレス
+					if (index >= 64 && index < 94)
+					{
+						j = (index - 64) / 10;
+						i = index - 64 - 10 * j;
+						map2.tbl_rpm[j, i] = value;
+						return;
+					}
+					if (index >= 95 && index < 125)
+					{
+						j = (index - 95) / 10;
+						i = index - 95 - 10 * j;
+						map2.tbl_speed[j, i] = value;
+						return;
+					}
+					if (index >= 126 && index < 156)
+					{
+						j = (index - 126) / 10;
+						i = index - 126 - 10 * j;
+						map2.tbl_thr[j, i] = value;
+						return;
+					}
+					if (index >= 158 && index < 758)
+					{
+						bool upper = (index & 1) != 0;
+						index = (index - 158) / 2;
+						k = index / 100;
+						j = index / 10 - 10 * k;
+						i = index - (100 * k + 10 * j);
+						map2.bst[k, i, j] = upper ? (Int16)((map2.bst[k, i, j] & 0x00FF) | (value << 8)) : (Int16)((map2.bst[k, i, j] & 0xFF00) | value);
+						return;
+					}
+					if (index >= 758 && index < 1058)
+					{
+						index -= 758;
+						k = index / 100;
+						j = index / 10 - 10 * k;
+						i = index - (100 * k + 10 * j);
+						map2.offset[k, i, j] = value;
+						return;
+					}
+					if (index >= 1066 && index < 1096)
+					{
+						UInt32 row = (index - 1066) / 10;
+						UInt32 col = index - 1066 - 10 * row;
+						afr_map.tbl_rpm[row, col] = value;
+						return;
+					}
+					if (index >= 1097 && index < 1127)
+					{
+						UInt32 row = (index - 1097) / 10;
+						UInt32 col = index - 1097 - 10 * row;
+						afr_map.tbl_speed[row, col] = value;
+						return;
+					}
+					if (index >= 1128 && index < 1188)
+					{
+						bool upper = (index & 1) != 0;
+						index = (index - 1128) / 2;
+						j = index / 10;
+						i = index - 10 * j;
+						afr_map.tbl_airflow_in[j, i] = upper ? (UInt16)((afr_map.tbl_airflow_in[j, i] & 0x00FF) | (value << 8)) : (UInt16)((afr_map.tbl_airflow_in[j, i] & 0xFF00) | value);
+						return;
+					}
+					if (index >= 1189 && index < 1489)
+					{
+						index -= 1189;
+						k = index / 100;
+						j = index / 10 - 10 * k;
+						i = index - (100 * k + 10 * j);
+						afr_map.airflow_correct[k, j, i] = (SByte)value;
+						return;
+					}
+					if (index >= 1492 && index < 1552)
+					{
+						bool upper = (index & 1) != 0;
+						index = (index - 1492) / 2;
+						k = index / 10;
+						j = index - 10 * k;
+						bst_rpm_only[k, j] = upper ? (Int16)((bst_rpm_only[k, j] & 0x00FF) | (value << 8)) : (Int16)((bst_rpm_only[k, j] & 0xFF00) | value);
+						return;
+					}
+					if (index >= 1552 && index < 1582)
+					{
+						UInt32 row = (index - 1552) / 10;
+						UInt32 col = index - 1552 - 10 * row;
+						rpm_bst_only[row, col] = value;
+						return;
+					}
+					if (index >= 1582 && index < 1612)
+					{
+						UInt32 row = (index - 1582) / 10;
+						UInt32 col = index - 1582 - 10 * row;
+						afr_rpm_only[row, col] = (SByte)value;
+						return;
+					}
+					if (index >= 1612 && index < 1642)
+					{
+						UInt32 row = (index - 1612) / 10;
+						UInt32 col = index - 1612 - 10 * row;
+						rpm_afr_only[row, col] = value;
+						return;
+					}
+					if (index >= 1642 && index < 1652)
+					{
+						reserve3[index - 1642] = value;
+						return;
+					}
+
+					switch (index)
+					{
+						case 0: BackColor = value; break;
+						case 1: buzzer_off = value; break;
+						case 2: f_lcd = value; break;
+						case 3: pow_on = value; break;
+						case 4: Languages = value; break;
+						case 5: BackLight[0] = value; break;
+						case 6: BackLight[1] = value; break;
+						case 7: BackLightSel = value; break;
+						case 8: syokisetend = value; break;
+						case 9: sel_rev0_spd1 = value; break;
+						case 10: comp_unit = value; break;
+						case 11: bypassType = value; break;
+						case 12: kitou_su = value; break;
+						case 13: ix_spped = value; break;
+						case 14: thr_para[0] = (UInt16)((thr_para[0] & 0xFF00) | value); break;
+						case 15: thr_para[0] = (UInt16)((thr_para[0] & 0x00FF) | (value << 8)); break;
+						case 16: thr_para[1] = (UInt16)((thr_para[1] & 0xFF00) | value); break;
+						case 17: thr_para[1] = (UInt16)((thr_para[1] & 0x00FF) | (value << 8)); break;
+						case 18: normal_bst_max = (UInt16)((normal_bst_max & 0xFF00) | value); break;
+						case 19: normal_bst_max = (UInt16)((normal_bst_max & 0x00FF) | (value << 8)); break;
+						case 20: syoki_bst = (UInt16)((syoki_bst & 0xFF00) | value); break;
+						case 21: syoki_bst = (UInt16)((syoki_bst & 0x00FF) | (value << 8)); break;
+						case 22: syoki_offset = value; break;
+						case 23: dsp_timing = value; break;
+						case 24: kihon_bst[0] = (Int16)((kihon_bst[0] & 0xFF00) | value); break;
+						case 25: kihon_bst[0] = (Int16)((kihon_bst[0] & 0x00FF) | (value << 8)); break;
+						case 26: kihon_bst[1] = (Int16)((kihon_bst[1] & 0xFF00) | value); break;
+						case 27: kihon_bst[1] = (Int16)((kihon_bst[1] & 0x00FF) | (value << 8)); break;
+						case 28: kihon_bst[2] = (Int16)((kihon_bst[2] & 0xFF00) | value); break;
+						case 29: kihon_bst[2] = (Int16)((kihon_bst[2] & 0x00FF) | (value << 8)); break;
+						case 30: kihon_offset[0] = value; break;
+						case 31: kihon_offset[1] = value; break;
+						case 32: kihon_offset[2] = value; break;
+						case 33: reserve1 = value; break;
+						case 34: peek_hold = (Int16)((peek_hold & 0xFF00) | value); break;
+						case 35: peek_hold = (Int16)((peek_hold & 0x00FF) | (value << 8)); break;
+						case 36: drop_bst = (UInt16)((drop_bst & 0xFF00) | value); break;
+						case 37: drop_bst = (UInt16)((drop_bst & 0x00FF) | (value << 8)); break;
+						case 38: warning_bst = (UInt16)((warning_bst & 0xFF00) | value); break;
+						case 39: warning_bst = (UInt16)((warning_bst & 0x00FF) | (value << 8)); break;
+						case 40: bar_max8[0] = value; break;
+						case 41: bar_max8[1] = value; break;
+						case 42: drop_bst_on = value; break;
+						case 43: warning_bst_on = value; break;
+						case 44: bar_grapha = value; break;
+						case 45: bar_peek = value; break;
+						case 46: map_kinou[0] = value; break;
+						case 47: map_kinou[1] = value; break;
+						case 48: map_kinou[2] = value; break;
+						case 49: after_image = value; break;
+						case 50: sampling_time = value; break;
+						case 51: settei_AB = value; break;
+						case 52: lock_data = (UInt16)((lock_data & 0xFF00) | value); break;
+						case 53: lock_data = (UInt16)((lock_data & 0x00FF) | (value << 8)); break;
+						case 54: scr_boost = value; break;
+						case 55: scr_time = value; break;
+						case 56: bar_max[0] = (UInt16)((bar_max[0] & 0xFF00) | value); break;
+						case 57: bar_max[0] = (UInt16)((bar_max[0] & 0x00FF) | (value << 8)); break;
+						case 58: bar_max[1] = (UInt16)((bar_max[1] & 0xFF00) | value); break;
+						case 59: bar_max[1] = (UInt16)((bar_max[1] & 0x00FF) | (value << 8)); break;
+						case 60: flash_wrcmd = (UInt16)((flash_wrcmd & 0xFF00) | value); break;
+						case 61: flash_wrcmd = (UInt16)((flash_wrcmd & 0x00FF) | (value << 8)); break;
+						case 62: disp_ver = (UInt16)((disp_ver & 0xFF00) | value); break;
+						case 63: disp_ver = (UInt16)((disp_ver & 0x00FF) | (value << 8)); break;
+						case 1059: ButterflySig_FLG = value; break;
+						case 1060: ButterflySig = (Int16)((ButterflySig & 0xFF00) | value); break;
+						case 1061: ButterflySig = (Int16)((ButterflySig & 0x00FF) | (value << 8)); break;
+						case 1062: Throttle_FLG = value; break;
+						case 1063: MapFunction_AFR[0] = value; break;
+						case 1064: MapFunction_AFR[1] = value; break;
+						case 1065: MapFunction_AFR[2] = value; break;
+						case 1489: reserve2[0] = value; break;
+						case 1490: reserve2[1] = value; break;
+						case 1491: reserve2[2] = value; break;
+						default: break;
 					}
 				}
 			}

@@ -452,8 +452,8 @@ namespace EasyWriter_6
             Headder.Date.Month = (Int16)evc5.FileMonth;
             Headder.Date.Day = (Int16)evc5.FileDay;
             Headder.Time.Hour = (Int16)evc5.FileHour;
-            Headder.Time.Min = (Int16)evc5.FileHour;
-            Headder.Time.Sec = (Int16)evc5.FileDay;
+            Headder.Time.Min = (Int16)evc5.FileMin;
+            Headder.Time.Sec = (Int16)evc5.FileSec;
             return true;
         }
 

@@ -28,6 +28,9 @@ namespace EasyWriter_6
                 INIFile.Read(Directory.GetCurrentDirectory() + @"\EW_6.ini");
             }
 
+            // アドレステーブル(EW_6.adr)の読み込み。無ければ初期値で作成
+            new AddrFile();
+
             // 言語指定
             EVC6Language.SetCulture((INIFile.LNG_INDEX == 0) ? EVC6Language.JP : EVC6Language.EN);
 
