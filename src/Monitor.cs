@@ -86,8 +86,10 @@ namespace EasyWriter_6
                 setting_tab tab = s_tab;
                 if (tab != null && tab.Link.Enabled)
                 {
-                    COM.GetMonitor();
-                    if (run && COM.EVC6_Connecting)
+                    // スロットル電圧の学習が待っている時だけ電圧も読む
+                    if (tab.RequestThrottle_close || tab.RequestThrottle_open)
+                        COM.GetThrVolt = true;
+                    if (COM.GetMonitor() && run)
                     {
                         Set();
                         if (monitor_form != null)

@@ -337,7 +337,6 @@ namespace EasyWriter_6
             log = new LOG_data();
             if (monitor == null && s_tab != null)
                 s_tab.HikakuLog_Enable = false;
-            this.Owner = null;
         }
     }
 }

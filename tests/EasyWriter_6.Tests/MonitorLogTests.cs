@@ -63,9 +63,11 @@ namespace EasyWriter_6.Tests
         /// </summary>
         private string Record(Monitor monitor)
         {
+            Form owner = new Form();
+            owner.Show();
             log_form log = new log_form(COM, null);
             log.monitor = monitor;
-            log.Show();
+            log.Show(owner);
             log.button1.PerformClick();
             Pump(450);
             log.button1.PerformClick();
@@ -74,6 +76,7 @@ namespace EasyWriter_6.Tests
             Assert.True(log.LogSave("a.txt", true));
             log.Close();
             Assert.Null(log.Owner);
+            owner.Close();
             return "a.log";
         }
 
