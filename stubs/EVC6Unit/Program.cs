@@ -3,11 +3,11 @@
 //   MONO_IOMAP=all mono EVC6Unit.exe [COM3] [--5x5] [--abc-period SECONDS]
 //
 // Run in the folder the program runs in. It opens a pseudo-terminal, links it there as COM3 (or
-// the name given) and publishes "COM3.port" beside the link (the port name and the cable's serial,
-// read by the System.Management stand-in). It answers EVC6_COM's frames (header '6','R', 0x70
-// read / 0x7A write, length, 4-byte big-endian address, 16 data bytes, checksum) from its own
-// memory image, laid out at AddrFile's addresses (EW_6.adr of that folder, made with the defaults
-// when missing):
+// the name given) and publishes "COM3.port" beside the link (the port name, its own process id
+// and the cable's serial, read by the System.Management stand-in). It answers EVC6_COM's frames
+// (header '6','R', 0x70 read / 0x7A write, length, 4-byte big-endian address, 16 data bytes,
+// checksum) from its own memory image, laid out at AddrFile's addresses (EW_6.adr of that folder,
+// made with the defaults when missing):
 //  - the settings block (SETTING_TOP..SETTING_END): Data_Class's factory settings, with the
 //    unit's initial setup done (syokisetend 1);
 //  - the 10x10 map at Data_Class.setting.Map10x10Addr, Data_Class's factory map (10x10 unit only);
@@ -209,7 +209,8 @@ namespace EVC6Unit
             File.Delete(name);
             if (symlink(slave, name) != 0)
                 throw new IOException("cannot link " + name);
-            File.WriteAllText(name + ".port", "PortName=" + name + "\nSerial=EV" + (Process.GetCurrentProcess().Id & 0xFFFFFF).ToString("X6") + "\n");
+            int pid = Process.GetCurrentProcess().Id;
+            File.WriteAllText(name + ".port", "PortName=" + name + "\nPid=" + pid + "\nSerial=EV" + (pid & 0xFFFFFF).ToString("X6") + "\n");
             Console.CancelKeyPress += (s, e) => { File.Delete(name); File.Delete(name + ".port"); };
             Console.WriteLine(name + " -> " + slave + (pro ? " (10x10 unit)" : " (5x5 unit)"));
 

@@ -2,12 +2,13 @@
 // Used in place of the framework's assembly when the program is built off Windows. It answers
 // the two classes the program asks for from what stand-in devices publish in the working
 // directory (the folder where their port links are): each "<port>.port" file holds lines
-// "PortName=COM3" and either "Serial=<serial>" (an FT232R USB-serial cable, listed by
+// "PortName=COM3", "Pid=<the publishing process>" and either "Serial=<serial>" (an FT232R USB-serial cable, listed by
 // Win32_PnPEntity as Windows names it) or "Description=<text>" (a port listed by
-// Win32_SerialPort). A file whose port link no longer leads to a device is skipped, as Windows
-// drops an unplugged device.
+// Win32_SerialPort). A file whose process has ended is skipped, as Windows drops an unplugged
+// device.
 using System.Collections;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
 
 namespace System.Management
@@ -66,8 +67,8 @@ namespace System.Management
                     if (eq > 0)
                         published[line.Substring(0, eq)] = line.Substring(eq + 1);
                 }
-                string port;
-                if (!published.TryGetValue("PortName", out port) || !File.Exists(port))
+                string port, pid;
+                if (!published.TryGetValue("PortName", out port) || !published.TryGetValue("Pid", out pid) || !Running(pid))
                     continue;
 
                 Dictionary<string, object> properties = new Dictionary<string, object>();
@@ -89,6 +90,18 @@ namespace System.Management
                 list.Add(new ManagementObject(properties));
             }
             return new ManagementObjectCollection(list);
+        }
+
+        private static bool Running(string pid)
+        {
+            try
+            {
+                return !Process.GetProcessById(int.Parse(pid)).HasExited;
+            }
+            catch (ArgumentException)
+            {
+                return false;
+            }
         }
     }
 }
