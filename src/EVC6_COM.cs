@@ -176,8 +176,8 @@ namespace EasyWriter_6
 
         /// <summary>
         /// モニタ値の読み込み
-        /// Monitor block (versions included), corrected boost, speed (km/h), rpm, throttle (%),
-        /// selected map, and the throttle voltage (mV) when GetThrVolt asked for it.
+        /// Monitor block (versions included), compensated pressures, speed (km/h), rpm, throttle
+        /// (%), selected map, and the throttle voltage (mV) when GetThrVolt asked for it.
         /// </summary>
         public bool GetMonitor()
         {

@@ -11,13 +11,14 @@
 //  - the settings block (SETTING_TOP..SETTING_END): Data_Class's factory settings, with the
 //    unit's initial setup done (syokisetend 1);
 //  - the 10x10 map at Data_Class.setting.Map10x10Addr, Data_Class's factory map (10x10 unit only);
-//  - the monitor block (MONITOR_TOP..MONITOR_END): boost sensor, atmosphere, temperature, valve
-//    and display versions (10x10 unit 210/205; older 5x5 unit 120/110 with --5x5), the display
-//    version also at DISP_VER_ADDR;
-//  - live values that move with time: boost (kPa), corrected boost (COMP_ADDR), speed (km/h,
-//    SPD_ADDR), rpm (RPM_ADDR), throttle (% of the settings' closed..open voltages, THR_ADDR),
-//    throttle voltage (mV, THR_VOLTADDR), and the selected map (the settings byte at SelABC_ADDR)
-//    stepping A, B, C every --abc-period seconds (10 by default, 0 never);
+//  - the monitor block (MONITOR_TOP..MONITOR_END): boost sensor and atmosphere (kPa absolute),
+//    temperature, valve and display versions (10x10 unit 210/205; older 5x5 unit 120/110 with
+//    --5x5), the display version also at DISP_VER_ADDR;
+//  - live values that move with time: the two pressures (boost follows the throttle), also as
+//    compensated at COMP_ADDR (the same values here), speed (km/h, SPD_ADDR), rpm (RPM_ADDR),
+//    throttle (% of the settings' closed..open voltages, THR_ADDR), throttle voltage (mV,
+//    THR_VOLTADDR), and the selected map (the settings byte at SelABC_ADDR) stepping A, B, C
+//    every --abc-period seconds (10 by default, 0 never);
 //  - FLASH_CMD: the flash command; the word written there is kept as the write flag and read
 //    back from there;
 //  - RESET_ADDR: a word written there puts the settings, the map and the write flag back to
@@ -101,7 +102,7 @@ namespace EVC6Unit
             Put(mon + 0, atm + boost, 2);
             Put(mon + 2, atm, 2);
             Put(mon + 4, 25, 2);
-            Put(Addr(AddrFile.address.COMP_ADDR), boost, 2);
+            Put(Addr(AddrFile.address.COMP_ADDR), atm + boost, 2);
             Put(Addr(AddrFile.address.COMP_ADDR) + 2, atm, 2);
             Put(Addr(AddrFile.address.SPD_ADDR), rpm / 40, 2);
             Put(Addr(AddrFile.address.RPM_ADDR), rpm, 4);

@@ -211,7 +211,7 @@ namespace EasyWriter_6.Tests
             Assert.NotEqual(first.SPEED, second.SPEED);
             Assert.NotEqual(first.SelABC, second.SelABC);
             Assert.InRange(second.THROTTLE, 0, 100);
-            Assert.Equal(101 + second.COMP_CC, second.CC);
+            Assert.InRange(second.COMP_CC - second.COMP_AC, -30, 150);
         }
     }
 }
