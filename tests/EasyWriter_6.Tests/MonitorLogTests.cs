@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.IO;
 using System.Threading;
 using System.Windows.Forms;
@@ -49,6 +50,22 @@ namespace EasyWriter_6.Tests
             }
         }
 
+        /// <summary>
+        /// The stand-in unit on COM3 in the working directory (the cable's stand-in loaded:
+        /// LD_PRELOAD=stubs/bin/libserial_cable.so).
+        /// </summary>
+        private Process StartUnit()
+        {
+            string exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "EVC6Unit.exe");
+            ProcessStartInfo info = new ProcessStartInfo("mono", "\"" + exe + "\" COM3 --abc-period 0");
+            info.WorkingDirectory = dir;
+            info.UseShellExecute = false;
+            info.RedirectStandardOutput = true;
+            Process unit = Process.Start(info);
+            Assert.StartsWith("COM3 -> ", unit.StandardOutput.ReadLine());
+            return unit;
+        }
+
         private static setting_tab NewTab()
         {
             setting_tab tab = new setting_tab();
@@ -81,23 +98,39 @@ namespace EasyWriter_6.Tests
         }
 
         [Fact]
-        public void LiveLinkHandsTheMonitorValuesToTheTab()
+        public void LiveLinkMovesTheCursorWithTheUnit()
         {
-            setting_tab tab = NewTab();
-            Monitor monitor = new Monitor(COM, null);
-            monitor.StartMonitor();
-            monitor.s_tab = tab;
-            Assert.True(monitor.Logging);
+            Process unit = StartUnit();
+            try
+            {
+                Assert.True(COM.SerchEVC6(false));
+                Assert.True(COM.GetSettingData());
+                setting_tab tab = NewTab();
+                tab.data = COM.Data;
+                Monitor monitor = new Monitor(COM, null);
+                monitor.StartMonitor();
+                monitor.s_tab = tab;
+                tab.SetLinkStatus(true);
+                Assert.True(monitor.Logging);
 
-            monitor.Set();
-            Pump(100);
+                Pump(1000);
+                int rpm = tab.NumX;
+                Pump(1000);
+                monitor.Close(true);
+                monitor.Close(true);
+                Assert.False(monitor.Logging);
 
-            Assert.Equal(3000, (int)tab.NumX);
-            Assert.Equal(40, (int)tab.NumY);
-            Assert.Equal(1, (int)tab.EVC_SelABC);
-            monitor.Close(true);
-            monitor.Close(true);
-            Assert.False(monitor.Logging);
+                // The stand-in's rpm swings 1500..7000 and its throttle 0..100 %.
+                Assert.InRange(rpm, 1500, 7000);
+                Assert.NotEqual(rpm, tab.NumX);
+                Assert.InRange(tab.NumY, 0, 100);
+            }
+            finally
+            {
+                COM.CloseCOM();
+                unit.Kill();
+                unit.WaitForExit();
+            }
         }
 
         [Fact]
