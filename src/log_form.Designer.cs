@@ -39,7 +39,6 @@ namespace EasyWriter_6
             this.button1 = new System.Windows.Forms.Button();
             this.MarkButton = new System.Windows.Forms.Button();
             this.Save = new System.Windows.Forms.Button();
-            this.TextSave = new System.Windows.Forms.Button();
             this.timer1 = new System.Windows.Forms.Timer(this.components);
             this.saveFileDialog1 = new System.Windows.Forms.SaveFileDialog();
             this.openFileDialog1 = new System.Windows.Forms.OpenFileDialog();
@@ -118,6 +117,7 @@ namespace EasyWriter_6
             // 
             // MarkButton
             // 
+            this.MarkButton.Enabled = false;
             this.MarkButton.Location = new System.Drawing.Point(194, 392);
             this.MarkButton.Name = "MarkButton";
             this.MarkButton.Size = new System.Drawing.Size(75, 23);
@@ -136,19 +136,13 @@ namespace EasyWriter_6
             this.Save.UseVisualStyleBackColor = true;
             this.Save.Click += new System.EventHandler(this.Save_Click);
             // 
-            // TextSave
-            // 
-            this.TextSave.Location = new System.Drawing.Point(356, 392);
-            this.TextSave.Name = "TextSave";
-            this.TextSave.Size = new System.Drawing.Size(75, 23);
-            this.TextSave.TabIndex = 10;
-            this.TextSave.Text = "Save Text";
-            this.TextSave.UseVisualStyleBackColor = true;
-            this.TextSave.Click += new System.EventHandler(this.TextSave_Click);
-            // 
             // timer1
             // 
             this.timer1.Tick += new System.EventHandler(this.timer1_Tick);
+            // 
+            // saveFileDialog1
+            // 
+            this.saveFileDialog1.Filter = "Log File(*.log)|*.log|Text File(*.txt)|*.txt";
             // 
             // openFileDialog1
             // 
@@ -159,7 +153,6 @@ namespace EasyWriter_6
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.ClientSize = new System.Drawing.Size(624, 442);
-            this.Controls.Add(this.TextSave);
             this.Controls.Add(this.Save);
             this.Controls.Add(this.MarkButton);
             this.Controls.Add(this.button1);
@@ -190,7 +183,6 @@ namespace EasyWriter_6
         public System.Windows.Forms.Button button1;
         private System.Windows.Forms.Button MarkButton;
         public System.Windows.Forms.Button Save;
-        private System.Windows.Forms.Button TextSave;
         private System.Windows.Forms.Timer timer1;
         private System.Windows.Forms.SaveFileDialog saveFileDialog1;
         private System.Windows.Forms.OpenFileDialog openFileDialog1;

@@ -101,6 +101,7 @@ namespace EasyWriter_6
                 log.LogList.Add(new List<short>());
             recording = true;
             button1.Text = "Stop";
+            MarkButton.Enabled = true;
             timer1.Start();
         }
 
@@ -108,6 +109,7 @@ namespace EasyWriter_6
         {
             recording = false;
             button1.Text = "Record";
+            MarkButton.Enabled = false;
             timer1.Stop();
             ShowPosition();
         }
@@ -284,22 +286,15 @@ namespace EasyWriter_6
             return true;
         }
 
+        /// <summary>
+        /// ログファイルかテキスト(2番目の種類)で保存
+        /// </summary>
         private void Save_Click(object sender, EventArgs e)
         {
             if (!LogEnd())
                 return;
-            saveFileDialog1.Filter = "Log File(*.log)|*.log";
             if (saveFileDialog1.ShowDialog(this) == DialogResult.OK)
-                LogSave(saveFileDialog1.FileName, false);
-        }
-
-        private void TextSave_Click(object sender, EventArgs e)
-        {
-            if (!LogEnd())
-                return;
-            saveFileDialog1.Filter = "Text File(*.txt)|*.txt";
-            if (saveFileDialog1.ShowDialog(this) == DialogResult.OK)
-                LogSave(saveFileDialog1.FileName, true);
+                LogSave(saveFileDialog1.FileName, saveFileDialog1.FilterIndex == 2);
         }
 
         private void OpenButton_Click(object sender, EventArgs e)
