@@ -15,7 +15,6 @@ namespace EasyWriter_6
         public EVC6_COM COM_P;
         public Monitor monitor;
         public setting_tab s_tab;
-        private COM_PORT_USB com_port_usb;
 
         private LOG_data log = new LOG_data();
         private bool recording = false;
@@ -40,7 +39,6 @@ namespace EasyWriter_6
             : this()
         {
             COM_P = com;
-            com_port_usb = usb;
         }
 
         /// <summary>
