@@ -163,8 +163,6 @@ namespace EasyWriter_6
             ErrorReceived+=new SerialErrorReceivedEventHandler(Event_ErrorReceived);
             WriteTimeout = 2000;
             ReadTimeout = 2000;
-            // The handler runs for every byte that arrives, so received() may see partial packets.
-            ReceivedBytesThreshold = 1;
             SetBaudLate(128000);
             ReadBufferSize = 1024;
             WriteBufferSize = 1024;
@@ -172,7 +170,6 @@ namespace EasyWriter_6
             StopBits = StopBits.One;
             Parity = Parity.None;
             DtrEnable = false;
-            DiscardNull = false;
             // One-shot timer: it is restarted per write and stopped on each received packet.
             IntervalTimer.AutoReset = false;
             IntervalTimer.Elapsed += Interval_Elapsed;
