@@ -29,7 +29,7 @@ namespace EasyWriter_6
 
         private void button1_Click(object sender, EventArgs e)
         {
-            this.Dispose();
+            this.Close();
         }
     }
 }
