@@ -708,6 +708,8 @@ namespace EasyWriter_6
             this.終了ToolStripMenuItem.Name = "終了ToolStripMenuItem";
             resources.ApplyResources(this.終了ToolStripMenuItem, "終了ToolStripMenuItem");
             this.終了ToolStripMenuItem.Click += new System.EventHandler(this.終了ToolStripMenuItem_Click);
+            //! メニューバーのバックグラウンドを透明に
+            this.menuStrip1.BackColor = System.Drawing.Color.Transparent;
             //! メニューバーに[ファイル][オプション][通信][設定][ヘルプ]Inline項目を追加する
             this.menuStrip1.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.ファイルToolStripMenuItem,
