@@ -723,8 +723,6 @@ namespace EasyWriter_6
             resources.ApplyResources(this.menuStrip1, "menuStrip1");
             //! メニューバーの名称
             this.menuStrip1.Name = "menuStrip1";
-            //! メニューバーの描写スタイル
-            this.menuStrip1.RenderMode = System.Windows.Forms.ToolStripRenderMode.System;
             //! [オプション]にInline項目を追加する
             this.オプションToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.比較ファイル表示ToolStripMenuItem,
