@@ -56,6 +56,8 @@ namespace EasyWriter_6.Tests
         /// </summary>
         private Process StartUnit()
         {
+            // Without the cable's stand-in the port does not open and OpenCOM shows a message box.
+            Assert.Contains("libserial_cable.so", Environment.GetEnvironmentVariable("LD_PRELOAD") ?? "");
             string exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "EVC6Unit.exe");
             ProcessStartInfo info = new ProcessStartInfo("mono", "\"" + exe + "\" COM3 --abc-period 0");
             info.WorkingDirectory = dir;
