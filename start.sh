@@ -1,0 +1,19 @@
+#!/usr/bin/env bash
+# Starts the program on Linux: builds it if needed, starts the stand-in unit (stubs/EVC6Unit) on COM3
+# in the folder run/ (where EW_6.ini and EW_6.adr are kept), then the program under Mono with the
+# cable's stand-in, under Xvfb when there is no display. Arguments go to the stand-in unit (--5x5).
+set -euo pipefail
+cd "$(dirname "$0")"
+mkdir -p stubs/bin run
+[ -f stubs/bin/libserial_cable.so ] || gcc -shared -fPIC -O2 -o stubs/bin/libserial_cable.so stubs/serial_cable.c -ldl
+dotnet build src -nologo -v q >/dev/null
+dotnet build stubs/EVC6Unit -nologo -v q >/dev/null
+export MONO_IOMAP=all
+cd run
+mono ../stubs/EVC6Unit/bin/Debug/net48/EVC6Unit.exe COM3 "$@" &
+unit=$!
+trap 'kill $unit' EXIT
+sleep 1
+display=()
+[ -n "${DISPLAY:-}" ] || display=(xvfb-run -a -s "-screen 0 1280x1024x24")
+LD_PRELOAD="$PWD/../stubs/bin/libserial_cable.so" "${display[@]}" mono ../src/bin/Debug/net48/EasyWriter_6.exe
