@@ -754,7 +754,7 @@ namespace EasyWriter_6
             if (e.Button == System.Windows.Forms.MouseButtons.Right)
             {
                 mg = (MapGraph)FindForm();
-                if (mg.MapFunction == Chart_bar_MapControl.MapType.EMAP.Percent)
+                if (mg.MapFunction == 3)
                 {
                     // In Percent maps a right click cycles through 0, 1, 2 and back to 0.
                     if ((ViewMode = (ViewMode + 1)) > 2)
@@ -762,7 +762,7 @@ namespace EasyWriter_6
 
                     mg.ChangeHeadder_3D();
                 }
-                else if (mg.MapFunction == Chart_bar_MapControl.MapType.EMAP.IGN)
+                else if (mg.MapFunction == 0)
                 {
                     ViewMode = 0;
                 }

@@ -193,7 +193,7 @@ namespace EasyWriter_6
                 if (chart_bar.ViewMode == 0)
                     chart_bar.SetGraphType(Chart_bar.GraphTypes._3D_RC);
                 else
-                    chart_bar.SetGraphType((listBox1.SelectedIndex == 1) ? Chart_bar.GraphTypes._3D_C : Chart_bar.GraphTypes._3D_R);
+                    chart_bar.SetGraphType((listBox1.SelectedIndex == 1) ? Chart_bar.GraphTypes._2D_C : Chart_bar.GraphTypes._2D_R);
             }
         }
 

@@ -114,7 +114,7 @@ namespace EasyWriter_6
                     return;
 
                 case 2:
-                    this.BarUnit.SelectUnit((this.InputSignal.SelectedIndex == 0) ? unit_label.sel_unit.rpm : unit_label.sel_unit.km_h);
+                    this.BarUnit.SelectUnit((this.InputSignal.SelectedIndex == 0) ? unit_label.sel_unit.rpm : unit_label.sel_unit.km);
                     return;
 
                 case 3:
@@ -455,15 +455,15 @@ namespace EasyWriter_6
             // comparison log. Otherwise the live cursor is coloured by the A/B/C selection.
             if (this.LogLink_Enable)
             {
-                this.cursortrace.DrawCursor(gp, Convert.ToDecimal(this.NumX_LogLink), this.NumY_LogLink, 0, (int) num, Color.Green, width, height);
+                this.cursortrace.DrawCursor(gp, Convert.ToDecimal(this.NumX_LogLink), this.NumY_LogLink, 0, this.dataGridView1[1, 1].Size, Color.Green, width, height);
                 if (this.HikakuLog_Enable)
                 {
-                    this.cursortrace.DrawCursor(gp, (decimal) this.NumX_hikaku, this.NumY_hikaku, 0, (int) num, Color.Purple, width, height);
+                    this.cursortrace.DrawCursor(gp, (decimal) this.NumX_hikaku, this.NumY_hikaku, 0, this.dataGridView1[1, 1].Size, Color.Purple, width, height);
                 }
             }
             else
             {
-                this.cursortrace.DrawCursor(gp, (decimal) this.NumX, this.NumY, 0, (int) num, colors[3 & this.EVC_SelABC], width, height);
+                this.cursortrace.DrawCursor(gp, (decimal) this.NumX, this.NumY, 0, this.dataGridView1[1, 1].Size, colors[3 & this.EVC_SelABC], width, height);
             }
             colors.Initialize();
         }
@@ -528,7 +528,7 @@ namespace EasyWriter_6
             // GetSettingSize bytes are equal.
             for (uint i = 0; i < Data_Class.GetSettingSize(); i++)
             {
-                if (work.setting_data[(int) i] != this.data.setting_data[(int) i])
+                if (work.setting_data[i] != this.data.setting_data[i])
                 {
                     return false;
                 }

@@ -2,12 +2,126 @@ using System;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
-using EasyWriter_6.data;
+using System.Collections.Generic;
+using System.Threading;
 
 namespace EasyWriter_6
 {
     public partial class setting_tab : UserControl
     {
+        // 圧力の上限・下限（kPa と PSI は 6.9 倍で対応）
+        private const int MAX_KPA1 = 300;           // ブースト・ノーマル最大・初期設定・ワーニング
+        private const int MAX_PSI1 = 43;
+        private const int MAX_KPA2 = 100;           // ドロップ・スクランブル・5x5 マップ
+        private const int MAX_PSI2 = 14;
+        private const int MAX_KPA3 = 200;           // 10x10 マップ
+        private const int MAX_PSI3 = 29;
+        private const int MIN_KPA = -50;            // 5x5 マップ
+        private const int MIN_PSI = -7;
+        private const int MIN_KPA2 = -100;          // 10x10 マップ
+        private const int MIN_PSI2 = -14;
+        private const int MIN_KPA_VACUUM = -100;    // バキューム（Pro, バイパスタイプ 2）
+        private const decimal MIN_PSI_VACUUM = -14.5M;
+        private const int MAX_KPA2_VACUUM = 0;
+        private const int MAX_PSI2_VACUUM = 0;
+        private const int MAX_RPM = 12000;          // 回転数軸・バーグラフ
+        private const int MAX_SPD = 300;            // 車速軸・バーグラフ
+
+        /// <summary>
+        /// The settings shown on the tab. Set_Tab fills the pages from it and Set_Setting_Data
+        /// writes them back into it.
+        /// </summary>
+        public Data_Class data = new Data_Class();
+        /// <summary>
+        /// true: the 10x10 map (map2) is edited, false: the 5x5 map (map).
+        /// </summary>
+        public bool EVC6_Pro_Set = false;
+        public CursorTrace cursortrace = new CursorTrace(new Hokan(false));
+        public bool CursorTraceEnable = false;
+        public bool LogLink_Enable = false;
+        public bool HikakuLog_Enable = false;
+
+        // 通信リンク・ログから渡される現在値（回転数または車速、スロットル[%]、マップ A/B/C）
+        public int NumX;
+        public int NumY;
+        public int EVC_SelABC;
+        public int NumX_LogLink;
+        public int NumY_LogLink;
+        public int NumX_hikaku;
+        public int NumY_hikaku;
+        // スロットル電圧の学習（SetThrVolt）
+        public int Throttle;
+        public bool RequestThrottle_close = false;
+        public bool RequestThrottle_open = false;
+
+        private int LanguageIndex { get { return EVC6Language.Language; } }
+
+        /// <summary>
+        /// [0] minimum and [1] maximum of each grid cell, indexed [row, column] like the grid.
+        /// </summary>
+        private int[][,] MapMinMax = new int[][,] { new int[11, 11], new int[11, 11] };
+        // 編集中のマップ（マップ A/B/C、行、列）と軸。元に戻すの基準にもなる
+        private object[,,] BufMapData = new object[3, 10, 10];
+        private byte[,,] BufMapOffset = new byte[3, 10, 10];
+        private byte[,] BufMapCol = new byte[2, 10];
+        private byte[] BufMapRow = new byte[10];
+        // 比較ファイルのマップ
+        private byte[,] Hikaku_RPM = new byte[3, 5];
+        private byte[,] Hikaku_SPEED = new byte[3, 5];
+        private byte[,] Hikaku_THR = new byte[3, 5];
+        private short[,,] HikakuBst = new short[3, 5, 5];
+        private byte[,,] HikakuOffset = new byte[3, 5, 5];
+        private bool HikakuEnable = false;
+        private _tag_barmax[] BarMaxStruct = new _tag_barmax[4];
+        private int OldUnit = 0;
+        private int old_sel_ABC = 0;
+        private MapGraph graph = new MapGraph(false);
+        private Bitmap ofscr_datagridview1 = new Bitmap(1, 1);
+        private Bitmap ofscr_hikaku = new Bitmap(1, 1);
+        private bool use_ofscr_hikaku = false;
+        private bool Drawdatagrid_now = false;
+        private bool DrawSurface_now = false;
+        private bool sizechange = false;
+        private bool EditNow = false;
+        private bool click = false;
+        private bool KisekiEnable = false;
+        private WaitCallback waitCallback_surface;
+        /// <summary>
+        /// Visible rows (0-10) and columns (11-21) of the grid for each map function: 0 the
+        /// single cell, 1 throttle rows, 2 rpm/speed columns, 3 both axes.
+        /// </summary>
+        private bool[,] SetTable = new bool[4, 22]
+        {
+            { false, true, false, false, false, false, false, false, false, false, false,  false, true, false, false, false, false, false, false, false, false, false },
+            { false, true, true, true, true, true, true, true, true, true, true,  true, true, false, false, false, false, false, false, false, false, false },
+            { true, true, false, false, false, false, false, false, false, false, false,  false, true, true, true, true, true, true, true, true, true, true },
+            { true, true, true, true, true, true, true, true, true, true, true,  true, true, true, true, true, true, true, true, true, true, true }
+        };
+        /// <summary>
+        /// Grid cells (column, row) the cursor has passed through, oldest first: the trace
+        /// (Kiseki).
+        /// </summary>
+        private List<Point> LogPoint = new List<Point>();
+
+        public setting_tab()
+        {
+            InitializeComponent();
+
+            // 行 0・列 0 が軸の 11x11 のグリッド
+            this.dataGridView1.Rows.Add(11);
+
+            // The A/B/C and input-signal handlers each read the other's selection, so the first
+            // selection is made with both detached.
+            this.SelABC.SelectedIndexChanged -= new EventHandler(this.SelABC_SelectedIndexChanged);
+            this.InputSignal.SelectedIndexChanged -= new EventHandler(this.InputSignal_SelectedIndexChanged);
+            this.SelABC.SelectedIndex = 0;
+            this.InputSignal.SelectedIndex = 0;
+            this.SelABC.SelectedIndexChanged += new EventHandler(this.SelABC_SelectedIndexChanged);
+            this.InputSignal.SelectedIndexChanged += new EventHandler(this.InputSignal_SelectedIndexChanged);
+            this.MapEditModeSelect.SelectedIndex = 0;
+            this.BarSel.SelectedIndex = 0;
+        }
+
         /// <summary>
         /// Expands each of the three 5x5 control maps in map into a 10x10 map in map2, and the
         /// 5-entry axis tables into 10 entries. When EnableConvert is true, source cells land on
@@ -556,6 +670,335 @@ namespace EasyWriter_6
             // scr_boost is a byte, so in psi it is stored as tenths and divided by 10 for display.
             SCR_bst.Value = data.setting_data.comp_unit == 0 ? data.setting_data.scr_boost : (decimal)data.setting_data.scr_boost / 10;
             SCR_Time.Value = data.setting_data.scr_time;
+        }
+
+        /// <summary>
+        /// タブの表示
+        /// Shows data on tab page page (0-7, page 7 takes comment); any other page number shows
+        /// every page, with comment on the comment page.
+        /// </summary>
+        public void Set_Tab(int page, string comment)
+        {
+            switch (page)
+            {
+                case 0: Set_Tab_P1(); break;
+                case 1: ChangeMapMinMaxAll(); Set_Tab_P2(); break;
+                case 2: Set_Tab_P3(); break;
+                case 3: Set_Tab_P4(); break;
+                case 4: Set_Tab_P5(); break;
+                case 5: Set_Tab_P6(); break;
+                case 6: Set_Tab_P7(); break;
+                case 7: Set_Tab_P8(comment); break;
+                default:
+                    // The unit, bypass type and input signal come first: the other pages take
+                    // their limits from them. The map limits are needed before the map is loaded.
+                    Set_Tab_P3();
+                    Set_Tab_P4();
+                    Set_Tab_P1();
+                    Set_Tab_P5();
+                    Set_Tab_P6();
+                    Set_Tab_P7();
+                    ChangeMapMinMaxAll();
+                    Set_Tab_P2();
+                    Set_Tab_P8(comment);
+                    InvertkPa_PSI();
+                    break;
+            }
+        }
+
+        /// <summary>
+        /// 表示中のページを data から表示し直す
+        /// </summary>
+        public void ResetTabPage(int page)
+        {
+            Set_Tab(page, GetComment());
+        }
+
+        public int GetTabPageNum()
+        {
+            return tabControl1.SelectedIndex;
+        }
+
+        /// <summary>
+        /// Top right corner of the tab control, in the coordinates of the tab's parent.
+        /// </summary>
+        public Point TabPoint_TopRight()
+        {
+            return new Point(this.Left + tabControl1.Right, this.Top + tabControl1.Top);
+        }
+
+        /// <summary>
+        /// Upper bound only; the lower bound is 0.
+        /// </summary>
+        public decimal MinMaxOK(object Data, int Max)
+        {
+            return MinMaxOK(Data, Max, 0);
+        }
+
+        /// <summary>
+        /// 制御マップテーブル: writes the edited maps A/B/C, their axes and the map function into
+        /// data (map2 with EVC6_Pro_Set, otherwise map). Boost in PSI is stored in tenths.
+        /// </summary>
+        private void SetMapTable()
+        {
+            // The grid holds the latest edits of the shown map; they go into the buffers first.
+            Buf_reflesh();
+            data.setting_data.map_kinou[0] = Convert.ToByte(MapKinouSel.SelectedIndex);
+            Data_Class.setting.map_data map = EVC6_Pro_Set ? data.setting_data.map2 : data.setting_data.map;
+            for (int sel = 0; sel <= 2; sel++)
+            {
+                for (int j = 0; j <= (EVC6_Pro_Set ? 9 : 4); j++)
+                {
+                    map.tbl_rpm[sel, j] = BufMapCol[0, j];
+                    map.tbl_speed[sel, j] = BufMapCol[1, j];
+                    // Non-Pro maps use throttle row 0 for all three sets (see ResetBufMap).
+                    if (EVC6_Pro_Set || sel == 0)
+                    {
+                        map.tbl_thr[sel, j] = BufMapRow[j];
+                    }
+                    for (int i = 0; i <= (EVC6_Pro_Set ? 9 : 4); i++)
+                    {
+                        decimal bst = Convert.ToDecimal(BufMapData[sel, j, i]);
+                        map.bst[sel, j, i] = (short)Math.Round(Bst_unit.SelectedIndex == 0 ? bst : bst * 10, MidpointRounding.AwayFromZero);
+                        map.offset[sel, j, i] = BufMapOffset[sel, j, i];
+                    }
+                }
+            }
+        }
+
+        /// <summary>
+        /// Draws the map normally: no trace colours left in the cells.
+        /// </summary>
+        private void CellColor_return()
+        {
+            for (int row = 0; row < dataGridView1.RowCount; row++)
+            {
+                for (int col = 0; col < dataGridView1.ColumnCount; col++)
+                {
+                    dataGridView1[col, row].Style.BackColor = Color.Empty;
+                }
+            }
+        }
+
+        /// <summary>
+        /// Top left corner of the map table inside the Map panel (the arrows are drawn from it).
+        /// </summary>
+        private Point GetMapTableLocation()
+        {
+            return dataGridView1.Location;
+        }
+
+        /// <summary>
+        /// Size of the visible rows and columns of the map table.
+        /// </summary>
+        private Size GetMapTableSize()
+        {
+            return new Size(dataGridView1.Columns.GetColumnsWidth(DataGridViewElementStates.Visible),
+                dataGridView1.Rows.GetRowsHeight(DataGridViewElementStates.Visible));
+        }
+
+        /// <summary>
+        /// Fills all four bar graph slots from data: 0 and 1 boost, 2 rpm or speed, 3 percent.
+        /// </summary>
+        private void InitiaBarMax()
+        {
+            for (int i = 0; i < BarMaxStruct.Length; i++)
+            {
+                InitiaBarMax(i);
+            }
+        }
+
+        /// <summary>
+        /// Sets the limits of bar graph slot index for the shown unit and input signal and its
+        /// value from data, and gives the limits to BarMax when index is the selected slot.
+        /// </summary>
+        private void InitiaBarMax(int index)
+        {
+            if (index < 0 || index >= BarMaxStruct.Length) return;
+            bool kpa = Bst_unit.SelectedIndex != 1;
+            bool rpm = InputSignal.SelectedIndex != 1;
+            decimal value;
+            switch (index)
+            {
+                case 0:
+                case 1:
+                    BarMaxStruct[index].Max = kpa ? MAX_KPA1 : MAX_PSI1;
+                    BarMaxStruct[index].Min = 0;
+                    BarMaxStruct[index].DecimalPlaces = kpa ? 0 : 1;
+                    BarMaxStruct[index].Increment = kpa ? 1M : 0.1M;
+                    // Stored like the boost values: kPa, or PSI in tenths.
+                    value = data.setting_data.comp_unit == 0 ? data.setting_data.bar_max[index] : data.setting_data.bar_max[index] / 10M;
+                    break;
+                case 2:
+                    BarMaxStruct[index].Max = rpm ? MAX_RPM : MAX_SPD;
+                    BarMaxStruct[index].Min = 0;
+                    BarMaxStruct[index].DecimalPlaces = 0;
+                    BarMaxStruct[index].Increment = rpm ? 100M : 10M;
+                    value = data.setting_data.bar_max8[0] * (rpm ? 100 : 10);
+                    break;
+                default:
+                    BarMaxStruct[index].Max = 100;
+                    BarMaxStruct[index].Min = 0;
+                    BarMaxStruct[index].DecimalPlaces = 0;
+                    BarMaxStruct[index].Increment = 1M;
+                    value = data.setting_data.bar_max8[1];
+                    break;
+            }
+            if (index == BarSel.SelectedIndex)
+            {
+                BarMax.Maximum = BarMaxStruct[index].Max;
+                BarMax.Minimum = BarMaxStruct[index].Min;
+                BarMax.DecimalPlaces = BarMaxStruct[index].DecimalPlaces;
+                BarMax.Increment = BarMaxStruct[index].Increment;
+            }
+            // Set last: changing the limits above can move BarMax and with it this slot's value.
+            BarMaxStruct[index].Value = Math.Min(Math.Max(value, BarMaxStruct[index].Min), BarMaxStruct[index].Max);
+        }
+
+        /// <summary>
+        /// 比較ファイルのセット: the maps of ewf are shown beside the edited ones.
+        /// </summary>
+        public void HikakuDataSet(EVC_data ewf)
+        {
+            Data_Class.setting.map_data map = EVC6_Pro_Set ? ewf.SetData.setting_data.map2 : ewf.SetData.setting_data.map;
+            Hikaku_RPM = (byte[,])map.tbl_rpm.Clone();
+            Hikaku_SPEED = (byte[,])map.tbl_speed.Clone();
+            Hikaku_THR = (byte[,])map.tbl_thr.Clone();
+            HikakuBst = (short[,,])map.bst.Clone();
+            HikakuOffset = (byte[,,])map.offset.Clone();
+            HikakuEnable = true;
+            DrawHikaku(false, null);
+        }
+
+        public void HikakuDataClose()
+        {
+            HikakuEnable = false;
+            DrawHikaku(false, null);
+        }
+
+        /// <summary>
+        /// 比較データを貼り付ける: the shown map (or its axes in axis mode) takes the compare
+        /// file's values, in red; 元に戻す brings the previous values back.
+        /// </summary>
+        public void DataSetFromHikaku()
+        {
+            if (!HikakuEnable) return;
+            Buf_reflesh();
+            ResetMapTable_HikakuSet();
+            元に戻すToolStripMenuItem.Enabled = true;
+        }
+
+        /// <summary>
+        /// マップの文字サイズ (8-12)
+        /// </summary>
+        public void SetDataGridViewFontsize(int size)
+        {
+            dataGridView1.DefaultCellStyle.Font = new Font(dataGridView1.Font.FontFamily, size);
+            IntPtr result = Handle;
+            ofscr_datagridview1.Dispose();
+            ofscr_datagridview1 = new Bitmap(dataGridView1.Width, dataGridView1.Height);
+            dataGridView1.DrawToBitmap(ofscr_datagridview1, dataGridView1.ClientRectangle);
+            dataGridView1_Refresh();
+        }
+
+        /// <summary>
+        /// カーソルの作成: the cursor follows the axes of data's maps A/B/C (rpm or speed across,
+        /// throttle down). The trace options of the previous cursor are kept.
+        /// </summary>
+        public void CreateCursor()
+        {
+            Hokan hokan = new Hokan(EVC6_Pro_Set);
+            Data_Class.setting.map_data map = EVC6_Pro_Set ? data.setting_data.map2 : data.setting_data.map;
+            for (int sel = 0; sel < 3; sel++)
+            {
+                for (int i = 0; i <= (EVC6_Pro_Set ? 9 : 4); i++)
+                {
+                    hokan.LabelX[sel, i] = data.setting_data.sel_rev0_spd1 == 0 ? map.tbl_rpm[sel, i] * 100 : map.tbl_speed[sel, i] * 10;
+                    hokan.LabelY[sel, i] = map.tbl_thr[EVC6_Pro_Set ? sel : 0, i];
+                }
+            }
+            CursorTrace old = cursortrace;
+            cursortrace = new CursorTrace(hokan);
+            cursortrace.mode_kiseki = old.mode_kiseki;
+            cursortrace.trace_2x2 = old.trace_2x2;
+        }
+
+        /// <summary>
+        /// マップの再描画: the grid with the compare overlay and, while linked to the unit or to a
+        /// log, the cursor. The cell under the cursor joins the trace (Kiseki), and with the
+        /// cursor trace on the cells under the cursor (1 or 2x2) are selected.
+        /// </summary>
+        public void dataGridView1_Refresh()
+        {
+            // The cursor works on the axes the map function uses: offsetX for the throttle rows,
+            // offsetY for the rpm/speed columns.
+            cursortrace.offsetX = MapKinouSel.SelectedIndex & 1;
+            cursortrace.offsetY = (MapKinouSel.SelectedIndex & 2) >> 1;
+            if (Link.Enabled || LogLink_Enable)
+            {
+                int x = LogLink_Enable ? NumX_LogLink : NumX;
+                int y = LogLink_Enable ? NumY_LogLink : NumY;
+                cursortrace.GetCursorRect(cursortrace.offsetY == 1 ? x : 0, cursortrace.offsetX == 1 ? y : 0, 0,
+                    dataGridView1[1, 1].Size, dataGridView1[0, 0].Size.Width, dataGridView1[0, 0].Size.Height);
+                Point cross = new Point(cursortrace.CrossPoint.X + 1 - cursortrace.offsetX, cursortrace.CrossPoint.Y + 1 - cursortrace.offsetY);
+                if (KisekiEnable)
+                {
+                    DrawKiseki(cross);
+                }
+                if (CursorTraceEnable)
+                {
+                    Point hokan = new Point(cursortrace.HokanPoint.X + 1 - cursortrace.offsetX, cursortrace.HokanPoint.Y + 1 - cursortrace.offsetY);
+                    SelectCursorCells(cursortrace.trace_2x2 ? hokan : cross, cursortrace.trace_2x2);
+                }
+            }
+            DoDrawSurface();
+        }
+
+        /// <summary>
+        /// 軌跡: colours the cells the cursor passed through; mode_kiseki is how many are kept (0
+        /// keeps all).
+        /// </summary>
+        private void DrawKiseki(Point cell)
+        {
+            if (LogPoint.Count == 0 || LogPoint[LogPoint.Count - 1] != cell)
+            {
+                LogPoint.Add(cell);
+            }
+            while (cursortrace.mode_kiseki > 0 && LogPoint.Count > cursortrace.mode_kiseki)
+            {
+                dataGridView1[LogPoint[0].X, LogPoint[0].Y].Style.BackColor = Color.Empty;
+                LogPoint.RemoveAt(0);
+            }
+            foreach (Point p in LogPoint)
+            {
+                dataGridView1[p.X, p.Y].Style.BackColor = Color.Pink;
+            }
+        }
+
+        /// <summary>
+        /// カーソルトレース: selects the cell at cell, or with size2x2 the cells of the interval
+        /// starting there on the axes the map function uses.
+        /// </summary>
+        private void SelectCursorCells(Point cell, bool size2x2)
+        {
+            List<DataGridViewCell> cells = new List<DataGridViewCell>();
+            int w = size2x2 && cursortrace.offsetY == 1 ? 2 : 1;
+            int h = size2x2 && cursortrace.offsetX == 1 ? 2 : 1;
+            for (int col = cell.X; col < cell.X + w && col < dataGridView1.ColumnCount; col++)
+            {
+                for (int row = cell.Y; row < cell.Y + h && row < dataGridView1.RowCount; row++)
+                {
+                    cells.Add(dataGridView1[col, row]);
+                }
+            }
+            // Only a new position changes the selection, so SelectionChanged is not raised again
+            // for the same cells.
+            if (dataGridView1.SelectedCells.Count == cells.Count && cells.TrueForAll(c => c.Selected)) return;
+            dataGridView1.ClearSelection();
+            foreach (DataGridViewCell c in cells)
+            {
+                c.Selected = true;
+            }
         }
     }
 }
