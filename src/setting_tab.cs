@@ -793,8 +793,13 @@ namespace EasyWriter_6
         /// </summary>
         private Size GetMapTableSize()
         {
-            return new Size(dataGridView1.Columns.GetColumnsWidth(DataGridViewElementStates.Visible),
-                dataGridView1.Rows.GetRowsHeight(DataGridViewElementStates.Visible));
+            Size size = new Size(0, 0);
+            for (int i = 0; i < dataGridView1.ColumnCount; i++)
+            {
+                if (dataGridView1.Columns[i].Visible) size.Width += dataGridView1.Columns[i].Width;
+                if (dataGridView1.Rows[i].Visible) size.Height += dataGridView1.Rows[i].Height;
+            }
+            return size;
         }
 
         /// <summary>
