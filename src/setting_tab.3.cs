@@ -259,6 +259,10 @@ namespace EasyWriter_6
         private void DrawSurfaces(object param)
         {
             this.DrawSurface_now = true;
+            // The UI thread can replace the snapshot or dispose the grid while this runs; such a
+            // frame is dropped.
+            try
+            {
             System.Drawing.Bitmap image = new System.Drawing.Bitmap(this.dataGridView1.Width, this.dataGridView1.Height);
             Graphics g = Graphics.FromImage(image);
             Graphics graphics2 = this.dataGridView1.CreateGraphics();
@@ -285,6 +289,12 @@ namespace EasyWriter_6
             graphics2.Dispose();
             g.Dispose();
             image.Dispose();
+            }
+            catch
+            {
+                this.Drawdatagrid_now = false;
+                this.use_ofscr_hikaku = false;
+            }
             this.DrawSurface_now = false;
         }
 

@@ -86,6 +86,7 @@ namespace EasyWriter_6
         private bool click = false;
         private bool KisekiEnable = false;
         private WaitCallback waitCallback_surface;
+        private ManualResetEvent surface_end = new ManualResetEvent(true);
         /// <summary>
         /// Visible rows (0-10) and columns (11-21) of the grid for each map function: 0 the
         /// single cell, 1 throttle rows, 2 rpm/speed columns, 3 both axes.
@@ -120,6 +121,14 @@ namespace EasyWriter_6
             this.InputSignal.SelectedIndexChanged += new EventHandler(this.InputSignal_SelectedIndexChanged);
             this.MapEditModeSelect.SelectedIndex = 0;
             this.BarSel.SelectedIndex = 0;
+
+            // DoDrawSurface runs this on the thread pool; surface_end tells dataGridView1_Refresh
+            // that the draw is over.
+            this.waitCallback_surface = new WaitCallback(delegate (object param)
+            {
+                DrawSurfaces(param);
+                surface_end.Set();
+            });
         }
 
         /// <summary>
@@ -343,12 +352,12 @@ namespace EasyWriter_6
             LockInitialData(true);
             CellColor_return();
 
-            // Rounds half up before truncating. Example in kPa: 99.6 + 0.5 gives 100. Example in
-            // psi: 14.66 gives (14.66 + 0.05) × 10 = 147.1, stored as 147. The decimal-to-short
-            // cast throws OverflowException if the value is out of range.
-            data.setting_data.kihon_bst[0] = (short)(Bst_unit.SelectedIndex == 0 ? boostA.Value + 0.5M : (boostA.Value + 0.05M) * 10);
-            data.setting_data.kihon_bst[1] = (short)(Bst_unit.SelectedIndex == 0 ? boostB.Value + 0.5M : (boostB.Value + 0.05M) * 10);
-            data.setting_data.kihon_bst[2] = (short)(Bst_unit.SelectedIndex == 0 ? boostC.Value + 0.5M : (boostC.Value + 0.05M) * 10);
+            // Rounds half away from zero, so vacuum (negative) boost keeps its value. Example in
+            // kPa: 99.6 gives 100. Example in psi: 14.66 × 10 = 146.6, stored as 147. The
+            // decimal-to-short cast throws OverflowException if the value is out of range.
+            data.setting_data.kihon_bst[0] = (short)Math.Round(Bst_unit.SelectedIndex == 0 ? boostA.Value : boostA.Value * 10, MidpointRounding.AwayFromZero);
+            data.setting_data.kihon_bst[1] = (short)Math.Round(Bst_unit.SelectedIndex == 0 ? boostB.Value : boostB.Value * 10, MidpointRounding.AwayFromZero);
+            data.setting_data.kihon_bst[2] = (short)Math.Round(Bst_unit.SelectedIndex == 0 ? boostC.Value : boostC.Value * 10, MidpointRounding.AwayFromZero);
             data.setting_data.kihon_offset[0] = (byte)offsetA.Value;
             data.setting_data.kihon_offset[1] = (byte)offsetB.Value;
             data.setting_data.kihon_offset[2] = (byte)offsetC.Value;
@@ -935,6 +944,8 @@ namespace EasyWriter_6
         /// </summary>
         public void dataGridView1_Refresh()
         {
+            // No form means no window to draw on (as in Chart_bar.Draw).
+            if (FindForm() == null || !dataGridView1.IsHandleCreated) return;
             // The cursor works on the axes the map function uses: offsetX for the throttle rows,
             // offsetY for the rpm/speed columns.
             cursortrace.offsetX = MapKinouSel.SelectedIndex & 1;
@@ -956,7 +967,12 @@ namespace EasyWriter_6
                     SelectCursorCells(cursortrace.trace_2x2 ? hokan : cross, cursortrace.trace_2x2);
                 }
             }
+            // The bitmaps the draw reads are replaced on this thread, so the draw has to be over
+            // before this returns.
+            bool queued = !DrawSurface_now;
+            surface_end.Reset();
             DoDrawSurface();
+            if (queued) surface_end.WaitOne(1000);
         }
 
         /// <summary>

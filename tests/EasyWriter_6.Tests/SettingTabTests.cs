@@ -1,0 +1,129 @@
+using System;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using EasyWriter_6;
+using Xunit;
+
+namespace EasyWriter_6.Tests
+{
+    /// <summary>
+    /// The settings tab (setting_tab) on a form, as Form1 shows it: pages filled from a
+    /// Data_Class by Set_Tab, edits written back by Set_Setting_Data. Needs a display (Xvfb).
+    /// </summary>
+    public class SettingTabTests : IDisposable
+    {
+        private readonly string dir = Path.Combine(Path.GetTempPath(), "ew6tab_" + Guid.NewGuid().ToString("N"));
+        private readonly string olddir = Directory.GetCurrentDirectory();
+        private readonly Form form = new Form();
+        private setting_tab tab;
+
+        public SettingTabTests()
+        {
+            Directory.CreateDirectory(dir);
+            Directory.SetCurrentDirectory(dir);
+            new AddrFile();
+        }
+
+        public void Dispose()
+        {
+            form.Dispose();
+            Directory.SetCurrentDirectory(olddir);
+            Directory.Delete(dir, true);
+        }
+
+        private setting_tab Show(Data_Class data, bool pro, string comment = "")
+        {
+            tab = new setting_tab();
+            tab.data = data;
+            tab.EVC6_Pro_Set = pro;
+            form.Size = new Size(700, 520);
+            form.Controls.Add(tab);
+            form.Show();
+            tab.Set_Tab(8, comment);
+            Application.DoEvents();
+            return tab;
+        }
+
+        private T C<T>(string name) where T : Control
+        {
+            return (T)tab.Controls.Find(name, true)[0];
+        }
+
+        private DataGridView Grid { get { return tab.dataGridView1; } }
+
+        private static byte[] Bytes(Data_Class d)
+        {
+            return d.setting_data.ToByteArray().Concat(d.setting_data.map2.get_array10x10map()).ToArray();
+        }
+
+        /// <summary>Types a value into a cell as the user does: selected, then changed.</summary>
+        private void Edit(int col, int row, object value)
+        {
+            Grid.ClearSelection();
+            Grid[col, row].Selected = true;
+            Grid[col, row].Value = value;
+        }
+
+        private static Data_Class ProPsiData()
+        {
+            Data_Class d = new Data_Class();
+            d.setting_data.comp_unit = 1;
+            d.setting_data.bypassType = 2;
+            d.setting_data.kihon_bst[0] = -100;
+            d.setting_data.kihon_bst[1] = -120;
+            d.setting_data.kihon_bst[2] = -5;
+            d.setting_data.normal_bst_max = 100;
+            d.setting_data.syoki_bst = 120;
+            d.setting_data.warning_bst = 290;
+            d.setting_data.bar_max[0] = 250;
+            d.setting_data.sel_rev0_spd1 = 1;
+            d.setting_data.map_kinou[0] = 3;
+            d.setting_data.lock_data = 0x1234;
+            d.setting_data.map2.bst[2, 9, 9] = -135;
+            d.setting_data.map2.bst[0, 3, 4] = 77;
+            d.setting_data.map2.offset[1, 5, 6] = 150;
+            return d;
+        }
+
+        [Fact]
+        public void TabGivesBackTheSameBytesAndTheEditsOfEachPage()
+        {
+            foreach (bool pro in new[] { false, true })
+            {
+                Data_Class d = pro ? ProPsiData() : new Data_Class();
+                byte[] before = Bytes(d);
+                Show(d, pro, "memo");
+                tab.Set_Setting_Data(true);
+                Assert.Equal(before, Bytes(tab.data));
+                Assert.Equal("memo", tab.GetComment());
+            }
+
+            Show(new Data_Class(), false);
+            C<NumericUpDown>("boostB").Value = 95;             // 一般
+            C<CheckBox>("DropBst_En").Checked = true;
+            C<ComboBox>("kitou_su").SelectedIndex = 5;          // 設定
+            C<NumericUpDown>("Initial_offset").Value = 120;     // システム設定
+            C<RadioButton>("BackLightSelB").Checked = true;     // 表示設定
+            C<ComboBox>("BuzzerOn").SelectedIndex = 1;
+            C<NumericUpDown>("SCR_Time").Value = 7;             // システム共通設定
+            C<CheckBox>("LockEnable").Checked = true;           // ロック: 0000 becomes 0001
+            C<NumericUpDown>("LockData0").Value = 9;
+            C<TextBox>("CommentText").Text = "new";             // コメント
+            Edit(2, 3, 42);                                     // マップ
+            tab.Set_Setting_Data(true);
+            Data_Class.setting s = tab.data.setting_data;
+            Assert.Equal(95, s.kihon_bst[1]);
+            Assert.Equal(1, s.drop_bst_on);
+            Assert.Equal(5, s.kitou_su);
+            Assert.Equal(120, s.syoki_offset);
+            Assert.Equal(1, s.BackLightSel);
+            Assert.Equal(1, s.buzzer_off);
+            Assert.Equal(7, s.scr_time);
+            Assert.Equal(0x9001, s.lock_data);
+            Assert.Equal("new", tab.GetComment());
+            Assert.Equal(42, s.map.bst[0, 2, 1]);
+        }
+    }
+}
