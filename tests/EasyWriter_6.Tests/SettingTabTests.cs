@@ -125,5 +125,109 @@ namespace EasyWriter_6.Tests
             Assert.Equal("new", tab.GetComment());
             Assert.Equal(42, s.map.bst[0, 2, 1]);
         }
+        private void Click(string item)
+        {
+            ToolStripItem[] found = C<ToolStrip>("toolStrip1").Items.Find(item, false);
+            if (found.Length == 0) found = tab.dataGridView1.ContextMenuStrip.Items.Find(item, false);
+            found[0].PerformClick();
+        }
+
+        /// <summary>Answers the next Waritsuke_Form with value and OK.</summary>
+        private void Answer(string value)
+        {
+            Timer timer = new Timer { Interval = 50 };
+            timer.Tick += delegate
+            {
+                Form f = Application.OpenForms.Cast<Form>().FirstOrDefault(x => x is Waritsuke_Form);
+                if (f == null) return;
+                timer.Stop();
+                f.Controls.Find("textBox1", false)[0].Text = value;
+                ((Button)f.Controls.Find("OK", false)[0]).PerformClick();
+            };
+            timer.Start();
+        }
+
+        private void SelectCells(int col0, int row0, int col1, int row1)
+        {
+            Grid.ClearSelection();
+            for (int c = col0; c <= col1; c++)
+                for (int r = row0; r <= row1; r++)
+                    Grid[c, r].Selected = true;
+        }
+
+        [Fact]
+        public void MapCellsAreEditedHeldToTheirLimitsAndUndone()
+        {
+            Show(new Data_Class(), false);
+            C<ComboBox>("MapKinouSel").SelectedIndex = 3;
+            Edit(1, 1, 500);                                    // 5x5 boost map: -50..100 kPa
+            Assert.Equal(100m, Convert.ToDecimal(Grid[1, 1].Value));
+            Edit(2, 1, -80);
+            Assert.Equal(-50m, Convert.ToDecimal(Grid[2, 1].Value));
+
+            SelectCells(1, 2, 5, 2);                            // a row, then one value for all
+            Grid[3, 2].Value = 20;
+            Assert.All(Enumerable.Range(1, 5), c => Assert.Equal(20m, Convert.ToDecimal(Grid[c, 2].Value)));
+
+            SelectCells(1, 1, 2, 1);                            // copy, cut, paste, undo
+            Click("コピーCToolStripButton");
+            Click("切り取りUToolStripButton");
+            Assert.Equal(0m, Convert.ToDecimal(Grid[1, 1].Value));
+            SelectCells(1, 4, 1, 4);
+            Click("貼り付けPToolStripButton");
+            Assert.Equal(100m, Convert.ToDecimal(Grid[1, 4].Value));
+            Assert.Equal(-50m, Convert.ToDecimal(Grid[2, 4].Value));
+            Click("元に戻すToolStripMenuItem");
+            Assert.Equal(0m, Convert.ToDecimal(Grid[1, 4].Value));
+
+            SelectCells(1, 5, 2, 5);                            // constant, factor
+            Answer("30");
+            Click("TeisuUD");
+            Assert.Equal(30m, Convert.ToDecimal(Grid[2, 5].Value));
+            SelectCells(1, 5, 2, 5);
+            Answer("2.5");
+            Click("WariaiUD");
+            Assert.Equal(75m, Convert.ToDecimal(Grid[2, 5].Value));
+            SelectCells(1, 3, 5, 3);                            // spread evenly between the ends
+            Edit(1, 3, 10);
+            Edit(5, 3, 90);
+            SelectCells(1, 3, 5, 3);
+            Click("KintouUD");
+            Assert.Equal(new[] { 10m, 30m, 50m, 70m, 90m }, Enumerable.Range(1, 5).Select(c => Convert.ToDecimal(Grid[c, 3].Value)));
+
+            C<ComboBox>("SelABC").SelectedIndex = 2;            // map C, offsets, axes
+            Edit(3, 3, -7);
+            C<RadioButton>("radioButton2").Checked = true;
+            Edit(3, 3, 250);
+            Assert.Equal(199m, Convert.ToDecimal(Grid[3, 3].Value));
+            C<ComboBox>("MapEditModeSelect").SelectedIndex = 1;
+            Edit(5, 0, 6500);
+            Edit(0, 2, 30);
+            C<ComboBox>("SelABC").SelectedIndex = 0;
+            tab.Set_Setting_Data(true);
+            Data_Class.setting.map_data m = tab.data.setting_data.map;
+            Assert.Equal(3, tab.data.setting_data.map_kinou[0]);
+            Assert.Equal(0, m.bst[0, 0, 0]);
+            Assert.Equal(70, m.bst[0, 2, 3]);
+            Assert.Equal(-7, m.bst[2, 2, 2]);
+            Assert.Equal(199, m.offset[2, 2, 2]);
+            Assert.Equal(65, m.tbl_rpm[0, 4]);
+            Assert.Equal(30, m.tbl_thr[0, 1]);
+        }
+
+        [Fact]
+        public void TenByTenMapAndItsFunctionShowTheirCells()
+        {
+            Show(new Data_Class(), true);
+            C<ComboBox>("MapKinouSel").SelectedIndex = 2;       // rpm only: row 0 and 1, all columns
+            Assert.Equal(new[] { true, true, false }, new[] { 0, 1, 2 }.Select(r => Grid.Rows[r].Visible));
+            Assert.False(Grid.Columns[0].Visible);
+            Assert.True(Grid.Columns[10].Visible);
+            Edit(10, 1, 250);                                   // 10x10 map: -100..200 kPa
+            Assert.Equal(200m, Convert.ToDecimal(Grid[10, 1].Value));
+            tab.Set_Setting_Data(true);
+            Assert.Equal(2, tab.data.setting_data.map_kinou[0]);
+            Assert.Equal(200, tab.data.setting_data.map2.bst[0, 0, 9]);
+        }
     }
 }
