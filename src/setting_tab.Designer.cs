@@ -530,6 +530,7 @@ namespace EasyWriter_6
             // 
             // Link
             // 
+            this.Link.Enabled = false;
             this.Link.Location = new System.Drawing.Point(93, 36);
             this.Link.Name = "Link";
             this.Link.Size = new System.Drawing.Size(75, 23);
@@ -540,6 +541,7 @@ namespace EasyWriter_6
             // 
             // Kiseki
             // 
+            this.Kiseki.Enabled = false;
             this.Kiseki.Location = new System.Drawing.Point(174, 36);
             this.Kiseki.Name = "Kiseki";
             this.Kiseki.Size = new System.Drawing.Size(75, 23);
@@ -550,6 +552,7 @@ namespace EasyWriter_6
             // 
             // CursorTrace
             // 
+            this.CursorTrace.Enabled = false;
             this.CursorTrace.Location = new System.Drawing.Point(255, 36);
             this.CursorTrace.Name = "CursorTrace";
             this.CursorTrace.Size = new System.Drawing.Size(110, 23);

@@ -946,6 +946,8 @@ namespace EasyWriter_6
         {
             // No form means no window to draw on (as in Chart_bar.Draw).
             if (FindForm() == null || !dataGridView1.IsHandleCreated) return;
+            // A size change stops the repaints from redrawing the layers until the next draw.
+            sizechange = false;
             // The cursor works on the axes the map function uses: offsetX for the throttle rows,
             // offsetY for the rpm/speed columns.
             cursortrace.offsetX = MapKinouSel.SelectedIndex & 1;
@@ -957,14 +959,24 @@ namespace EasyWriter_6
                 cursortrace.GetCursorRect(cursortrace.offsetY == 1 ? x : 0, cursortrace.offsetX == 1 ? y : 0, 0,
                     dataGridView1[1, 1].Size, dataGridView1[0, 0].Size.Width, dataGridView1[0, 0].Size.Height);
                 Point cross = new Point(cursortrace.CrossPoint.X + 1 - cursortrace.offsetX, cursortrace.CrossPoint.Y + 1 - cursortrace.offsetY);
-                if (KisekiEnable)
-                {
-                    DrawKiseki(cross);
-                }
+                bool changed = false;
                 if (CursorTraceEnable)
                 {
                     Point hokan = new Point(cursortrace.HokanPoint.X + 1 - cursortrace.offsetX, cursortrace.HokanPoint.Y + 1 - cursortrace.offsetY);
-                    SelectCursorCells(cursortrace.trace_2x2 ? hokan : cross, cursortrace.trace_2x2);
+                    changed |= SelectCursorCells(cursortrace.trace_2x2 ? hokan : cross, cursortrace.trace_2x2);
+                }
+                if (KisekiEnable)
+                {
+                    changed |= DrawKiseki(cross);
+                }
+                // The layers are drawn over a snapshot of the grid, so it is taken again with the
+                // new colours and selection (CellStyleContentChanged and SelectionChanged do the
+                // same where they are raised).
+                if (changed)
+                {
+                    ofscr_datagridview1.Dispose();
+                    ofscr_datagridview1 = new Bitmap(dataGridView1.Width, dataGridView1.Height);
+                    dataGridView1.DrawToBitmap(ofscr_datagridview1, dataGridView1.ClientRectangle);
                 }
             }
             // The bitmaps the draw reads are replaced on this thread, so the draw has to be over
@@ -977,10 +989,11 @@ namespace EasyWriter_6
 
         /// <summary>
         /// 軌跡: colours the cells the cursor passed through; mode_kiseki is how many are kept (0
-        /// keeps all).
+        /// keeps all). true when a colour changed.
         /// </summary>
-        private void DrawKiseki(Point cell)
+        private bool DrawKiseki(Point cell)
         {
+            bool changed = false;
             if (LogPoint.Count == 0 || LogPoint[LogPoint.Count - 1] != cell)
             {
                 LogPoint.Add(cell);
@@ -989,18 +1002,21 @@ namespace EasyWriter_6
             {
                 dataGridView1[LogPoint[0].X, LogPoint[0].Y].Style.BackColor = Color.Empty;
                 LogPoint.RemoveAt(0);
+                changed = true;
             }
             foreach (Point p in LogPoint)
             {
+                changed |= dataGridView1[p.X, p.Y].Style.BackColor != Color.Pink;
                 dataGridView1[p.X, p.Y].Style.BackColor = Color.Pink;
             }
+            return changed;
         }
 
         /// <summary>
         /// カーソルトレース: selects the cell at cell, or with size2x2 the cells of the interval
-        /// starting there on the axes the map function uses.
+        /// starting there on the axes the map function uses. true when the selection changed.
         /// </summary>
-        private void SelectCursorCells(Point cell, bool size2x2)
+        private bool SelectCursorCells(Point cell, bool size2x2)
         {
             List<DataGridViewCell> cells = new List<DataGridViewCell>();
             int w = size2x2 && cursortrace.offsetY == 1 ? 2 : 1;
@@ -1014,12 +1030,13 @@ namespace EasyWriter_6
             }
             // Only a new position changes the selection, so SelectionChanged is not raised again
             // for the same cells.
-            if (dataGridView1.SelectedCells.Count == cells.Count && cells.TrueForAll(c => c.Selected)) return;
+            if (dataGridView1.SelectedCells.Count == cells.Count && cells.TrueForAll(c => c.Selected)) return false;
             dataGridView1.ClearSelection();
             foreach (DataGridViewCell c in cells)
             {
                 c.Selected = true;
             }
+            return true;
         }
     }
 }

@@ -229,5 +229,127 @@ namespace EasyWriter_6.Tests
             Assert.Equal(2, tab.data.setting_data.map_kinou[0]);
             Assert.Equal(200, tab.data.setting_data.map2.bst[0, 0, 9]);
         }
+        [Fact]
+        public void UnitsBypassTypeLimitsAndBarGraphFollowTheSettingsPage()
+        {
+            Show(new Data_Class(), true);
+            Edit(1, 1, 69);
+            C<ComboBox>("Bst_unit").SelectedIndex = 1;          // kPa to PSI: values and labels
+            Assert.Equal("[PSI]", C<Label>("kpa1").Text);
+            Assert.Equal(10.0m, Convert.ToDecimal(Grid[1, 1].Value));
+            C<ComboBox>("InputSignal").SelectedIndex = 1;       // rpm to speed: the axis
+            Assert.Equal(250m, Convert.ToDecimal(Grid[10, 0].Value));
+            C<NumericUpDown>("Normal_bst").Value = 12;          // normal boost limits the targets
+            Assert.Equal(12m, C<NumericUpDown>("boostA").Minimum);
+            Assert.Equal(12m, C<NumericUpDown>("Initial_bst").Minimum);
+            C<ComboBox>("BarSel").SelectedIndex = 2;            // bar graph: speed
+            Assert.Equal("[km/h]", C<Label>("BarUnit").Text);
+            C<NumericUpDown>("BarMax").Value = 180;
+            tab.Set_Setting_Data(true);
+            Data_Class.setting s = tab.data.setting_data;
+            Assert.Equal(1, s.comp_unit);
+            Assert.Equal(1, s.sel_rev0_spd1);
+            Assert.Equal(120, s.normal_bst_max);
+            Assert.Equal(120, s.kihon_bst[0]);
+            Assert.Equal(100, s.map2.bst[0, 0, 0]);
+            Assert.Equal(18, s.bar_max8[0]);
+
+            C<ComboBox>("BypassType").SelectedIndex = 2;        // vacuum on the 10x10 unit
+            NumericUpDown boostB = C<NumericUpDown>("boostB");
+            Assert.Equal(new[] { -14.5m, 0m, -14.5m }, new[] { boostB.Minimum, boostB.Maximum, boostB.Value });
+            tab.Set_Setting_Data(true);
+            Assert.Equal(-145, tab.data.setting_data.kihon_bst[1]);
+        }
+        private Color ScreenPixel(int x, int y)
+        {
+            using (Bitmap b = new Bitmap(1, 1))
+            using (Graphics g = Graphics.FromImage(b))
+            {
+                g.CopyFromScreen(Grid.PointToScreen(new Point(x, y)), Point.Empty, new Size(1, 1));
+                return b.GetPixel(0, 0);
+            }
+        }
+
+        private static int Inked(Bitmap b, Rectangle r)
+        {
+            int n = 0;
+            for (int x = r.Left; x < r.Right; x += 2)
+                for (int y = r.Top; y < r.Bottom; y += 2)
+                    if (b.GetPixel(x, y).GetBrightness() < 0.5f) n++;
+            return n;
+        }
+
+        [Fact]
+        public void CompareFileIsOverlaidAndPastedAndPagesPrint()
+        {
+            Show(new Data_Class(), false);
+            C<ComboBox>("MapKinouSel").SelectedIndex = 3;
+            C<TabControl>("tabControl1").SelectedIndex = 1;
+            Application.DoEvents();
+            EVC_data compare = new EVC_data();
+            compare.SetData.setting_data.map.bst[0, 0, 0] = -40;
+            tab.HikakuDataSet(compare);
+            tab.dataGridView1_Refresh();
+            Rectangle cell = Grid.GetCellDisplayRectangle(1, 1, false);
+            Color badge = ScreenPixel(cell.X + cell.Width * 3 / 4, cell.Y + cell.Height / 2);
+            Assert.True(badge.R > badge.B, "yellow badge: the cell is above the compare value, " + badge);
+
+            tab.DataSetFromHikaku();
+            Assert.Equal(-40m, Convert.ToDecimal(Grid[1, 1].Value));
+            Assert.Equal(Color.Red, Grid[1, 1].Style.ForeColor);
+            Click("元に戻すToolStripMenuItem");
+            Assert.Equal(0m, Convert.ToDecimal(Grid[1, 1].Value));
+            tab.DataSetFromHikaku();
+            tab.HikakuDataClose();
+            Edit(2, 2, 5);
+            tab.DataSetFromHikaku();                            // closed: nothing more is pasted
+            Assert.Equal(5m, Convert.ToDecimal(Grid[2, 2].Value));
+            tab.Set_Setting_Data(true);
+            Assert.Equal(-40, tab.data.setting_data.map.bst[0, 0, 0]);
+
+            tab.SetDataGridViewFontsize(12);
+            Assert.Equal(12f, Grid[1, 1].InheritedStyle.Font.Size);
+
+            Size page = new Size(800, 1100);
+            Bitmap settings = tab.GetSettingDataPrintImage(page, "set.EV6");
+            Assert.True(Inked(settings, new Rectangle(30, 60, 360, 400)) > 100);
+            C<ComboBox>("SelABC").SelectedIndex = 1;
+            Bitmap[] maps = tab.GetMapDataPrintImage(page, "set.EV6");
+            Assert.Equal(2, maps.Length);
+            Assert.All(maps, m => Assert.True(Inked(m, new Rectangle(35, 80, 250, 120)) > 50));
+            Assert.Equal(1, C<ComboBox>("SelABC").SelectedIndex);
+            Assert.True(C<RadioButton>("radioButton1").Checked);
+        }
+
+        [Fact]
+        public void CursorFollowsTheLiveValuesWithItsTraceAndSelection()
+        {
+            Show(new Data_Class(), false);
+            C<ComboBox>("MapKinouSel").SelectedIndex = 3;
+            C<TabControl>("tabControl1").SelectedIndex = 1;
+            tab.SetLinkStatus(true);
+            C<Button>("Kiseki").PerformClick();
+            C<Button>("CursorTrace").PerformClick();
+            tab.cursortrace.trace_2x2 = false;
+            tab.NumX = 3400;                                    // rpm 3000 column, throttle 50 row
+            tab.NumY = 60;
+            tab.dataGridView1_Refresh();
+            tab.NumX = 5600;
+            tab.dataGridView1_Refresh();
+            Assert.Equal(Color.Pink, Grid[2, 3].Style.BackColor);
+            Assert.Equal(Color.Pink, Grid[5, 3].Style.BackColor);
+            Assert.Equal(new[] { "5,3" }, Grid.SelectedCells.Cast<DataGridViewCell>().Select(c => c.ColumnIndex + "," + c.RowIndex));
+
+            tab.cursortrace.mode_kiseki = 1;                    // shorter trace, 2x2 cursor
+            tab.cursortrace.trace_2x2 = true;
+            tab.dataGridView1_Refresh();
+            Assert.Equal(Color.Empty, Grid[2, 3].Style.BackColor);
+            Assert.Equal(new[] { "4,3", "4,4", "5,3", "5,4" }, Grid.SelectedCells.Cast<DataGridViewCell>().Select(c => c.ColumnIndex + "," + c.RowIndex).OrderBy(x => x));
+            Application.DoEvents();
+            tab.dataGridView1_Refresh();
+            Rectangle box = Grid.GetCellDisplayRectangle(4, 3, false);
+            Color edge = Enumerable.Range(-3, 6).Select(d => ScreenPixel(box.X + box.Width / 2, box.Y + d)).FirstOrDefault(c => c.R > 200 && c.G < 80);
+            Assert.True(edge.R > 200, "red cursor box of map A");
+        }
     }
 }
