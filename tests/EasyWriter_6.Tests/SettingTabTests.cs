@@ -351,5 +351,32 @@ namespace EasyWriter_6.Tests
             Color edge = Enumerable.Range(-3, 6).Select(d => ScreenPixel(box.X + box.Width / 2, box.Y + d)).FirstOrDefault(c => c.R > 200 && c.G < 80);
             Assert.True(edge.R > 200, "red cursor box of map A");
         }
+        [Fact]
+        public void GraphWindowShowsTheMapAndADroppedPointChangesTheCell()
+        {
+            Form1 main = new Form1();                           // the graph writes through Form1.s_tab
+            tab = main.s_tab;
+            tab.data = new Data_Class();
+            main.Controls.Add(tab);
+            main.Show();
+            tab.Set_Tab(8, "");
+            C<ComboBox>("MapKinouSel").SelectedIndex = 3;
+            C<TabControl>("tabControl1").SelectedIndex = 1;
+            C<Button>("button_graph").PerformClick();
+            MapGraph graph = Application.OpenForms.OfType<MapGraph>().Single();
+            Chart_bar chart = graph.Controls.Find("panel2", true)[0].Controls.OfType<Chart_bar>().Single();
+            Assert.Equal(Chart_bar.GraphTypes._3D_RC, chart.GraphType);
+
+            C<ComboBox>("MapKinouSel").SelectedIndex = 2;       // rpm only: the 2D line of row 1
+            Assert.Equal(Chart_bar.GraphTypes._2D_C, chart.GraphType);
+            Grid.ClearSelection();
+            Grid[3, 1].Selected = true;
+            chart.PointtoInt(new Point(0, chart.offset_Vu), 2, true);   // a dot dropped near the top
+            decimal value = Convert.ToDecimal(Grid[3, 1].Value);
+            Assert.InRange(value, 1m, 100m);
+            Assert.Equal(value, Convert.ToDecimal(graph.dataGridView1[2, 0].Value));
+            graph.Close();
+            main.Dispose();
+        }
     }
 }
