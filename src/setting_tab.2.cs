@@ -126,7 +126,7 @@ namespace EasyWriter_6
 							// decimal scale of at least one digit. A value of 5 is stored as 5.0,
 							// so PSI cells always show a tenths place.
 							dataGridView1[1 + j, 1 + i].Value = 0.1m;
-							dataGridView1[1 + j, 1 + i].Value = Convert.ToDecimal(dataGridView1[1 + j, 1 + i].Value) + ((Hikaku && (MapEditModeSelect.SelectedIndex == 0)) ? (decimal)HikakuBst[SelABC.SelectedIndex, i, j] : Convert.ToDecimal(BufMapData[SelABC.SelectedIndex, i, j])) - 0.1m;
+							dataGridView1[1 + j, 1 + i].Value = Convert.ToDecimal(dataGridView1[1 + j, 1 + i].Value) + ((Hikaku && (MapEditModeSelect.SelectedIndex == 0)) ? (decimal)HikakuBst[SelABC.SelectedIndex, i, j] / 10 : Convert.ToDecimal(BufMapData[SelABC.SelectedIndex, i, j])) - 0.1m;
 						}
 					}
 					else
