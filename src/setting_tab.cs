@@ -110,6 +110,16 @@ namespace EasyWriter_6
 
             // 行 0・列 0 が軸の 11x11 のグリッド
             this.dataGridView1.Rows.Add(11);
+            // Cells whose limits are not worked out yet (the 10x10 part while the 5x5 map is
+            // shown, until Convert_EVC6toIR has filled it) hold any value.
+            for (int row = 0; row < 11; row++)
+            {
+                for (int col = 0; col < 11; col++)
+                {
+                    this.MapMinMax[0][row, col] = int.MinValue;
+                    this.MapMinMax[1][row, col] = int.MaxValue;
+                }
+            }
 
             // The A/B/C and input-signal handlers each read the other's selection, so the first
             // selection is made with both detached.

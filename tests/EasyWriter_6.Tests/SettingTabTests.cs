@@ -378,5 +378,21 @@ namespace EasyWriter_6.Tests
             graph.Close();
             main.Dispose();
         }
+        [Fact]
+        public void FiveByFiveMapIsWidenedForTheTenByTenUnit()
+        {
+            Data_Class d = new Data_Class();
+            d.setting_data.map.bst[1, 4, 4] = 60;
+            d.setting_data.map.bst[1, 0, 0] = -20;
+            d.setting_data.map_kinou[0] = 3;
+            Show(d, false);
+            tab.EVC6_Pro_Set = true;                            // as Form1 does before writing to a 10x10 unit
+            tab.Convert_EVC6toIR(true);
+            tab.GridVisibleChange();
+            tab.Set_Setting_Data(true);
+            Assert.Equal(60, tab.data.setting_data.map2.bst[1, 9, 9]);
+            Assert.Equal(-5, tab.data.setting_data.map2.bst[1, 1, 1]);
+            Assert.True(Grid.Columns[10].Visible);
+        }
     }
 }
