@@ -386,9 +386,9 @@ namespace EasyWriter_6
                 BarMaxStruct[0].Value = Bst_unit.SelectedIndex == 0 ? MAX_KPA1 : MAX_PSI1; //ブーストバーMAX値
             }
 
-            // The bar limit is pushed to the control after both branches, so it always follows the
-            // chosen type and unit.
-            BarMax.Value = BarMaxStruct[0].Value;
+            // The boost bar limit is pushed to the control after both branches, so it follows the
+            // chosen type and unit; BarMax shows it only while the boost bar is selected.
+            if (BarSel.SelectedIndex == 0) BarMax.Value = BarMaxStruct[0].Value;
         }
 
         private void BypassType_DropDown(object sender, EventArgs e)

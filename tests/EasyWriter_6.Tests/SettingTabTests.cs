@@ -254,11 +254,16 @@ namespace EasyWriter_6.Tests
             Assert.Equal(100, s.map2.bst[0, 0, 0]);
             Assert.Equal(18, s.bar_max8[0]);
 
+            C<ComboBox>("BarSel").SelectedIndex = 3;
             C<ComboBox>("BypassType").SelectedIndex = 2;        // vacuum on the 10x10 unit
             NumericUpDown boostB = C<NumericUpDown>("boostB");
             Assert.Equal(new[] { -14.5m, 0m, -14.5m }, new[] { boostB.Minimum, boostB.Maximum, boostB.Value });
             tab.Set_Setting_Data(true);
             Assert.Equal(-145, tab.data.setting_data.kihon_bst[1]);
+            C<ComboBox>("Bst_unit").SelectedIndex = 0;          // and back to kPa
+            Assert.Equal(new object[] { -100m, "[kPa]" }, new object[] { boostB.Value, C<Label>("kpa2").Text });
+            C<ComboBox>("BypassType").SelectedIndex = 0;        // the percent bar keeps its maximum
+            Assert.Equal(100m, C<NumericUpDown>("BarMax").Value);
         }
         private Color ScreenPixel(int x, int y)
         {
