@@ -756,7 +756,7 @@ namespace EasyWriter_6
                 mg = (MapGraph)FindForm();
                 if (mg.MapFunction == 3)
                 {
-                    // In Percent maps a right click cycles through 0, 1, 2 and back to 0.
+                    // In the map of both axes a right click cycles through 0, 1, 2 and back to 0.
                     if ((ViewMode = (ViewMode + 1)) > 2)
                         ViewMode = 0;
 
@@ -768,7 +768,7 @@ namespace EasyWriter_6
                 }
                 else
                 {
-                    // Other non-IGN maps toggle between 1 and 2 and never use the 3D view 0.
+                    // The one-axis maps toggle between 1 and 2 and never use the 3D view 0.
                     if (ViewMode < 1)
                         ViewMode = 1;
 
