@@ -754,21 +754,21 @@ namespace EasyWriter_6
             if (e.Button == System.Windows.Forms.MouseButtons.Right)
             {
                 mg = (MapGraph)FindForm();
-                if (mg.MapFunction == Chart_bar_MapControl.MapType.EMAP.Percent)
+                if (mg.MapFunction == 3)
                 {
-                    // In Percent maps a right click cycles through 0, 1, 2 and back to 0.
+                    // In the map of both axes a right click cycles through 0, 1, 2 and back to 0.
                     if ((ViewMode = (ViewMode + 1)) > 2)
                         ViewMode = 0;
 
                     mg.ChangeHeadder_3D();
                 }
-                else if (mg.MapFunction == Chart_bar_MapControl.MapType.EMAP.IGN)
+                else if (mg.MapFunction == 0)
                 {
                     ViewMode = 0;
                 }
                 else
                 {
-                    // Other non-IGN maps toggle between 1 and 2 and never use the 3D view 0.
+                    // The one-axis maps toggle between 1 and 2 and never use the 3D view 0.
                     if (ViewMode < 1)
                         ViewMode = 1;
 
