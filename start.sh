@@ -9,6 +9,12 @@ mkdir -p stubs/bin run
 dotnet build src -nologo -v q >/dev/null
 dotnet build stubs/EVC6Unit -nologo -v q >/dev/null
 export MONO_IOMAP=all
+# File > Print needs a printer known to CUPS (Debian: cups-daemon, cups-client): starts CUPS and,
+# when it has no printer, adds one named EW6 that prints to /dev/null.
+if command -v cupsd >/dev/null && command -v lpadmin >/dev/null; then
+    pgrep -x cupsd >/dev/null || { cupsd; sleep 1; }
+    lpstat -e 2>/dev/null | grep -q . || lpadmin -p EW6 -E -v file:///dev/null
+fi
 cd run
 mono ../stubs/EVC6Unit/bin/Debug/net48/EVC6Unit.exe COM3 "$@" &
 unit=$!
@@ -16,4 +22,7 @@ trap 'kill $unit' EXIT
 sleep 1
 display=()
 [ -n "${DISPLAY:-}" ] || display=(xvfb-run -a -s "-screen 0 1280x1024x24")
-LD_PRELOAD="$PWD/../stubs/bin/libserial_cable.so" "${display[@]}" mono ../src/bin/Debug/net48/EasyWriter_6.exe
+exe="$(cd .. && pwd)/src/bin/Debug/net48/EasyWriter_6.exe"
+LD_PRELOAD="$PWD/../stubs/bin/libserial_cable.so" "${display[@]}" mono "$exe"
+# A language change restarts the program (Application.Restart) in a new process: keep the unit while it runs.
+while pgrep -f "$exe" >/dev/null; do sleep 1; done

@@ -50,7 +50,12 @@ namespace EasyWriter_6
 
             pd1.Document = pd;
             pagecount = PrintImage.Length;
+            // Mono's PrintDialog leaves a PrintControllerWithStatusDialog on pd, and Mono's preview
+            // then prints through it to the printer and shows no page: it previews from the plain one.
+            PrintController printcontroller = pd.PrintController;
+            pd.PrintController = new StandardPrintController();
             pd1.ShowDialog();
+            pd.PrintController = printcontroller;
             // Resets the counter after the preview so that printing always starts from the first
             // page.
             pagecount = PrintImage.Length;
