@@ -30,6 +30,9 @@ namespace EasyWriter_6
         public BackGround_DataGridView()
         {
             InitializeComponent();
+            // Mono's DataGridView is double-buffered (.NET's is not): its buffer, copied to the
+            // window after the Paint event, would cover the compare values and cursors drawn there.
+            DoubleBuffered = false;
         }
 
         /// <summary>
