@@ -918,6 +918,11 @@ namespace EasyWriter_6
         public void SetDataGridViewFontsize(int size)
         {
             dataGridView1.DefaultCellStyle.Font = new Font(dataGridView1.Font.FontFamily, size);
+            // Mono draws a cell's text only when its whole line fits (5 px of a row go to borders
+            // and margins): the rows, and the axis arrows along them, grow for a font that needs it.
+            int height = Math.Max(dataGridView1.RowTemplate.Height, dataGridView1.DefaultCellStyle.Font.Height + 5);
+            foreach (DataGridViewRow row in dataGridView1.Rows) row.Height = height;
+            Map.Invalidate();
             IntPtr result = Handle;
             ofscr_datagridview1.Dispose();
             ofscr_datagridview1 = new Bitmap(dataGridView1.Width, dataGridView1.Height);

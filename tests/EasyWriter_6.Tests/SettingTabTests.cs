@@ -295,6 +295,7 @@ namespace EasyWriter_6.Tests
             compare.SetData.setting_data.map.bst[0, 0, 0] = -40;
             tab.HikakuDataSet(compare);
             tab.dataGridView1_Refresh();
+            Grid.Refresh();                                     // and it stays over a repaint
             Rectangle cell = Grid.GetCellDisplayRectangle(1, 1, false);
             Color badge = ScreenPixel(cell.X + cell.Width * 3 / 4, cell.Y + cell.Height / 2);
             Assert.True(badge.R > badge.B, "yellow badge: the cell is above the compare value, " + badge);
@@ -314,6 +315,10 @@ namespace EasyWriter_6.Tests
 
             tab.SetDataGridViewFontsize(12);
             Assert.Equal(12f, Grid[1, 1].InheritedStyle.Font.Size);
+            Bitmap shown = new Bitmap(Grid.Width, Grid.Height);
+            Grid.DrawToBitmap(shown, new Rectangle(Point.Empty, Grid.Size));
+            cell = Grid.GetCellDisplayRectangle(1, 0, false);
+            Assert.True(Inked(shown, new Rectangle(cell.X + 2, cell.Y + 2, cell.Width - 4, cell.Height - 4)) > 0, "2000 is drawn at the largest font");
 
             Size page = new Size(800, 1100);
             Bitmap settings = tab.GetSettingDataPrintImage(page, "set.EV6");
