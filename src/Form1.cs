@@ -2134,9 +2134,7 @@ namespace EasyWriter_6
                 s_tab.data.setting_data.pow_on = COM.Data.setting_data.pow_on;
                 s_tab.data.setting_data.settei_AB = COM.Data.setting_data.settei_AB;
                 s_tab.data.setting_data.BackLightSel = COM.Data.setting_data.BackLightSel;
-                // On this serial path syokisetend is written as 0. The USB path writes 1, and both
-                // set it to 1 after a successful write.
-                s_tab.data.setting_data.syokisetend = 0;
+                s_tab.data.setting_data.syokisetend = 1;
 
                 s_tab.data.setting_data.f_lcd = COM.Data.setting_data.f_lcd;
                 s_tab.data.setting_data.peek_hold = COM.Data.setting_data.peek_hold;
