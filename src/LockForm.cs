@@ -16,6 +16,14 @@ namespace EasyWriter_6
             InitializeComponent();
             this.AcceptButton = OK;
             this.CancelButton = Cancel;
+            // Mono takes the first key typed into a NumericUpDown whose text was last set to the
+            // same text (as EndInit does) for its own change, and Value misses it; a real change
+            // of the value clears that.
+            foreach (NumericUpDown digit in new NumericUpDown[] { LockData0, LockData1, LockData2, LockData3 })
+            {
+                digit.Value = 1;
+                digit.Value = 0;
+            }
             switch (status)
             {
                 case 0:
