@@ -2607,6 +2607,7 @@ namespace EasyWriter_6
                     if (LockSetting != 0 && LockSetting == LockReSetting)
                     {
                         s_tab.data.setting_data.lock_data = LockSetting;
+                        s_tab.ResetTabPage(6);
                         SettingOK = true;
                         MessageBox.Show(EVC6Language.mes_lock_on[Language_index]);
                     }
@@ -2626,6 +2627,7 @@ namespace EasyWriter_6
             if (s_tab.data.setting_data.lock_data == LockSetting)
             {
                 s_tab.data.setting_data.lock_data = 0;
+                s_tab.ResetTabPage(6);
                 MessageBox.Show(EVC6Language.mes_lock_off[Language_index]);
             }
         }
