@@ -14,6 +14,10 @@ namespace EasyWriter_6
         private COM_PORT_USB com_port_usb;
         private Thread thread;
         private volatile bool run = false;
+        /// <summary>
+        /// 今回のモニター読み込みでスロットル電圧も読んだ
+        /// </summary>
+        private bool thr_read = false;
 
         /// <summary>
         /// 値を渡すセッティングタブ（StartMonitorの後に設定される）
@@ -86,7 +90,8 @@ namespace EasyWriter_6
                 if (tab != null && tab.Link.Enabled)
                 {
                     // スロットル電圧の学習が待っている時だけ電圧も読む
-                    if (tab.RequestThrottle_close || tab.RequestThrottle_open)
+                    thr_read = tab.RequestThrottle_close || tab.RequestThrottle_open;
+                    if (thr_read)
                         COM.GetThrVolt = true;
                     if (COM.GetMonitor() && run)
                     {
@@ -134,14 +139,14 @@ namespace EasyWriter_6
             short[] v = GetValues();
             int abc = GetSelABC();
             int thr = COM.Data.monitor_data.THROTTLE_VOLT;
-            bool usb = mode_usb;
+            // スロットル電圧はシリアル接続のモニターが今回読んだ時だけ渡す（学習ボタンの後に読んだ値）
+            bool thrv = !mode_usb && thr_read;
             tab.BeginInvoke(new MethodInvoker(delegate
             {
                 tab.NumX = v[2];
                 tab.NumY = v[3];
                 tab.EVC_SelABC = abc;
-                // スロットル電圧はシリアル接続のモニターだけが持つ
-                if (!usb)
+                if (thrv)
                 {
                     tab.Throttle = thr;
                     tab.SetThrVolt();
