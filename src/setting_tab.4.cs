@@ -704,11 +704,11 @@ namespace EasyWriter_6
             }
             else
             {
+                // The request flag is set before the read, so SetThrVolt can also pick up the
+                // value later; while linked, the monitor reads the voltage for it.
+                RequestThrottle_close = true;
                 if (!this.Link.Enabled)
                 {
-                    // The request flag is set before the read, so SetThrVolt can also pick up the
-                    // value later.
-                    RequestThrottle_close = true;
                     int res = getTHRVOLT_unlinked();
                     if (res >= 0)
                     {
@@ -728,9 +728,9 @@ namespace EasyWriter_6
             }
             else
             {
+                RequestThrottle_open = true;
                 if (!this.Link.Enabled)
                 {
-                    RequestThrottle_open = true;
                     int res = getTHRVOLT_unlinked();
                     if (res >= 0)
                     {

@@ -179,5 +179,36 @@ namespace EasyWriter_6.Tests
             Assert.Equal(40, (int)tab.NumY_hikaku);
             Assert.True(tab.HikakuLog_Enable);
         }
+
+        [Fact]
+        public void ThrottleLearnButtonTakesTheLiveVoltageWhileLinked()
+        {
+            Process unit = StartUnit();
+            Form1 main = new Form1();
+            try
+            {
+                setting_tab tab = main.s_tab;
+                main.Controls.Add(tab);
+                main.Show();
+                tab.Set_Tab(8, "");
+                tab.tabControl1.SelectedIndex = 2;
+                Assert.True(main.COM.SerchEVC6(false));
+                main.StartMonitor(true);                        // as after a read
+                NumericUpDown close = (NumericUpDown)tab.Controls.Find("ThrCloseV", true)[0];
+                close.Value = 0;
+                ((Button)tab.Controls.Find("button1", true)[0]).PerformClick();
+                Pump(1000);
+                // The stand-in's throttle voltage swings 500..4500 mV.
+                Assert.InRange(close.Value, 500m, 4500m);
+            }
+            finally
+            {
+                main.EndMonitor();
+                main.COM.CloseCOM();
+                main.Dispose();
+                unit.Kill();
+                unit.WaitForExit();
+            }
+        }
     }
 }
