@@ -107,6 +107,14 @@ namespace EasyWriter_6
         public setting_tab()
         {
             InitializeComponent();
+            // Mono takes the first key typed into a NumericUpDown whose text was last set to the
+            // same text (as EndInit does) for its own change; a real change of the value clears
+            // that, so a single digit typed on the lock page counts.
+            foreach (NumericUpDown digit in new NumericUpDown[] { LockData0, LockData1, LockData2, LockData3 })
+            {
+                digit.Value = 1;
+                digit.Value = 0;
+            }
 
             // 行 0・列 0 が軸の 11x11 のグリッド
             this.dataGridView1.Rows.Add(11);
