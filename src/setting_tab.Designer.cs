@@ -28,6 +28,7 @@ namespace EasyWriter_6
         /// </summary>
         private void InitializeComponent()
         {
+            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(setting_tab));
             this.components = new System.ComponentModel.Container();
             this.toolStrip1 = new System.Windows.Forms.ToolStrip();
             this.開くOToolStripButton = new System.Windows.Forms.ToolStripButton();
@@ -195,14 +196,14 @@ namespace EasyWriter_6
             this.toolStrip1.Name = "toolStrip1";
             this.toolStrip1.Size = new System.Drawing.Size(640, 25);
             this.toolStrip1.TabIndex = 0;
-            this.toolStrip1.Text = "toolStrip1";
+            resources.ApplyResources(this.toolStrip1, "toolStrip1");
             // 
             // 開くOToolStripButton
             // 
             this.開くOToolStripButton.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Text;
             this.開くOToolStripButton.Name = "開くOToolStripButton";
             this.開くOToolStripButton.Size = new System.Drawing.Size(92, 22);
-            this.開くOToolStripButton.Text = "開く(&O)";
+            resources.ApplyResources(this.開くOToolStripButton, "開くOToolStripButton");
             this.開くOToolStripButton.Click += new System.EventHandler(this.開くOToolStripButton_Click);
             // 
             // 保存SToolStripButton
@@ -210,7 +211,7 @@ namespace EasyWriter_6
             this.保存SToolStripButton.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Text;
             this.保存SToolStripButton.Name = "保存SToolStripButton";
             this.保存SToolStripButton.Size = new System.Drawing.Size(92, 22);
-            this.保存SToolStripButton.Text = "保存(&S)";
+            resources.ApplyResources(this.保存SToolStripButton, "保存SToolStripButton");
             this.保存SToolStripButton.Click += new System.EventHandler(this.保存SToolStripButton_Click);
             // 
             // 印刷PToolStripButton
@@ -218,7 +219,7 @@ namespace EasyWriter_6
             this.印刷PToolStripButton.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Text;
             this.印刷PToolStripButton.Name = "印刷PToolStripButton";
             this.印刷PToolStripButton.Size = new System.Drawing.Size(92, 22);
-            this.印刷PToolStripButton.Text = "印刷(&P)";
+            resources.ApplyResources(this.印刷PToolStripButton, "印刷PToolStripButton");
             this.印刷PToolStripButton.Click += new System.EventHandler(this.印刷PToolStripButton_Click);
             // 
             // 切り取りUToolStripButton
@@ -226,7 +227,7 @@ namespace EasyWriter_6
             this.切り取りUToolStripButton.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Text;
             this.切り取りUToolStripButton.Name = "切り取りUToolStripButton";
             this.切り取りUToolStripButton.Size = new System.Drawing.Size(120, 22);
-            this.切り取りUToolStripButton.Text = "切り取り(&U)";
+            resources.ApplyResources(this.切り取りUToolStripButton, "切り取りUToolStripButton");
             this.切り取りUToolStripButton.Click += new System.EventHandler(this.切り取りUToolStripButton_Click);
             // 
             // コピーCToolStripButton
@@ -234,7 +235,7 @@ namespace EasyWriter_6
             this.コピーCToolStripButton.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Text;
             this.コピーCToolStripButton.Name = "コピーCToolStripButton";
             this.コピーCToolStripButton.Size = new System.Drawing.Size(106, 22);
-            this.コピーCToolStripButton.Text = "コピー(&C)";
+            resources.ApplyResources(this.コピーCToolStripButton, "コピーCToolStripButton");
             this.コピーCToolStripButton.Click += new System.EventHandler(this.コピーCToolStripButton_Click);
             // 
             // 貼り付けPToolStripButton
@@ -242,7 +243,7 @@ namespace EasyWriter_6
             this.貼り付けPToolStripButton.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Text;
             this.貼り付けPToolStripButton.Name = "貼り付けPToolStripButton";
             this.貼り付けPToolStripButton.Size = new System.Drawing.Size(120, 22);
-            this.貼り付けPToolStripButton.Text = "貼り付け(&P)";
+            resources.ApplyResources(this.貼り付けPToolStripButton, "貼り付けPToolStripButton");
             this.貼り付けPToolStripButton.Click += new System.EventHandler(this.貼り付けPToolStripButton_Click);
             // 
             // TeisuUD
@@ -250,7 +251,7 @@ namespace EasyWriter_6
             this.TeisuUD.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Text;
             this.TeisuUD.Name = "TeisuUD";
             this.TeisuUD.Size = new System.Drawing.Size(64, 22);
-            this.TeisuUD.Text = "定数増減";
+            resources.ApplyResources(this.TeisuUD, "TeisuUD");
             this.TeisuUD.Click += new System.EventHandler(this.TeisuUD_Click);
             // 
             // WariaiUD
@@ -258,7 +259,7 @@ namespace EasyWriter_6
             this.WariaiUD.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Text;
             this.WariaiUD.Name = "WariaiUD";
             this.WariaiUD.Size = new System.Drawing.Size(64, 22);
-            this.WariaiUD.Text = "割合増減";
+            resources.ApplyResources(this.WariaiUD, "WariaiUD");
             this.WariaiUD.Click += new System.EventHandler(this.WariaiUD_Click);
             // 
             // KintouUD
@@ -266,7 +267,7 @@ namespace EasyWriter_6
             this.KintouUD.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Text;
             this.KintouUD.Name = "KintouUD";
             this.KintouUD.Size = new System.Drawing.Size(64, 22);
-            this.KintouUD.Text = "均等分割";
+            resources.ApplyResources(this.KintouUD, "KintouUD");
             this.KintouUD.Click += new System.EventHandler(this.KintouUD_Click);
             // 
             // tabControl1
@@ -300,7 +301,7 @@ namespace EasyWriter_6
             this.kpa1.Name = "kpa1";
             this.kpa1.Size = new System.Drawing.Size(41, 12);
             this.kpa1.TabIndex = 0;
-            this.kpa1.Text = "[kPa]";
+            resources.ApplyResources(this.kpa1, "kpa1");
             // 
             // offsetA
             // 
@@ -338,7 +339,7 @@ namespace EasyWriter_6
             this.kpa2.Name = "kpa2";
             this.kpa2.Size = new System.Drawing.Size(41, 12);
             this.kpa2.TabIndex = 0;
-            this.kpa2.Text = "[kPa]";
+            resources.ApplyResources(this.kpa2, "kpa2");
             // 
             // offsetB
             // 
@@ -376,7 +377,7 @@ namespace EasyWriter_6
             this.kpa3.Name = "kpa3";
             this.kpa3.Size = new System.Drawing.Size(41, 12);
             this.kpa3.TabIndex = 0;
-            this.kpa3.Text = "[kPa]";
+            resources.ApplyResources(this.kpa3, "kpa3");
             // 
             // offsetC
             // 
@@ -407,7 +408,7 @@ namespace EasyWriter_6
             this.DropBst_En.Name = "DropBst_En";
             this.DropBst_En.Size = new System.Drawing.Size(100, 16);
             this.DropBst_En.TabIndex = 9;
-            this.DropBst_En.Text = "ドロップブースト";
+            resources.ApplyResources(this.DropBst_En, "DropBst_En");
             this.DropBst_En.UseVisualStyleBackColor = true;
             // 
             // drop_bst_num
@@ -424,7 +425,7 @@ namespace EasyWriter_6
             this.kpa4.Name = "kpa4";
             this.kpa4.Size = new System.Drawing.Size(41, 12);
             this.kpa4.TabIndex = 0;
-            this.kpa4.Text = "[kPa]";
+            resources.ApplyResources(this.kpa4, "kpa4");
             // 
             // Warning_En
             // 
@@ -433,7 +434,7 @@ namespace EasyWriter_6
             this.Warning_En.Name = "Warning_En";
             this.Warning_En.Size = new System.Drawing.Size(100, 16);
             this.Warning_En.TabIndex = 12;
-            this.Warning_En.Text = "ワーニングブースト";
+            resources.ApplyResources(this.Warning_En, "Warning_En");
             this.Warning_En.UseVisualStyleBackColor = true;
             // 
             // warning_num
@@ -450,17 +451,17 @@ namespace EasyWriter_6
             this.kpa5.Name = "kpa5";
             this.kpa5.Size = new System.Drawing.Size(41, 12);
             this.kpa5.TabIndex = 0;
-            this.kpa5.Text = "[kPa]";
+            resources.ApplyResources(this.kpa5, "kpa5");
             // 
             // MapKinouSel
             // 
             this.MapKinouSel.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.MapKinouSel.FormattingEnabled = true;
             this.MapKinouSel.Items.AddRange(new object[] {
-            "OFF",
-            "スロットル",
-            "回転数",
-            "回転数 + スロットル"});
+            resources.GetString("MapKinouSel.Items"),
+            resources.GetString("MapKinouSel.Items1"),
+            resources.GetString("MapKinouSel.Items2"),
+            resources.GetString("MapKinouSel.Items3")});
             this.MapKinouSel.Location = new System.Drawing.Point(12, 8);
             this.MapKinouSel.Name = "MapKinouSel";
             this.MapKinouSel.Size = new System.Drawing.Size(140, 20);
@@ -472,9 +473,9 @@ namespace EasyWriter_6
             this.SelABC.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.SelABC.FormattingEnabled = true;
             this.SelABC.Items.AddRange(new object[] {
-            "A",
-            "B",
-            "C"});
+            resources.GetString("SelABC.Items"),
+            resources.GetString("SelABC.Items1"),
+            resources.GetString("SelABC.Items2")});
             this.SelABC.Location = new System.Drawing.Point(158, 8);
             this.SelABC.Name = "SelABC";
             this.SelABC.Size = new System.Drawing.Size(40, 20);
@@ -487,8 +488,8 @@ namespace EasyWriter_6
             this.MapEditModeSelect.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.MapEditModeSelect.FormattingEnabled = true;
             this.MapEditModeSelect.Items.AddRange(new object[] {
-            "マップ",
-            "軸"});
+            resources.GetString("MapEditModeSelect.Items"),
+            resources.GetString("MapEditModeSelect.Items1")});
             this.MapEditModeSelect.Location = new System.Drawing.Point(204, 8);
             this.MapEditModeSelect.Name = "MapEditModeSelect";
             this.MapEditModeSelect.Size = new System.Drawing.Size(70, 20);
@@ -504,7 +505,7 @@ namespace EasyWriter_6
             this.radioButton1.Size = new System.Drawing.Size(80, 16);
             this.radioButton1.TabIndex = 3;
             this.radioButton1.TabStop = true;
-            this.radioButton1.Text = "ブースト";
+            resources.ApplyResources(this.radioButton1, "radioButton1");
             this.radioButton1.UseVisualStyleBackColor = true;
             this.radioButton1.CheckedChanged += new System.EventHandler(this.radioButton1_CheckedChanged);
             // 
@@ -515,7 +516,7 @@ namespace EasyWriter_6
             this.radioButton2.Name = "radioButton2";
             this.radioButton2.Size = new System.Drawing.Size(80, 16);
             this.radioButton2.TabIndex = 4;
-            this.radioButton2.Text = "オフセット";
+            resources.ApplyResources(this.radioButton2, "radioButton2");
             this.radioButton2.UseVisualStyleBackColor = true;
             // 
             // button_graph
@@ -524,7 +525,7 @@ namespace EasyWriter_6
             this.button_graph.Name = "button_graph";
             this.button_graph.Size = new System.Drawing.Size(75, 23);
             this.button_graph.TabIndex = 5;
-            this.button_graph.Text = "グラフ";
+            resources.ApplyResources(this.button_graph, "button_graph");
             this.button_graph.UseVisualStyleBackColor = true;
             this.button_graph.Click += new System.EventHandler(this.button_graph_Click);
             // 
@@ -535,7 +536,7 @@ namespace EasyWriter_6
             this.Link.Name = "Link";
             this.Link.Size = new System.Drawing.Size(75, 23);
             this.Link.TabIndex = 6;
-            this.Link.Text = "リンク";
+            resources.ApplyResources(this.Link, "Link");
             this.Link.UseVisualStyleBackColor = true;
             this.Link.Click += new System.EventHandler(this.Link_Click);
             // 
@@ -546,7 +547,7 @@ namespace EasyWriter_6
             this.Kiseki.Name = "Kiseki";
             this.Kiseki.Size = new System.Drawing.Size(75, 23);
             this.Kiseki.TabIndex = 7;
-            this.Kiseki.Text = "軌跡";
+            resources.ApplyResources(this.Kiseki, "Kiseki");
             this.Kiseki.UseVisualStyleBackColor = true;
             this.Kiseki.Click += new System.EventHandler(this.Kiseki_Click);
             // 
@@ -557,7 +558,7 @@ namespace EasyWriter_6
             this.CursorTrace.Name = "CursorTrace";
             this.CursorTrace.Size = new System.Drawing.Size(110, 23);
             this.CursorTrace.TabIndex = 8;
-            this.CursorTrace.Text = "カーソルトレース";
+            resources.ApplyResources(this.CursorTrace, "CursorTrace");
             this.CursorTrace.UseVisualStyleBackColor = true;
             this.CursorTrace.Click += new System.EventHandler(this.CursorTrace_Click);
             // 
@@ -697,49 +698,49 @@ namespace EasyWriter_6
             // 
             this.定数増減ToolStripMenuItem.Name = "定数増減ToolStripMenuItem";
             this.定数増減ToolStripMenuItem.Size = new System.Drawing.Size(152, 22);
-            this.定数増減ToolStripMenuItem.Text = "定数増減";
+            resources.ApplyResources(this.定数増減ToolStripMenuItem, "定数増減ToolStripMenuItem");
             this.定数増減ToolStripMenuItem.Click += new System.EventHandler(this.定数増減ToolStripMenuItem_Click);
             // 
             // 割合増減ToolStripMenuItem
             // 
             this.割合増減ToolStripMenuItem.Name = "割合増減ToolStripMenuItem";
             this.割合増減ToolStripMenuItem.Size = new System.Drawing.Size(152, 22);
-            this.割合増減ToolStripMenuItem.Text = "割合増減";
+            resources.ApplyResources(this.割合増減ToolStripMenuItem, "割合増減ToolStripMenuItem");
             this.割合増減ToolStripMenuItem.Click += new System.EventHandler(this.割合増減ToolStripMenuItem_Click);
             // 
             // 均等分割ToolStripMenuItem
             // 
             this.均等分割ToolStripMenuItem.Name = "均等分割ToolStripMenuItem";
             this.均等分割ToolStripMenuItem.Size = new System.Drawing.Size(152, 22);
-            this.均等分割ToolStripMenuItem.Text = "均等分割";
+            resources.ApplyResources(this.均等分割ToolStripMenuItem, "均等分割ToolStripMenuItem");
             this.均等分割ToolStripMenuItem.Click += new System.EventHandler(this.均等分割ToolStripMenuItem_Click);
             // 
             // 切り取りToolStripMenuItem
             // 
             this.切り取りToolStripMenuItem.Name = "切り取りToolStripMenuItem";
             this.切り取りToolStripMenuItem.Size = new System.Drawing.Size(152, 22);
-            this.切り取りToolStripMenuItem.Text = "切り取り";
+            resources.ApplyResources(this.切り取りToolStripMenuItem, "切り取りToolStripMenuItem");
             this.切り取りToolStripMenuItem.Click += new System.EventHandler(this.切り取りToolStripMenuItem_Click);
             // 
             // コピーToolStripMenuItem
             // 
             this.コピーToolStripMenuItem.Name = "コピーToolStripMenuItem";
             this.コピーToolStripMenuItem.Size = new System.Drawing.Size(152, 22);
-            this.コピーToolStripMenuItem.Text = "コピー";
+            resources.ApplyResources(this.コピーToolStripMenuItem, "コピーToolStripMenuItem");
             this.コピーToolStripMenuItem.Click += new System.EventHandler(this.コピーToolStripMenuItem_Click);
             // 
             // 貼り付けToolStripMenuItem
             // 
             this.貼り付けToolStripMenuItem.Name = "貼り付けToolStripMenuItem";
             this.貼り付けToolStripMenuItem.Size = new System.Drawing.Size(152, 22);
-            this.貼り付けToolStripMenuItem.Text = "貼り付け";
+            resources.ApplyResources(this.貼り付けToolStripMenuItem, "貼り付けToolStripMenuItem");
             this.貼り付けToolStripMenuItem.Click += new System.EventHandler(this.貼り付けToolStripMenuItem_Click);
             // 
             // 元に戻すToolStripMenuItem
             // 
             this.元に戻すToolStripMenuItem.Name = "元に戻すToolStripMenuItem";
             this.元に戻すToolStripMenuItem.Size = new System.Drawing.Size(152, 22);
-            this.元に戻すToolStripMenuItem.Text = "元に戻す";
+            resources.ApplyResources(this.元に戻すToolStripMenuItem, "元に戻すToolStripMenuItem");
             this.元に戻すToolStripMenuItem.Click += new System.EventHandler(this.元に戻すToolStripMenuItem_Click);
             // 
             // Label_MapCol
@@ -749,7 +750,7 @@ namespace EasyWriter_6
             this.Label_MapCol.Name = "Label_MapCol";
             this.Label_MapCol.Size = new System.Drawing.Size(70, 12);
             this.Label_MapCol.TabIndex = 0;
-            this.Label_MapCol.Text = "回転数[rpm]";
+            resources.ApplyResources(this.Label_MapCol, "Label_MapCol");
             // 
             // Label_MapRow
             // 
@@ -758,15 +759,15 @@ namespace EasyWriter_6
             this.Label_MapRow.Name = "Label_MapRow";
             this.Label_MapRow.Size = new System.Drawing.Size(77, 12);
             this.Label_MapRow.TabIndex = 0;
-            this.Label_MapRow.Text = "スロットル[%]";
+            resources.ApplyResources(this.Label_MapRow, "Label_MapRow");
             // 
             // Bst_unit
             // 
             this.Bst_unit.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.Bst_unit.FormattingEnabled = true;
             this.Bst_unit.Items.AddRange(new object[] {
-            "kPa",
-            "PSI"});
+            resources.GetString("Bst_unit.Items"),
+            resources.GetString("Bst_unit.Items1")});
             this.Bst_unit.Location = new System.Drawing.Point(12, 12);
             this.Bst_unit.Name = "Bst_unit";
             this.Bst_unit.Size = new System.Drawing.Size(100, 20);
@@ -778,10 +779,10 @@ namespace EasyWriter_6
             this.BypassType.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.BypassType.FormattingEnabled = true;
             this.BypassType.Items.AddRange(new object[] {
-            "0",
-            "1",
-            "2",
-            "3"});
+            resources.GetString("BypassType.Items"),
+            resources.GetString("BypassType.Items1"),
+            resources.GetString("BypassType.Items2"),
+            resources.GetString("BypassType.Items3")});
             this.BypassType.Location = new System.Drawing.Point(12, 42);
             this.BypassType.Name = "BypassType";
             this.BypassType.Size = new System.Drawing.Size(100, 20);
@@ -794,14 +795,14 @@ namespace EasyWriter_6
             this.kitou_su.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.kitou_su.FormattingEnabled = true;
             this.kitou_su.Items.AddRange(new object[] {
-            "1",
-            "2",
-            "3",
-            "4",
-            "5",
-            "6",
-            "7",
-            "8"});
+            resources.GetString("kitou_su.Items"),
+            resources.GetString("kitou_su.Items1"),
+            resources.GetString("kitou_su.Items2"),
+            resources.GetString("kitou_su.Items3"),
+            resources.GetString("kitou_su.Items4"),
+            resources.GetString("kitou_su.Items5"),
+            resources.GetString("kitou_su.Items6"),
+            resources.GetString("kitou_su.Items7")});
             this.kitou_su.Location = new System.Drawing.Point(12, 72);
             this.kitou_su.Name = "kitou_su";
             this.kitou_su.Size = new System.Drawing.Size(100, 20);
@@ -812,14 +813,14 @@ namespace EasyWriter_6
             this.SpeedPulseNum.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.SpeedPulseNum.FormattingEnabled = true;
             this.SpeedPulseNum.Items.AddRange(new object[] {
-            "0",
-            "1",
-            "2",
-            "3",
-            "4",
-            "5",
-            "6",
-            "7"});
+            resources.GetString("SpeedPulseNum.Items"),
+            resources.GetString("SpeedPulseNum.Items1"),
+            resources.GetString("SpeedPulseNum.Items2"),
+            resources.GetString("SpeedPulseNum.Items3"),
+            resources.GetString("SpeedPulseNum.Items4"),
+            resources.GetString("SpeedPulseNum.Items5"),
+            resources.GetString("SpeedPulseNum.Items6"),
+            resources.GetString("SpeedPulseNum.Items7")});
             this.SpeedPulseNum.Location = new System.Drawing.Point(12, 102);
             this.SpeedPulseNum.Name = "SpeedPulseNum";
             this.SpeedPulseNum.Size = new System.Drawing.Size(100, 20);
@@ -830,8 +831,8 @@ namespace EasyWriter_6
             this.InputSignal.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.InputSignal.FormattingEnabled = true;
             this.InputSignal.Items.AddRange(new object[] {
-            "回転数",
-            "車速"});
+            resources.GetString("InputSignal.Items"),
+            resources.GetString("InputSignal.Items1")});
             this.InputSignal.Location = new System.Drawing.Point(12, 132);
             this.InputSignal.Name = "InputSignal";
             this.InputSignal.Size = new System.Drawing.Size(100, 20);
@@ -857,7 +858,7 @@ namespace EasyWriter_6
             this.button1.Name = "button1";
             this.button1.Size = new System.Drawing.Size(75, 23);
             this.button1.TabIndex = 6;
-            this.button1.Text = "全閉";
+            resources.ApplyResources(this.button1, "button1");
             this.button1.UseVisualStyleBackColor = true;
             this.button1.Click += new System.EventHandler(this.button1_Click);
             // 
@@ -879,7 +880,7 @@ namespace EasyWriter_6
             this.button2.Name = "button2";
             this.button2.Size = new System.Drawing.Size(75, 23);
             this.button2.TabIndex = 8;
-            this.button2.Text = "全開";
+            resources.ApplyResources(this.button2, "button2");
             this.button2.UseVisualStyleBackColor = true;
             this.button2.Click += new System.EventHandler(this.button2_Click);
             // 
@@ -890,7 +891,7 @@ namespace EasyWriter_6
             this.label19.Name = "label19";
             this.label19.Size = new System.Drawing.Size(113, 12);
             this.label19.TabIndex = 0;
-            this.label19.Text = "ノーマル最大ブースト";
+            resources.ApplyResources(this.label19, "label19");
             // 
             // Normal_bst
             // 
@@ -907,7 +908,7 @@ namespace EasyWriter_6
             this.kpa6.Name = "kpa6";
             this.kpa6.Size = new System.Drawing.Size(41, 12);
             this.kpa6.TabIndex = 0;
-            this.kpa6.Text = "[kPa]";
+            resources.ApplyResources(this.kpa6, "kpa6");
             // 
             // label20
             // 
@@ -916,7 +917,7 @@ namespace EasyWriter_6
             this.label20.Name = "label20";
             this.label20.Size = new System.Drawing.Size(89, 12);
             this.label20.TabIndex = 0;
-            this.label20.Text = "初期設定ブースト";
+            resources.ApplyResources(this.label20, "label20");
             // 
             // Initial_bst
             // 
@@ -932,7 +933,7 @@ namespace EasyWriter_6
             this.kpa7.Name = "kpa7";
             this.kpa7.Size = new System.Drawing.Size(41, 12);
             this.kpa7.TabIndex = 0;
-            this.kpa7.Text = "[kPa]";
+            resources.ApplyResources(this.kpa7, "kpa7");
             // 
             // label21
             // 
@@ -941,7 +942,7 @@ namespace EasyWriter_6
             this.label21.Name = "label21";
             this.label21.Size = new System.Drawing.Size(77, 12);
             this.label21.TabIndex = 0;
-            this.label21.Text = "初期オフセット";
+            resources.ApplyResources(this.label21, "label21");
             // 
             // Initial_offset
             // 
@@ -972,21 +973,21 @@ namespace EasyWriter_6
             this.perc4.Name = "perc4";
             this.perc4.Size = new System.Drawing.Size(23, 12);
             this.perc4.TabIndex = 0;
-            this.perc4.Text = "[%]";
+            resources.ApplyResources(this.perc4, "perc4");
             // 
             // BackColorSel
             // 
             this.BackColorSel.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.BackColorSel.FormattingEnabled = true;
             this.BackColorSel.Items.AddRange(new object[] {
-            "0",
-            "1",
-            "2",
-            "3",
-            "4",
-            "5",
-            "6",
-            "7"});
+            resources.GetString("BackColorSel.Items"),
+            resources.GetString("BackColorSel.Items1"),
+            resources.GetString("BackColorSel.Items2"),
+            resources.GetString("BackColorSel.Items3"),
+            resources.GetString("BackColorSel.Items4"),
+            resources.GetString("BackColorSel.Items5"),
+            resources.GetString("BackColorSel.Items6"),
+            resources.GetString("BackColorSel.Items7")});
             this.BackColorSel.Location = new System.Drawing.Point(140, 102);
             this.BackColorSel.Name = "BackColorSel";
             this.BackColorSel.Size = new System.Drawing.Size(100, 20);
@@ -998,8 +999,8 @@ namespace EasyWriter_6
             this.Language.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.Language.FormattingEnabled = true;
             this.Language.Items.AddRange(new object[] {
-            "日本語",
-            "English"});
+            resources.GetString("Language.Items"),
+            resources.GetString("Language.Items1")});
             this.Language.Location = new System.Drawing.Point(140, 132);
             this.Language.Name = "Language";
             this.Language.Size = new System.Drawing.Size(100, 20);
@@ -1010,10 +1011,10 @@ namespace EasyWriter_6
             this.BarSel.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.BarSel.FormattingEnabled = true;
             this.BarSel.Items.AddRange(new object[] {
-            "0",
-            "1",
-            "回転数",
-            "3"});
+            resources.GetString("BarSel.Items"),
+            resources.GetString("BarSel.Items1"),
+            resources.GetString("BarSel.Items2"),
+            resources.GetString("BarSel.Items3")});
             this.BarSel.Location = new System.Drawing.Point(12, 12);
             this.BarSel.Name = "BarSel";
             this.BarSel.Size = new System.Drawing.Size(100, 20);
@@ -1035,15 +1036,15 @@ namespace EasyWriter_6
             this.BarUnit.Name = "BarUnit";
             this.BarUnit.Size = new System.Drawing.Size(41, 12);
             this.BarUnit.TabIndex = 0;
-            this.BarUnit.Text = "[kPa]";
+            resources.ApplyResources(this.BarUnit, "BarUnit");
             // 
             // BarPeakOn
             // 
             this.BarPeakOn.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.BarPeakOn.FormattingEnabled = true;
             this.BarPeakOn.Items.AddRange(new object[] {
-            "OFF",
-            "ON"});
+            resources.GetString("BarPeakOn.Items"),
+            resources.GetString("BarPeakOn.Items1")});
             this.BarPeakOn.Location = new System.Drawing.Point(12, 42);
             this.BarPeakOn.Name = "BarPeakOn";
             this.BarPeakOn.Size = new System.Drawing.Size(100, 20);
@@ -1054,8 +1055,8 @@ namespace EasyWriter_6
             this.AfterImgOn.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.AfterImgOn.FormattingEnabled = true;
             this.AfterImgOn.Items.AddRange(new object[] {
-            "OFF",
-            "ON"});
+            resources.GetString("AfterImgOn.Items"),
+            resources.GetString("AfterImgOn.Items1")});
             this.AfterImgOn.Location = new System.Drawing.Point(12, 72);
             this.AfterImgOn.Name = "AfterImgOn";
             this.AfterImgOn.Size = new System.Drawing.Size(100, 20);
@@ -1082,7 +1083,7 @@ namespace EasyWriter_6
             this.BackLightSelA.Size = new System.Drawing.Size(80, 16);
             this.BackLightSelA.TabIndex = 5;
             this.BackLightSelA.TabStop = true;
-            this.BackLightSelA.Text = "Ａモード";
+            resources.ApplyResources(this.BackLightSelA, "BackLightSelA");
             this.BackLightSelA.UseVisualStyleBackColor = true;
             // 
             // BackLightA
@@ -1099,7 +1100,7 @@ namespace EasyWriter_6
             this.BackLightSelB.Name = "BackLightSelB";
             this.BackLightSelB.Size = new System.Drawing.Size(80, 16);
             this.BackLightSelB.TabIndex = 7;
-            this.BackLightSelB.Text = "Ｂモード";
+            resources.ApplyResources(this.BackLightSelB, "BackLightSelB");
             this.BackLightSelB.UseVisualStyleBackColor = true;
             // 
             // BackLightB
@@ -1114,10 +1115,10 @@ namespace EasyWriter_6
             this.DispTim.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.DispTim.FormattingEnabled = true;
             this.DispTim.Items.AddRange(new object[] {
-            "0",
-            "1",
-            "2",
-            "3"});
+            resources.GetString("DispTim.Items"),
+            resources.GetString("DispTim.Items1"),
+            resources.GetString("DispTim.Items2"),
+            resources.GetString("DispTim.Items3")});
             this.DispTim.Location = new System.Drawing.Point(12, 192);
             this.DispTim.Name = "DispTim";
             this.DispTim.Size = new System.Drawing.Size(100, 20);
@@ -1128,8 +1129,8 @@ namespace EasyWriter_6
             this.BuzzerOn.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.BuzzerOn.FormattingEnabled = true;
             this.BuzzerOn.Items.AddRange(new object[] {
-            "ON",
-            "OFF"});
+            resources.GetString("BuzzerOn.Items"),
+            resources.GetString("BuzzerOn.Items1")});
             this.BuzzerOn.Location = new System.Drawing.Point(12, 222);
             this.BuzzerOn.Name = "BuzzerOn";
             this.BuzzerOn.Size = new System.Drawing.Size(100, 20);
@@ -1142,7 +1143,7 @@ namespace EasyWriter_6
             this.checkBox1.Name = "checkBox1";
             this.checkBox1.Size = new System.Drawing.Size(124, 16);
             this.checkBox1.TabIndex = 0;
-            this.checkBox1.Text = "スクランブルブースト";
+            resources.ApplyResources(this.checkBox1, "checkBox1");
             this.checkBox1.UseVisualStyleBackColor = true;
             this.checkBox1.CheckedChanged += new System.EventHandler(this.checkBox1_CheckedChanged);
             // 
@@ -1171,7 +1172,7 @@ namespace EasyWriter_6
             this.kpa9.Name = "kpa9";
             this.kpa9.Size = new System.Drawing.Size(41, 12);
             this.kpa9.TabIndex = 0;
-            this.kpa9.Text = "[kPa]";
+            resources.ApplyResources(this.kpa9, "kpa9");
             // 
             // SCR_Time
             // 
@@ -1192,7 +1193,7 @@ namespace EasyWriter_6
             this.LockEnable.Name = "LockEnable";
             this.LockEnable.Size = new System.Drawing.Size(52, 16);
             this.LockEnable.TabIndex = 0;
-            this.LockEnable.Text = "ロック";
+            resources.ApplyResources(this.LockEnable, "LockEnable");
             this.LockEnable.UseVisualStyleBackColor = true;
             this.LockEnable.CheckedChanged += new System.EventHandler(this.LockEnable_CheckedChanged);
             // 
@@ -1288,7 +1289,7 @@ namespace EasyWriter_6
             this.tabPage1.Padding = new System.Windows.Forms.Padding(3);
             this.tabPage1.Size = new System.Drawing.Size(632, 389);
             this.tabPage1.TabIndex = 0;
-            this.tabPage1.Text = "一般";
+            resources.ApplyResources(this.tabPage1, "tabPage1");
             this.tabPage1.UseVisualStyleBackColor = true;
             // 
             // tabPage2
@@ -1308,7 +1309,7 @@ namespace EasyWriter_6
             this.tabPage2.Padding = new System.Windows.Forms.Padding(3);
             this.tabPage2.Size = new System.Drawing.Size(632, 389);
             this.tabPage2.TabIndex = 1;
-            this.tabPage2.Text = "制御設定";
+            resources.ApplyResources(this.tabPage2, "tabPage2");
             this.tabPage2.UseVisualStyleBackColor = true;
             // 
             // tabPage3
@@ -1327,7 +1328,7 @@ namespace EasyWriter_6
             this.tabPage3.Padding = new System.Windows.Forms.Padding(3);
             this.tabPage3.Size = new System.Drawing.Size(632, 389);
             this.tabPage3.TabIndex = 2;
-            this.tabPage3.Text = "設定";
+            resources.ApplyResources(this.tabPage3, "tabPage3");
             this.tabPage3.UseVisualStyleBackColor = true;
             // 
             // tabPage4
@@ -1348,7 +1349,7 @@ namespace EasyWriter_6
             this.tabPage4.Padding = new System.Windows.Forms.Padding(3);
             this.tabPage4.Size = new System.Drawing.Size(632, 389);
             this.tabPage4.TabIndex = 3;
-            this.tabPage4.Text = "システム設定";
+            resources.ApplyResources(this.tabPage4, "tabPage4");
             this.tabPage4.UseVisualStyleBackColor = true;
             // 
             // tabPage5
@@ -1370,7 +1371,7 @@ namespace EasyWriter_6
             this.tabPage5.Padding = new System.Windows.Forms.Padding(3);
             this.tabPage5.Size = new System.Drawing.Size(632, 389);
             this.tabPage5.TabIndex = 4;
-            this.tabPage5.Text = "表示設定";
+            resources.ApplyResources(this.tabPage5, "tabPage5");
             this.tabPage5.UseVisualStyleBackColor = true;
             // 
             // tabPage6
@@ -1382,7 +1383,7 @@ namespace EasyWriter_6
             this.tabPage6.Padding = new System.Windows.Forms.Padding(3);
             this.tabPage6.Size = new System.Drawing.Size(632, 389);
             this.tabPage6.TabIndex = 5;
-            this.tabPage6.Text = "システム共通設定";
+            resources.ApplyResources(this.tabPage6, "tabPage6");
             this.tabPage6.UseVisualStyleBackColor = true;
             // 
             // tabPage7
@@ -1394,7 +1395,7 @@ namespace EasyWriter_6
             this.tabPage7.Padding = new System.Windows.Forms.Padding(3);
             this.tabPage7.Size = new System.Drawing.Size(632, 389);
             this.tabPage7.TabIndex = 6;
-            this.tabPage7.Text = "ロック";
+            resources.ApplyResources(this.tabPage7, "tabPage7");
             this.tabPage7.UseVisualStyleBackColor = true;
             // 
             // tabPage8
@@ -1405,7 +1406,7 @@ namespace EasyWriter_6
             this.tabPage8.Padding = new System.Windows.Forms.Padding(3);
             this.tabPage8.Size = new System.Drawing.Size(632, 389);
             this.tabPage8.TabIndex = 7;
-            this.tabPage8.Text = "コメント";
+            resources.ApplyResources(this.tabPage8, "tabPage8");
             this.tabPage8.UseVisualStyleBackColor = true;
             // 
             // setting_tab

@@ -13,9 +13,9 @@ namespace EasyWriter_6.Tests
     public class ResourceTests
     {
         [Theory]
-        [InlineData("ja-JP", "ファイル(&F)", "バージョン情報")]
-        [InlineData("en-US", "&File", "Version Information")]
-        public void WindowsOpenInTheLanguageOfTheUICulture(string culture, string fileMenu, string versionTitle)
+        [InlineData("ja-JP", "ファイル(&F)", "バージョン情報", "一般")]
+        [InlineData("en-US", "&File", "Version Information", "General")]
+        public void WindowsOpenInTheLanguageOfTheUICulture(string culture, string fileMenu, string versionTitle, string firstPage)
         {
             CultureInfo old = Thread.CurrentThread.CurrentUICulture;
             EVC6Language.SetCulture(culture);
@@ -27,6 +27,10 @@ namespace EasyWriter_6.Tests
                 using (VersionForm v = new VersionForm())
                 {
                     Assert.Equal(versionTitle, v.Text);
+                }
+                using (setting_tab tab = new setting_tab())
+                {
+                    Assert.Equal(firstPage, tab.tabControl1.TabPages[0].Text);
                 }
             }
             finally
