@@ -66,11 +66,11 @@ namespace EasyWriter_6
         private byte[,] BufMapCol = new byte[2, 10];
         private byte[] BufMapRow = new byte[10];
         // 比較ファイルのマップ
-        private byte[,] Hikaku_RPM = new byte[3, 5];
-        private byte[,] Hikaku_SPEED = new byte[3, 5];
-        private byte[,] Hikaku_THR = new byte[3, 5];
-        private short[,,] HikakuBst = new short[3, 5, 5];
-        private byte[,,] HikakuOffset = new byte[3, 5, 5];
+        private byte[,] Hikaku_RPM = new byte[3, 10];
+        private byte[,] Hikaku_SPEED = new byte[3, 10];
+        private byte[,] Hikaku_THR = new byte[3, 10];
+        private short[,,] HikakuBst = new short[3, 10, 10];
+        private byte[,,] HikakuOffset = new byte[3, 10, 10];
         private bool HikakuEnable = false;
         private _tag_barmax[] BarMaxStruct = new _tag_barmax[4];
         private int OldUnit = 0;

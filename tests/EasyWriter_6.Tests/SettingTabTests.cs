@@ -225,9 +225,12 @@ namespace EasyWriter_6.Tests
             Assert.True(Grid.Columns[10].Visible);
             Edit(10, 1, 250);                                   // 10x10 map: -100..200 kPa
             Assert.Equal(200m, Convert.ToDecimal(Grid[10, 1].Value));
+            C<ComboBox>("MapEditModeSelect").SelectedIndex = 1; // its axes, no compare file open
+            Edit(10, 0, 9000);
             tab.Set_Setting_Data(true);
             Assert.Equal(2, tab.data.setting_data.map_kinou[0]);
             Assert.Equal(200, tab.data.setting_data.map2.bst[0, 0, 9]);
+            Assert.Equal(90, tab.data.setting_data.map2.tbl_rpm[0, 9]);
         }
         [Fact]
         public void UnitsBypassTypeLimitsAndBarGraphFollowTheSettingsPage()
