@@ -778,6 +778,9 @@ namespace EasyWriter_6
 
         private void dataGridView1_SelectionChanged(object sender, EventArgs e)
         {
+            // Mono's grid sets its own selection after this event while the button is still down,
+            // which undid the header's row or column; a click is handled once, from Click.
+            if (MouseButtons != MouseButtons.None) return;
             // The selection handler is detached because selecting cells below would call it again
             // recursively. The finally block always reattaches it, even on an early return.
             dataGridView1.SelectionChanged -= new EventHandler(dataGridView1_SelectionChanged);
@@ -940,8 +943,9 @@ namespace EasyWriter_6
                 for (int j = 0; j < dataGridView1.ColumnCount; j++)
                 {
                     // dataGridView1[i, j] takes (column, row), but i here counts rows, so this
-                    // loop assumes the grid is square.
-                    dataGridView1[i, j].ReadOnly = !e_flag;
+                    // loop assumes the grid is square. The header cells are set here too: under
+                    // Mono a row's or column's ReadOnly does not reach the cells it holds.
+                    dataGridView1[i, j].ReadOnly = (i == 0 || j == 0) ? e_flag : !e_flag;
                 }
             }
 

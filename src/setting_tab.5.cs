@@ -288,6 +288,7 @@ namespace EasyWriter_6
                 //cellが選ばれるたびにcellが編集状態にならないようclearselectionする
                 dataGridView1.ClearSelection();
             }
+            dataGridView1_SelectionChanged(sender, e);
         }
         //cell編集モードに変えるとき
         private delegate void dlg_selabc();
