@@ -89,6 +89,9 @@ namespace EasyWriter_6
 
         private void BarSel_SelectedIndexChanged(object sender, EventArgs e)
         {
+            // Under Mono, removing the selected item (InSignalChange) raises this with no
+            // selection; the selection set again afterwards raises it once more.
+            if (this.BarSel.SelectedIndex < 0) return;
             // The slot maximum is re-initialised before its value is copied into the BarMax
             // control.
             this.InitiaBarMax(this.BarSel.SelectedIndex);
@@ -147,6 +150,8 @@ namespace EasyWriter_6
 
         private void MapKinouSel_SelectedIndexChanged(object sender, EventArgs e)
         {
+            // As BarSel: under Mono InSignalChange passes through no selection.
+            if (this.MapKinouSel.SelectedIndex < 0) return;
             // The selection is cleared with the SelectionChanged handler detached, so this clear
             // is not handled as a user selection.
             this.dataGridView1.SelectionChanged -= new EventHandler(this.dataGridView1_SelectionChanged);

@@ -240,13 +240,14 @@ namespace EasyWriter_6.Tests
             C<ComboBox>("Bst_unit").SelectedIndex = 1;          // kPa to PSI: values and labels
             Assert.Equal("[PSI]", C<Label>("kpa1").Text);
             Assert.Equal(10.0m, Convert.ToDecimal(Grid[1, 1].Value));
+            C<ComboBox>("BarSel").SelectedIndex = 2;            // bar graph: rpm, then speed
+            C<ComboBox>("MapKinouSel").SelectedIndex = 3;
             C<ComboBox>("InputSignal").SelectedIndex = 1;       // rpm to speed: the axis
             Assert.Equal(250m, Convert.ToDecimal(Grid[10, 0].Value));
+            Assert.Equal("[km/h]", C<Label>("BarUnit").Text);
             C<NumericUpDown>("Normal_bst").Value = 12;          // normal boost limits the targets
             Assert.Equal(12m, C<NumericUpDown>("boostA").Minimum);
             Assert.Equal(12m, C<NumericUpDown>("Initial_bst").Minimum);
-            C<ComboBox>("BarSel").SelectedIndex = 2;            // bar graph: speed
-            Assert.Equal("[km/h]", C<Label>("BarUnit").Text);
             C<NumericUpDown>("BarMax").Value = 180;
             tab.Set_Setting_Data(true);
             Data_Class.setting s = tab.data.setting_data;
