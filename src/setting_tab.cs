@@ -984,6 +984,9 @@ namespace EasyWriter_6
                 // same where they are raised).
                 if (changed)
                 {
+                    // The grid repaints the new selection first; painted later, it would cover the
+                    // cursor drawn below when no monitor redraws it (log link).
+                    dataGridView1.Update();
                     ofscr_datagridview1.Dispose();
                     ofscr_datagridview1 = new Bitmap(dataGridView1.Width, dataGridView1.Height);
                     dataGridView1.DrawToBitmap(ofscr_datagridview1, dataGridView1.ClientRectangle);
