@@ -250,7 +250,8 @@ namespace EasyWriter_6
         private void dataGridView1_Paint(object sender, PaintEventArgs e)
         {
             IntPtr handle = this.Handle;
-            if (!this.Link.Enabled && !this.sizechange)
+            // With the log link the monitor is ended, so nothing else draws the cursors again.
+            if ((!this.Link.Enabled || this.LogLink_Enable) && !this.sizechange)
             {
                 this.dataGridView1_Refresh();
             }
