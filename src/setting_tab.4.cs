@@ -266,6 +266,9 @@ namespace EasyWriter_6
         private void ClearCellSelect()
         {
             dataGridView1.ClearSelection();
+            // Mono raises no SelectionChanged for a selection changed from code; the handler takes
+            // the map's snapshot again, or the drawn map keeps showing the old selection.
+            dataGridView1_SelectionChanged(this, EventArgs.Empty);
         }
         private void Teisu()
         {
@@ -578,7 +581,7 @@ namespace EasyWriter_6
             CursorTraceEnable = !CursorTraceEnable;
             CursorTrace.BackgroundImageLayout = (CursorTraceEnable) ? (ImageLayout.Tile) : (ImageLayout.Stretch);
 
-            dataGridView1.ClearSelection();
+            ClearCellSelect();
             dataGridView1.Refresh();
         }
         private void Wait(int ms)

@@ -147,7 +147,7 @@ namespace EasyWriter_6
             }
             else if (e.KeyCode == Keys.Escape)
             {
-                dataGridView1.ClearSelection();
+                ClearCellSelect();
             }
         }
 
