@@ -915,6 +915,13 @@ namespace EasyWriter_6
 
         private void dataGridView1_CellBeginEdit(object sender, DataGridViewCellCancelEventArgs e)
         {
+            // Mono starts an edit on a right click of the current cell; that edit would take the
+            // undo state and show the text box's menu instead of the map's.
+            if (MouseButtons == MouseButtons.Right)
+            {
+                e.Cancel = true;
+                return;
+            }
             EditNow = true;
             Buf_reflesh();
         }
