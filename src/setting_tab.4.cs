@@ -781,9 +781,9 @@ namespace EasyWriter_6
 
         private void dataGridView1_SelectionChanged(object sender, EventArgs e)
         {
-            // Mono's grid sets its own selection after this event while the button is still down,
-            // which undid the header's row or column; a click is handled once, from Click.
-            if (MouseButtons != MouseButtons.None) return;
+            // Mono's grid sets its own selection after this event while the button is still down
+            // on it, which undid the header's row or column; a click is handled once, from Click.
+            if (MouseButtons != MouseButtons.None && dataGridView1.Capture) return;
             // The selection handler is detached because selecting cells below would call it again
             // recursively. The finally block always reattaches it, even on an early return.
             dataGridView1.SelectionChanged -= new EventHandler(dataGridView1_SelectionChanged);
