@@ -107,6 +107,14 @@ namespace EasyWriter_6
         public setting_tab()
         {
             InitializeComponent();
+            // Mono takes the first key typed into a NumericUpDown whose text was last set to the
+            // same text (as EndInit does) for its own change; a real change of the value clears
+            // that, so a single digit typed on the lock page counts.
+            foreach (NumericUpDown digit in new NumericUpDown[] { LockData0, LockData1, LockData2, LockData3 })
+            {
+                digit.Value = 1;
+                digit.Value = 0;
+            }
 
             // 行 0・列 0 が軸の 11x11 のグリッド
             this.dataGridView1.Rows.Add(11);
@@ -918,6 +926,11 @@ namespace EasyWriter_6
         public void SetDataGridViewFontsize(int size)
         {
             dataGridView1.DefaultCellStyle.Font = new Font(dataGridView1.Font.FontFamily, size);
+            // Mono draws a cell's text only when its whole line fits (5 px of a row go to borders
+            // and margins): the rows, and the axis arrows along them, grow for a font that needs it.
+            int height = Math.Max(dataGridView1.RowTemplate.Height, dataGridView1.DefaultCellStyle.Font.Height + 5);
+            foreach (DataGridViewRow row in dataGridView1.Rows) row.Height = height;
+            Map.Invalidate();
             IntPtr result = Handle;
             ofscr_datagridview1.Dispose();
             ofscr_datagridview1 = new Bitmap(dataGridView1.Width, dataGridView1.Height);
