@@ -266,6 +266,9 @@ namespace EasyWriter_6
         private void ClearCellSelect()
         {
             dataGridView1.ClearSelection();
+            // Mono raises no SelectionChanged for a selection changed from code; the handler takes
+            // the map's snapshot again, or the drawn map keeps showing the old selection.
+            dataGridView1_SelectionChanged(this, EventArgs.Empty);
         }
         private void Teisu()
         {
@@ -578,7 +581,7 @@ namespace EasyWriter_6
             CursorTraceEnable = !CursorTraceEnable;
             CursorTrace.BackgroundImageLayout = (CursorTraceEnable) ? (ImageLayout.Tile) : (ImageLayout.Stretch);
 
-            dataGridView1.ClearSelection();
+            ClearCellSelect();
             dataGridView1.Refresh();
         }
         private void Wait(int ms)
@@ -778,6 +781,9 @@ namespace EasyWriter_6
 
         private void dataGridView1_SelectionChanged(object sender, EventArgs e)
         {
+            // Mono's grid sets its own selection after this event while the button is still down
+            // on it, which undid the header's row or column; a click is handled once, from Click.
+            if (MouseButtons != MouseButtons.None && dataGridView1.Capture) return;
             // The selection handler is detached because selecting cells below would call it again
             // recursively. The finally block always reattaches it, even on an early return.
             dataGridView1.SelectionChanged -= new EventHandler(dataGridView1_SelectionChanged);
@@ -909,6 +915,13 @@ namespace EasyWriter_6
 
         private void dataGridView1_CellBeginEdit(object sender, DataGridViewCellCancelEventArgs e)
         {
+            // Mono starts an edit on a right click of the current cell; that edit would take the
+            // undo state and show the text box's menu instead of the map's.
+            if (MouseButtons == MouseButtons.Right)
+            {
+                e.Cancel = true;
+                return;
+            }
             EditNow = true;
             Buf_reflesh();
         }
@@ -940,8 +953,9 @@ namespace EasyWriter_6
                 for (int j = 0; j < dataGridView1.ColumnCount; j++)
                 {
                     // dataGridView1[i, j] takes (column, row), but i here counts rows, so this
-                    // loop assumes the grid is square.
-                    dataGridView1[i, j].ReadOnly = !e_flag;
+                    // loop assumes the grid is square. The header cells are set here too: under
+                    // Mono a row's or column's ReadOnly does not reach the cells it holds.
+                    dataGridView1[i, j].ReadOnly = (i == 0 || j == 0) ? e_flag : !e_flag;
                 }
             }
 

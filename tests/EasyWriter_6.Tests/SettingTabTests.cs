@@ -225,9 +225,12 @@ namespace EasyWriter_6.Tests
             Assert.True(Grid.Columns[10].Visible);
             Edit(10, 1, 250);                                   // 10x10 map: -100..200 kPa
             Assert.Equal(200m, Convert.ToDecimal(Grid[10, 1].Value));
+            C<ComboBox>("MapEditModeSelect").SelectedIndex = 1; // its axes, no compare file open
+            Edit(10, 0, 9000);
             tab.Set_Setting_Data(true);
             Assert.Equal(2, tab.data.setting_data.map_kinou[0]);
             Assert.Equal(200, tab.data.setting_data.map2.bst[0, 0, 9]);
+            Assert.Equal(90, tab.data.setting_data.map2.tbl_rpm[0, 9]);
         }
         [Fact]
         public void UnitsBypassTypeLimitsAndBarGraphFollowTheSettingsPage()
@@ -237,13 +240,14 @@ namespace EasyWriter_6.Tests
             C<ComboBox>("Bst_unit").SelectedIndex = 1;          // kPa to PSI: values and labels
             Assert.Equal("[PSI]", C<Label>("kpa1").Text);
             Assert.Equal(10.0m, Convert.ToDecimal(Grid[1, 1].Value));
+            C<ComboBox>("BarSel").SelectedIndex = 2;            // bar graph: rpm, then speed
+            C<ComboBox>("MapKinouSel").SelectedIndex = 3;
             C<ComboBox>("InputSignal").SelectedIndex = 1;       // rpm to speed: the axis
             Assert.Equal(250m, Convert.ToDecimal(Grid[10, 0].Value));
+            Assert.Equal("[km/h]", C<Label>("BarUnit").Text);
             C<NumericUpDown>("Normal_bst").Value = 12;          // normal boost limits the targets
             Assert.Equal(12m, C<NumericUpDown>("boostA").Minimum);
             Assert.Equal(12m, C<NumericUpDown>("Initial_bst").Minimum);
-            C<ComboBox>("BarSel").SelectedIndex = 2;            // bar graph: speed
-            Assert.Equal("[km/h]", C<Label>("BarUnit").Text);
             C<NumericUpDown>("BarMax").Value = 180;
             tab.Set_Setting_Data(true);
             Data_Class.setting s = tab.data.setting_data;
