@@ -1,7 +1,7 @@
 #!/usr/bin/env bash
 # Starts the program on Linux: builds it if needed, starts the stand-in unit (stubs/EVC6Unit) on COM3
 # in the folder run/ (where EW_6.ini and EW_6.adr are kept), then the program under Mono with the
-# cable's stand-in, under Xvfb when there is no display. Arguments go to the stand-in unit (--5x5).
+# cable's stand-in, under an Xvfb of its own when there is no display. Arguments go to the stand-in unit (--5x5).
 set -euo pipefail
 cd "$(dirname "$0")"
 mkdir -p stubs/bin run
@@ -17,12 +17,17 @@ if command -v cupsd >/dev/null && command -v lpadmin >/dev/null; then
 fi
 cd run
 mono ../stubs/EVC6Unit/bin/Debug/net48/EVC6Unit.exe COM3 "$@" &
-unit=$!
-trap 'kill $unit' EXIT
+pids=$!
+trap 'kill $pids' EXIT
+# Without a display the program gets an Xvfb of its own, which outlives a language restart.
+if [ -z "${DISPLAY:-}" ]; then
+    n=90; while [ -e /tmp/.X$n-lock ]; do n=$((n + 1)); done
+    Xvfb :$n -screen 0 1280x1024x24 >/dev/null 2>&1 &
+    pids="$pids $!"
+    export DISPLAY=:$n
+fi
 sleep 1
-display=()
-[ -n "${DISPLAY:-}" ] || display=(xvfb-run -a -s "-screen 0 1280x1024x24")
 exe="$(cd .. && pwd)/src/bin/Debug/net48/EasyWriter_6.exe"
-LD_PRELOAD="$PWD/../stubs/bin/libserial_cable.so" "${display[@]}" mono "$exe"
+LD_PRELOAD="$PWD/../stubs/bin/libserial_cable.so" mono "$exe"
 # A language change restarts the program (Application.Restart) in a new process: keep the unit while it runs.
 while pgrep -f "$exe" >/dev/null; do sleep 1; done
