@@ -428,7 +428,7 @@ namespace EasyWriter_6
              * @param length 終了インデックス
              * @return チェックサム結果
              */
-        public byte calc_checksum(byte[] data, int offset, int length)
+        public static byte calc_checksum(byte[] data, int offset, int length)
         {
             uint sum = 0;
             for (int i = 0; i < length; i++)

@@ -343,7 +343,7 @@ namespace EasyWriter_6
                 tx[0x04 + i] = (byte)((addr >> (24 - (i * 8))) & 0xFF);
             }
             Array.Copy(data, offset, tx, 0x08, length);
-            tx[24] = calc_checksum(tx, 3, 24 - 3);
+            tx[24] = COM_PORT_USB.calc_checksum(tx, 3, 24 - 3);
 
             lock (transfer_lock)
             {
@@ -356,7 +356,7 @@ namespace EasyWriter_6
                     }
                     // A read reply must echo the request's length and address.
                     if (code == code_setting_read && rx[2] == code_setting_read && ReadReply(rx, 3, 22) &&
-                        calc_checksum(rx, 3, 22) == 0 && rx[3] == length && rx[4] == tx[4] && rx[5] == tx[5] && rx[6] == tx[6] && rx[7] == tx[7])
+                        COM_PORT_USB.calc_checksum(rx, 3, 22) == 0 && rx[3] == length && rx[4] == tx[4] && rx[5] == tx[5] && rx[6] == tx[6] && rx[7] == tx[7])
                     {
                         return rx;
                     }
@@ -385,20 +385,6 @@ namespace EasyWriter_6
                 return false;
             }
             return true;
-        }
-
-        /// <summary>
-        /// チェックサム(2の補数)
-        /// The same sum as COM_PORT_USB.calc_checksum, which needs a COM_PORT_USB instance.
-        /// </summary>
-        private static byte calc_checksum(byte[] data, int offset, int length)
-        {
-            uint sum = 0;
-            for (int i = 0; i < length; i++)
-            {
-                sum += data[offset + i];
-            }
-            return (byte)(~sum + 1);
         }
     }
 }
