@@ -15,8 +15,6 @@ namespace EasyWriter_6
     {
         /// <summary>書き込み成功.</summary>
         private const byte code_ack = (byte)0x06;
-        /// <summary>書き込みの失敗.</summary>
-        private const byte code_nak = (byte)0x15;
         /// <summary>設定セクションの読み込み.</summary>
         private const byte code_setting_read = (byte)0x70;
         /// <summary>設定セクションの書き込み.</summary>
