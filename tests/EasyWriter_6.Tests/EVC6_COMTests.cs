@@ -23,7 +23,6 @@ namespace EasyWriter_6.Tests
 
         public EVC6_COMTests()
         {
-            Assert.Contains("libserial_cable.so", Environment.GetEnvironmentVariable("LD_PRELOAD") ?? "");
             Directory.CreateDirectory(dir);
             Directory.SetCurrentDirectory(dir);
             new AddrFile();
@@ -37,16 +36,23 @@ namespace EasyWriter_6.Tests
             Directory.Delete(dir, true);
         }
 
-        private void StartUnit(string options = "--abc-period 0")
+        /// <summary>
+        /// The stand-in unit on COM3 in folder dir (the cable's stand-in loaded:
+        /// LD_PRELOAD=stubs/bin/libserial_cable.so).
+        /// </summary>
+        internal static Process StartUnit(string dir, string options = "--abc-period 0")
         {
+            // Without the cable's stand-in the port does not open and OpenCOM shows a message box.
+            Assert.Contains("libserial_cable.so", Environment.GetEnvironmentVariable("LD_PRELOAD") ?? "");
             string exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "EVC6Unit.exe");
             ProcessStartInfo info = new ProcessStartInfo("mono", "\"" + exe + "\" COM3 " + options);
             info.WorkingDirectory = dir;
             info.UseShellExecute = false;
             info.RedirectStandardOutput = true;
-            unit = Process.Start(info);
+            Process unit = Process.Start(info);
             // The first line comes once the port is linked and published.
             Assert.StartsWith("COM3 -> ", unit.StandardOutput.ReadLine());
+            return unit;
         }
 
         private void StopUnit()
@@ -69,7 +75,7 @@ namespace EasyWriter_6.Tests
         [Fact]
         public void FindsTheUnitAutomaticallyAndOnTheManualPort()
         {
-            StartUnit();
+            unit = StartUnit(dir);
 
             Assert.True(com.SerchEVC6(false));
             Assert.Equal(210, com.Data.monitor_data.valve_ver);
@@ -108,7 +114,7 @@ namespace EasyWriter_6.Tests
         [Fact]
         public void OlderUnitHasNo10x10Map()
         {
-            StartUnit("--5x5 --abc-period 0");
+            unit = StartUnit(dir, "--5x5 --abc-period 0");
 
             Assert.True(com.SerchEVC6(false));
             Assert.Equal(120, com.Data.monitor_data.valve_ver);
@@ -122,7 +128,7 @@ namespace EasyWriter_6.Tests
         [Fact]
         public void ReadsSettingsMonitorAndMap()
         {
-            StartUnit();
+            unit = StartUnit(dir);
             Assert.True(com.SerchEVC6(false));
             com.Data.setting_data.map2.bst[1, 2, 3] = 99;
 
@@ -140,7 +146,7 @@ namespace EasyWriter_6.Tests
         [Fact]
         public void WrittenSettingsAndMapAreWhatTheUnitHolds()
         {
-            StartUnit();
+            unit = StartUnit(dir);
             Assert.True(com.SerchEVC6(false));
             Data_Class data = new Data_Class();
             data.setting_data.syokisetend = 1;
@@ -172,7 +178,7 @@ namespace EasyWriter_6.Tests
         [Fact]
         public void AllResetBringsBackFactorySettings()
         {
-            StartUnit();
+            unit = StartUnit(dir);
             Assert.True(com.SerchEVC6(false));
             com.Data.setting_data.kitou_su = 8;
             com.Data.setting_data.map2.offset[0, 0, 0] = 7;
@@ -192,7 +198,7 @@ namespace EasyWriter_6.Tests
         [Fact]
         public void LiveValuesMoveAndThrottleVoltageIsReadOnRequest()
         {
-            StartUnit("--abc-period 1");
+            unit = StartUnit(dir, "--abc-period 1");
             Assert.True(com.SerchEVC6(false));
 
             Assert.True(com.GetMonitor());

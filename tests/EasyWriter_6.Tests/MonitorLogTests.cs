@@ -50,24 +50,6 @@ namespace EasyWriter_6.Tests
             }
         }
 
-        /// <summary>
-        /// The stand-in unit on COM3 in the working directory (the cable's stand-in loaded:
-        /// LD_PRELOAD=stubs/bin/libserial_cable.so).
-        /// </summary>
-        private Process StartUnit()
-        {
-            // Without the cable's stand-in the port does not open and OpenCOM shows a message box.
-            Assert.Contains("libserial_cable.so", Environment.GetEnvironmentVariable("LD_PRELOAD") ?? "");
-            string exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "EVC6Unit.exe");
-            ProcessStartInfo info = new ProcessStartInfo("mono", "\"" + exe + "\" COM3 --abc-period 0");
-            info.WorkingDirectory = dir;
-            info.UseShellExecute = false;
-            info.RedirectStandardOutput = true;
-            Process unit = Process.Start(info);
-            Assert.StartsWith("COM3 -> ", unit.StandardOutput.ReadLine());
-            return unit;
-        }
-
         private static setting_tab NewTab()
         {
             setting_tab tab = new setting_tab();
@@ -102,7 +84,7 @@ namespace EasyWriter_6.Tests
         [Fact]
         public void LiveLinkMovesTheCursorWithTheUnit()
         {
-            Process unit = StartUnit();
+            Process unit = EVC6_COMTests.StartUnit(dir);
             try
             {
                 Assert.True(COM.SerchEVC6(false));
@@ -183,7 +165,7 @@ namespace EasyWriter_6.Tests
         [Fact]
         public void ThrottleLearnButtonTakesTheLiveVoltageWhileLinked()
         {
-            Process unit = StartUnit();
+            Process unit = EVC6_COMTests.StartUnit(dir);
             Form1 main = new Form1();
             try
             {
