@@ -5,8 +5,5 @@ namespace EasyWriter_6
     /// </summary>
     public class PowerClass
     {
-        public PowerClass()
-        {
-        }
     }
 }
