@@ -659,6 +659,23 @@ namespace EasyWriter_6
 			// Limits must be rebuilt in the new unit before the grid cells are clamped against
 			// MapMinMax below.
 			ChangeMinMaxAll();
+			if (unit_change)
+			{
+				// The maps not shown in the grid are converted in their buffers, in the same way as
+				// the grid below.
+				for (int sel = 0; sel <= 2; sel++)
+				{
+					if (sel == SelABC.SelectedIndex && radioButton1.Checked) continue;
+					for (int i = 0; i <= (EVC6_Pro_Set ? 9 : 4); i++)
+					{
+						for (int j = 0; j <= (EVC6_Pro_Set ? 9 : 4); j++)
+						{
+							decimal bst = Convert.ToDecimal(BufMapData[sel, i, j]);
+							BufMapData[sel, i, j] = MinMaxOK((Bst_unit.SelectedIndex == 0) ? (bst * 6.9m + ((bst > 0m) ? 0.5m : (-0.5m))) : (bst / 6.9m + ((bst > 0m) ? 0.05m : (-0.05m))), MapMinMax[1][i + 1, j + 1], MapMinMax[0][i + 1, j + 1]);
+						}
+					}
+				}
+			}
 			if (unit_change && radioButton1.Checked)
 			{
 				dataGridView1.CellValueChanged -= dataGridView1_CellValueChanged;

@@ -446,19 +446,19 @@ namespace EasyWriter_6
                     // Interpolates each row linearly between its two edge columns (minx and maxx).
                     // Example: edges 100 and 160 with h=3 give a step of 20, so the cells become
                     // 100, 120, 140, 160.
-                    decimal tmp = (Convert.ToDecimal(dataGridView1[maxx, x].Value) - Convert.ToDecimal(dataGridView1[minx, x].Value)) / h;
+                    decimal tmp = Convert.ToDecimal(dataGridView1[maxx, x].Value) - Convert.ToDecimal(dataGridView1[minx, x].Value);
 
                     if ((Bst_unit.SelectedIndex == 1) && radioButton1.Checked)
                     {
                         // count runs from h down to 0, so the first cell is set to the left edge
                         // value and the last cell keeps the right edge value.
-                        dataGridView1[y, x].Value = Convert.ToDecimal(dataGridView1[maxx, x].Value) - (tmp * count--);
+                        dataGridView1[y, x].Value = Convert.ToDecimal(dataGridView1[maxx, x].Value) - (tmp * count-- / h);
                     }
                     else
                     {
                         // In integer mode each step is truncated separately. Edges 100 and 110
                         // with h=3 give a step of 3.33, so the cells become 100, 104, 107, 110.
-                        dataGridView1[y, x].Value = Convert.ToInt32(dataGridView1[maxx, x].Value) - (int)(tmp * count--);
+                        dataGridView1[y, x].Value = Convert.ToInt32(dataGridView1[maxx, x].Value) - (int)(tmp * count-- / h);
                     }
                     dataGridView1[y, x].Style.ForeColor = Color.Red;
                 }
@@ -470,15 +470,15 @@ namespace EasyWriter_6
                 int countx = w;
                 for (int x = miny; x <= maxy; x++)
                 {
-                    decimal tmp = (Convert.ToDecimal(dataGridView1[y, maxy].Value) - Convert.ToDecimal(dataGridView1[y, miny].Value)) / w;
+                    decimal tmp = Convert.ToDecimal(dataGridView1[y, maxy].Value) - Convert.ToDecimal(dataGridView1[y, miny].Value);
 
                     if ((Bst_unit.SelectedIndex == 1) && radioButton1.Checked)
                     {
-                        dataGridView1[y, x].Value = Convert.ToDecimal(dataGridView1[y, maxy].Value) - (tmp * countx--);
+                        dataGridView1[y, x].Value = Convert.ToDecimal(dataGridView1[y, maxy].Value) - (tmp * countx-- / w);
                     }
                     else
                     {
-                        dataGridView1[y, x].Value = Convert.ToInt32(dataGridView1[y, maxy].Value) - (int)(tmp * countx--);
+                        dataGridView1[y, x].Value = Convert.ToInt32(dataGridView1[y, maxy].Value) - (int)(tmp * countx-- / w);
                     }
                     dataGridView1[y, x].Style.ForeColor = Color.Red;
                 }

@@ -216,6 +216,30 @@ namespace EasyWriter_6.Tests
         }
 
         [Fact]
+        public void SpreadEvenlyKeepsBothEdgesWhenTheStepIsNotWhole()
+        {
+            Show(new Data_Class(), false);
+            Edit(1, 2, 90);
+            Edit(4, 2, 91);
+            SelectCells(1, 2, 4, 2);
+            Click("KintouUD");
+            Assert.Equal(new[] { 90m, 91m, 91m, 91m }, Enumerable.Range(1, 4).Select(c => Convert.ToDecimal(Grid[c, 2].Value)));
+        }
+
+        [Fact]
+        public void UnitChangeConvertsTheMapsNotShown()
+        {
+            Show(new Data_Class(), false);
+            Edit(1, 1, 69);                                     // map A, then map B shown
+            C<ComboBox>("SelABC").SelectedIndex = 1;
+            C<ComboBox>("Bst_unit").SelectedIndex = 1;
+            C<ComboBox>("SelABC").SelectedIndex = 0;
+            Assert.Equal(10.0m, Convert.ToDecimal(Grid[1, 1].Value));
+            tab.Set_Setting_Data(true);
+            Assert.Equal(100, tab.data.setting_data.map.bst[0, 0, 0]);
+        }
+
+        [Fact]
         public void TenByTenMapAndItsFunctionShowTheirCells()
         {
             Show(new Data_Class(), true);
