@@ -2347,13 +2347,11 @@ namespace EasyWriter_6
             {
                 return;
             }
-            FileDir = openFileDialog1.FileName;
             FileControl fs = new FileControl();
-            if (!fs.SetFileStream(FileDir, System.IO.FileMode.Open, System.IO.FileAccess.Read))
+            if (!fs.SetFileStream(openFileDialog1.FileName, System.IO.FileMode.Open, System.IO.FileAccess.Read))
             {
                 MessageBox.Show(EVC6Language.mes_err_open[Language_index], EVC6Language.mes_err[Language_index]);
                 fs.CloseFileStream();
-                FileDir = "";
                 return;
             }
             #region"上書き確認"
@@ -2372,7 +2370,6 @@ namespace EasyWriter_6
             {
                 MessageBox.Show(EVC6Language.mes_err_read[Language_index], EVC6Language.mes_err[Language_index]);
                 fs.CloseFileStream();
-                FileDir = "";
                 return;
             }
             CloseControls();
@@ -2401,6 +2398,7 @@ namespace EasyWriter_6
             s_tab.EVC6_Pro_Set = ewf.EVC6_V2_Set;
 
             s_tab.Set_Tab(7, ewf.Comment);
+            FileDir = openFileDialog1.FileName;
             SettingTab_Show();
             fs.CloseFileStream();
  
