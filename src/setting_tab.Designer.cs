@@ -41,14 +41,20 @@ namespace EasyWriter_6
             this.WariaiUD = new System.Windows.Forms.ToolStripButton();
             this.KintouUD = new System.Windows.Forms.ToolStripButton();
             this.tabControl1 = new System.Windows.Forms.TabControl();
+            this.label1 = new System.Windows.Forms.Label();
             this.boostA = new System.Windows.Forms.NumericUpDown();
             this.kpa1 = new EasyWriter_6.unit_label();
+            this.label2 = new System.Windows.Forms.Label();
             this.offsetA = new System.Windows.Forms.NumericUpDown();
+            this.label3 = new System.Windows.Forms.Label();
             this.boostB = new System.Windows.Forms.NumericUpDown();
             this.kpa2 = new EasyWriter_6.unit_label();
+            this.label4 = new System.Windows.Forms.Label();
             this.offsetB = new System.Windows.Forms.NumericUpDown();
+            this.label5 = new System.Windows.Forms.Label();
             this.boostC = new System.Windows.Forms.NumericUpDown();
             this.kpa3 = new EasyWriter_6.unit_label();
+            this.label6 = new System.Windows.Forms.Label();
             this.offsetC = new System.Windows.Forms.NumericUpDown();
             this.DropBst_En = new System.Windows.Forms.CheckBox();
             this.drop_bst_num = new System.Windows.Forms.NumericUpDown();
@@ -88,11 +94,17 @@ namespace EasyWriter_6
             this.元に戻すToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.Label_MapCol = new System.Windows.Forms.Label();
             this.Label_MapRow = new System.Windows.Forms.Label();
+            this.label7 = new System.Windows.Forms.Label();
             this.Bst_unit = new System.Windows.Forms.ComboBox();
+            this.label8 = new System.Windows.Forms.Label();
             this.BypassType = new System.Windows.Forms.ComboBox();
+            this.label9 = new System.Windows.Forms.Label();
             this.kitou_su = new System.Windows.Forms.ComboBox();
+            this.label10 = new System.Windows.Forms.Label();
             this.SpeedPulseNum = new System.Windows.Forms.ComboBox();
+            this.label11 = new System.Windows.Forms.Label();
             this.InputSignal = new System.Windows.Forms.ComboBox();
+            this.label12 = new System.Windows.Forms.Label();
             this.ThrCloseV = new System.Windows.Forms.NumericUpDown();
             this.button1 = new System.Windows.Forms.Button();
             this.ThrOpenV = new System.Windows.Forms.NumericUpDown();
@@ -106,24 +118,36 @@ namespace EasyWriter_6
             this.label21 = new System.Windows.Forms.Label();
             this.Initial_offset = new System.Windows.Forms.NumericUpDown();
             this.perc4 = new System.Windows.Forms.Label();
+            this.label13 = new System.Windows.Forms.Label();
             this.BackColorSel = new System.Windows.Forms.ComboBox();
+            this.label14 = new System.Windows.Forms.Label();
             this.Language = new System.Windows.Forms.ComboBox();
+            this.label15 = new System.Windows.Forms.Label();
             this.BarSel = new System.Windows.Forms.ComboBox();
+            this.label16 = new System.Windows.Forms.Label();
             this.BarMax = new System.Windows.Forms.NumericUpDown();
             this.BarUnit = new EasyWriter_6.unit_label();
+            this.label17 = new System.Windows.Forms.Label();
             this.BarPeakOn = new System.Windows.Forms.ComboBox();
+            this.label18 = new System.Windows.Forms.Label();
             this.AfterImgOn = new System.Windows.Forms.ComboBox();
+            this.label22 = new System.Windows.Forms.Label();
             this.SampleTime = new System.Windows.Forms.NumericUpDown();
+            this.label23 = new System.Windows.Forms.Label();
             this.BackLightSelA = new System.Windows.Forms.RadioButton();
             this.BackLightA = new System.Windows.Forms.NumericUpDown();
             this.BackLightSelB = new System.Windows.Forms.RadioButton();
             this.BackLightB = new System.Windows.Forms.NumericUpDown();
+            this.label24 = new System.Windows.Forms.Label();
             this.DispTim = new System.Windows.Forms.ComboBox();
+            this.label25 = new System.Windows.Forms.Label();
             this.BuzzerOn = new System.Windows.Forms.ComboBox();
             this.checkBox1 = new System.Windows.Forms.CheckBox();
             this.panel2 = new System.Windows.Forms.Panel();
+            this.label26 = new System.Windows.Forms.Label();
             this.SCR_bst = new System.Windows.Forms.NumericUpDown();
             this.kpa9 = new EasyWriter_6.unit_label();
+            this.label27 = new System.Windows.Forms.Label();
             this.SCR_Time = new System.Windows.Forms.NumericUpDown();
             this.LockEnable = new System.Windows.Forms.CheckBox();
             this.panel1 = new System.Windows.Forms.Panel();
@@ -287,9 +311,18 @@ namespace EasyWriter_6
             this.tabControl1.TabIndex = 1;
             this.tabControl1.SelectedIndexChanged += new System.EventHandler(this.tabControl1_SelectedIndexChanged);
             // 
+            // label1
+            // 
+            this.label1.AutoSize = true;
+            this.label1.Location = new System.Drawing.Point(12, 16);
+            this.label1.Name = "label1";
+            this.label1.Size = new System.Drawing.Size(121, 12);
+            this.label1.TabIndex = 0;
+            resources.ApplyResources(this.label1, "label1");
+            // 
             // boostA
             // 
-            this.boostA.Location = new System.Drawing.Point(12, 12);
+            this.boostA.Location = new System.Drawing.Point(150, 12);
             this.boostA.Name = "boostA";
             this.boostA.Size = new System.Drawing.Size(70, 19);
             this.boostA.TabIndex = 0;
@@ -297,11 +330,20 @@ namespace EasyWriter_6
             // kpa1
             // 
             this.kpa1.AutoSize = true;
-            this.kpa1.Location = new System.Drawing.Point(88, 16);
+            this.kpa1.Location = new System.Drawing.Point(226, 16);
             this.kpa1.Name = "kpa1";
             this.kpa1.Size = new System.Drawing.Size(41, 12);
             this.kpa1.TabIndex = 0;
             resources.ApplyResources(this.kpa1, "kpa1");
+            // 
+            // label2
+            // 
+            this.label2.AutoSize = true;
+            this.label2.Location = new System.Drawing.Point(290, 16);
+            this.label2.Name = "label2";
+            this.label2.Size = new System.Drawing.Size(109, 12);
+            this.label2.TabIndex = 0;
+            resources.ApplyResources(this.label2, "label2");
             // 
             // offsetA
             // 
@@ -320,14 +362,23 @@ namespace EasyWriter_6
             0,
             0,
             0});
-            this.offsetA.Location = new System.Drawing.Point(150, 12);
+            this.offsetA.Location = new System.Drawing.Point(410, 12);
             this.offsetA.Name = "offsetA";
             this.offsetA.Size = new System.Drawing.Size(70, 19);
             this.offsetA.TabIndex = 2;
             // 
+            // label3
+            // 
+            this.label3.AutoSize = true;
+            this.label3.Location = new System.Drawing.Point(12, 46);
+            this.label3.Name = "label3";
+            this.label3.Size = new System.Drawing.Size(121, 12);
+            this.label3.TabIndex = 0;
+            resources.ApplyResources(this.label3, "label3");
+            // 
             // boostB
             // 
-            this.boostB.Location = new System.Drawing.Point(12, 42);
+            this.boostB.Location = new System.Drawing.Point(150, 42);
             this.boostB.Name = "boostB";
             this.boostB.Size = new System.Drawing.Size(70, 19);
             this.boostB.TabIndex = 3;
@@ -335,11 +386,20 @@ namespace EasyWriter_6
             // kpa2
             // 
             this.kpa2.AutoSize = true;
-            this.kpa2.Location = new System.Drawing.Point(88, 46);
+            this.kpa2.Location = new System.Drawing.Point(226, 46);
             this.kpa2.Name = "kpa2";
             this.kpa2.Size = new System.Drawing.Size(41, 12);
             this.kpa2.TabIndex = 0;
             resources.ApplyResources(this.kpa2, "kpa2");
+            // 
+            // label4
+            // 
+            this.label4.AutoSize = true;
+            this.label4.Location = new System.Drawing.Point(290, 46);
+            this.label4.Name = "label4";
+            this.label4.Size = new System.Drawing.Size(109, 12);
+            this.label4.TabIndex = 0;
+            resources.ApplyResources(this.label4, "label4");
             // 
             // offsetB
             // 
@@ -358,14 +418,23 @@ namespace EasyWriter_6
             0,
             0,
             0});
-            this.offsetB.Location = new System.Drawing.Point(150, 42);
+            this.offsetB.Location = new System.Drawing.Point(410, 42);
             this.offsetB.Name = "offsetB";
             this.offsetB.Size = new System.Drawing.Size(70, 19);
             this.offsetB.TabIndex = 5;
             // 
+            // label5
+            // 
+            this.label5.AutoSize = true;
+            this.label5.Location = new System.Drawing.Point(12, 76);
+            this.label5.Name = "label5";
+            this.label5.Size = new System.Drawing.Size(121, 12);
+            this.label5.TabIndex = 0;
+            resources.ApplyResources(this.label5, "label5");
+            // 
             // boostC
             // 
-            this.boostC.Location = new System.Drawing.Point(12, 72);
+            this.boostC.Location = new System.Drawing.Point(150, 72);
             this.boostC.Name = "boostC";
             this.boostC.Size = new System.Drawing.Size(70, 19);
             this.boostC.TabIndex = 6;
@@ -373,11 +442,20 @@ namespace EasyWriter_6
             // kpa3
             // 
             this.kpa3.AutoSize = true;
-            this.kpa3.Location = new System.Drawing.Point(88, 76);
+            this.kpa3.Location = new System.Drawing.Point(226, 76);
             this.kpa3.Name = "kpa3";
             this.kpa3.Size = new System.Drawing.Size(41, 12);
             this.kpa3.TabIndex = 0;
             resources.ApplyResources(this.kpa3, "kpa3");
+            // 
+            // label6
+            // 
+            this.label6.AutoSize = true;
+            this.label6.Location = new System.Drawing.Point(290, 76);
+            this.label6.Name = "label6";
+            this.label6.Size = new System.Drawing.Size(109, 12);
+            this.label6.TabIndex = 0;
+            resources.ApplyResources(this.label6, "label6");
             // 
             // offsetC
             // 
@@ -396,7 +474,7 @@ namespace EasyWriter_6
             0,
             0,
             0});
-            this.offsetC.Location = new System.Drawing.Point(150, 72);
+            this.offsetC.Location = new System.Drawing.Point(410, 72);
             this.offsetC.Name = "offsetC";
             this.offsetC.Size = new System.Drawing.Size(70, 19);
             this.offsetC.TabIndex = 8;
@@ -761,6 +839,15 @@ namespace EasyWriter_6
             this.Label_MapRow.TabIndex = 0;
             resources.ApplyResources(this.Label_MapRow, "Label_MapRow");
             // 
+            // label7
+            // 
+            this.label7.AutoSize = true;
+            this.label7.Location = new System.Drawing.Point(12, 16);
+            this.label7.Name = "label7";
+            this.label7.Size = new System.Drawing.Size(49, 12);
+            this.label7.TabIndex = 0;
+            resources.ApplyResources(this.label7, "label7");
+            // 
             // Bst_unit
             // 
             this.Bst_unit.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
@@ -768,11 +855,20 @@ namespace EasyWriter_6
             this.Bst_unit.Items.AddRange(new object[] {
             resources.GetString("Bst_unit.Items"),
             resources.GetString("Bst_unit.Items1")});
-            this.Bst_unit.Location = new System.Drawing.Point(12, 12);
+            this.Bst_unit.Location = new System.Drawing.Point(140, 12);
             this.Bst_unit.Name = "Bst_unit";
             this.Bst_unit.Size = new System.Drawing.Size(100, 20);
             this.Bst_unit.TabIndex = 0;
             this.Bst_unit.SelectedIndexChanged += new System.EventHandler(this.Bst_unit_SelectedIndexChanged);
+            // 
+            // label8
+            // 
+            this.label8.AutoSize = true;
+            this.label8.Location = new System.Drawing.Point(12, 46);
+            this.label8.Name = "label8";
+            this.label8.Size = new System.Drawing.Size(109, 12);
+            this.label8.TabIndex = 0;
+            resources.ApplyResources(this.label8, "label8");
             // 
             // BypassType
             // 
@@ -783,12 +879,21 @@ namespace EasyWriter_6
             resources.GetString("BypassType.Items1"),
             resources.GetString("BypassType.Items2"),
             resources.GetString("BypassType.Items3")});
-            this.BypassType.Location = new System.Drawing.Point(12, 42);
+            this.BypassType.Location = new System.Drawing.Point(140, 42);
             this.BypassType.Name = "BypassType";
             this.BypassType.Size = new System.Drawing.Size(100, 20);
             this.BypassType.TabIndex = 1;
             this.BypassType.SelectedIndexChanged += new System.EventHandler(this.BypassType_SelectedIndexChanged);
             this.BypassType.DropDown += new System.EventHandler(this.BypassType_DropDown);
+            // 
+            // label9
+            // 
+            this.label9.AutoSize = true;
+            this.label9.Location = new System.Drawing.Point(12, 76);
+            this.label9.Name = "label9";
+            this.label9.Size = new System.Drawing.Size(37, 12);
+            this.label9.TabIndex = 0;
+            resources.ApplyResources(this.label9, "label9");
             // 
             // kitou_su
             // 
@@ -803,10 +908,19 @@ namespace EasyWriter_6
             resources.GetString("kitou_su.Items5"),
             resources.GetString("kitou_su.Items6"),
             resources.GetString("kitou_su.Items7")});
-            this.kitou_su.Location = new System.Drawing.Point(12, 72);
+            this.kitou_su.Location = new System.Drawing.Point(140, 72);
             this.kitou_su.Name = "kitou_su";
             this.kitou_su.Size = new System.Drawing.Size(100, 20);
             this.kitou_su.TabIndex = 2;
+            // 
+            // label10
+            // 
+            this.label10.AutoSize = true;
+            this.label10.Location = new System.Drawing.Point(12, 106);
+            this.label10.Name = "label10";
+            this.label10.Size = new System.Drawing.Size(61, 12);
+            this.label10.TabIndex = 0;
+            resources.ApplyResources(this.label10, "label10");
             // 
             // SpeedPulseNum
             // 
@@ -821,10 +935,19 @@ namespace EasyWriter_6
             resources.GetString("SpeedPulseNum.Items5"),
             resources.GetString("SpeedPulseNum.Items6"),
             resources.GetString("SpeedPulseNum.Items7")});
-            this.SpeedPulseNum.Location = new System.Drawing.Point(12, 102);
+            this.SpeedPulseNum.Location = new System.Drawing.Point(140, 102);
             this.SpeedPulseNum.Name = "SpeedPulseNum";
             this.SpeedPulseNum.Size = new System.Drawing.Size(100, 20);
             this.SpeedPulseNum.TabIndex = 3;
+            // 
+            // label11
+            // 
+            this.label11.AutoSize = true;
+            this.label11.Location = new System.Drawing.Point(12, 136);
+            this.label11.Name = "label11";
+            this.label11.Size = new System.Drawing.Size(49, 12);
+            this.label11.TabIndex = 0;
+            resources.ApplyResources(this.label11, "label11");
             // 
             // InputSignal
             // 
@@ -833,12 +956,21 @@ namespace EasyWriter_6
             this.InputSignal.Items.AddRange(new object[] {
             resources.GetString("InputSignal.Items"),
             resources.GetString("InputSignal.Items1")});
-            this.InputSignal.Location = new System.Drawing.Point(12, 132);
+            this.InputSignal.Location = new System.Drawing.Point(140, 132);
             this.InputSignal.Name = "InputSignal";
             this.InputSignal.Size = new System.Drawing.Size(100, 20);
             this.InputSignal.TabIndex = 4;
             this.InputSignal.SelectedIndexChanged += new System.EventHandler(this.InputSignal_SelectedIndexChanged);
             this.InputSignal.DropDownClosed += new System.EventHandler(this.InputSignal_DropDownClosed);
+            // 
+            // label12
+            // 
+            this.label12.AutoSize = true;
+            this.label12.Location = new System.Drawing.Point(12, 168);
+            this.label12.Name = "label12";
+            this.label12.Size = new System.Drawing.Size(121, 12);
+            this.label12.TabIndex = 0;
+            resources.ApplyResources(this.label12, "label12");
             // 
             // ThrCloseV
             // 
@@ -847,14 +979,14 @@ namespace EasyWriter_6
             0,
             0,
             0});
-            this.ThrCloseV.Location = new System.Drawing.Point(12, 164);
+            this.ThrCloseV.Location = new System.Drawing.Point(140, 164);
             this.ThrCloseV.Name = "ThrCloseV";
             this.ThrCloseV.Size = new System.Drawing.Size(70, 19);
             this.ThrCloseV.TabIndex = 5;
             // 
             // button1
             // 
-            this.button1.Location = new System.Drawing.Point(88, 162);
+            this.button1.Location = new System.Drawing.Point(216, 162);
             this.button1.Name = "button1";
             this.button1.Size = new System.Drawing.Size(75, 23);
             this.button1.TabIndex = 6;
@@ -869,14 +1001,14 @@ namespace EasyWriter_6
             0,
             0,
             0});
-            this.ThrOpenV.Location = new System.Drawing.Point(12, 194);
+            this.ThrOpenV.Location = new System.Drawing.Point(140, 194);
             this.ThrOpenV.Name = "ThrOpenV";
             this.ThrOpenV.Size = new System.Drawing.Size(70, 19);
             this.ThrOpenV.TabIndex = 7;
             // 
             // button2
             // 
-            this.button2.Location = new System.Drawing.Point(88, 192);
+            this.button2.Location = new System.Drawing.Point(216, 192);
             this.button2.Name = "button2";
             this.button2.Size = new System.Drawing.Size(75, 23);
             this.button2.TabIndex = 8;
@@ -975,6 +1107,15 @@ namespace EasyWriter_6
             this.perc4.TabIndex = 0;
             resources.ApplyResources(this.perc4, "perc4");
             // 
+            // label13
+            // 
+            this.label13.AutoSize = true;
+            this.label13.Location = new System.Drawing.Point(12, 106);
+            this.label13.Name = "label13";
+            this.label13.Size = new System.Drawing.Size(37, 12);
+            this.label13.TabIndex = 0;
+            resources.ApplyResources(this.label13, "label13");
+            // 
             // BackColorSel
             // 
             this.BackColorSel.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
@@ -994,6 +1135,15 @@ namespace EasyWriter_6
             this.BackColorSel.TabIndex = 7;
             this.BackColorSel.DropDownClosed += new System.EventHandler(this.BackColorSel_DropDownClosed);
             // 
+            // label14
+            // 
+            this.label14.AutoSize = true;
+            this.label14.Location = new System.Drawing.Point(12, 136);
+            this.label14.Name = "label14";
+            this.label14.Size = new System.Drawing.Size(25, 12);
+            this.label14.TabIndex = 0;
+            resources.ApplyResources(this.label14, "label14");
+            // 
             // Language
             // 
             this.Language.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
@@ -1006,6 +1156,15 @@ namespace EasyWriter_6
             this.Language.Size = new System.Drawing.Size(100, 20);
             this.Language.TabIndex = 8;
             // 
+            // label15
+            // 
+            this.label15.AutoSize = true;
+            this.label15.Location = new System.Drawing.Point(12, 16);
+            this.label15.Name = "label15";
+            this.label15.Size = new System.Drawing.Size(85, 12);
+            this.label15.TabIndex = 0;
+            resources.ApplyResources(this.label15, "label15");
+            // 
             // BarSel
             // 
             this.BarSel.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
@@ -1015,15 +1174,24 @@ namespace EasyWriter_6
             resources.GetString("BarSel.Items1"),
             resources.GetString("BarSel.Items2"),
             resources.GetString("BarSel.Items3")});
-            this.BarSel.Location = new System.Drawing.Point(12, 12);
+            this.BarSel.Location = new System.Drawing.Point(140, 12);
             this.BarSel.Name = "BarSel";
             this.BarSel.Size = new System.Drawing.Size(100, 20);
             this.BarSel.TabIndex = 0;
             this.BarSel.SelectedIndexChanged += new System.EventHandler(this.BarSel_SelectedIndexChanged);
             // 
+            // label16
+            // 
+            this.label16.AutoSize = true;
+            this.label16.Location = new System.Drawing.Point(260, 16);
+            this.label16.Name = "label16";
+            this.label16.Size = new System.Drawing.Size(97, 12);
+            this.label16.TabIndex = 0;
+            resources.ApplyResources(this.label16, "label16");
+            // 
             // BarMax
             // 
-            this.BarMax.Location = new System.Drawing.Point(118, 12);
+            this.BarMax.Location = new System.Drawing.Point(380, 12);
             this.BarMax.Name = "BarMax";
             this.BarMax.Size = new System.Drawing.Size(70, 19);
             this.BarMax.TabIndex = 1;
@@ -1032,11 +1200,20 @@ namespace EasyWriter_6
             // BarUnit
             // 
             this.BarUnit.AutoSize = true;
-            this.BarUnit.Location = new System.Drawing.Point(194, 16);
+            this.BarUnit.Location = new System.Drawing.Point(456, 16);
             this.BarUnit.Name = "BarUnit";
             this.BarUnit.Size = new System.Drawing.Size(41, 12);
             this.BarUnit.TabIndex = 0;
             resources.ApplyResources(this.BarUnit, "BarUnit");
+            // 
+            // label17
+            // 
+            this.label17.AutoSize = true;
+            this.label17.Location = new System.Drawing.Point(12, 46);
+            this.label17.Name = "label17";
+            this.label17.Size = new System.Drawing.Size(121, 12);
+            this.label17.TabIndex = 0;
+            resources.ApplyResources(this.label17, "label17");
             // 
             // BarPeakOn
             // 
@@ -1045,10 +1222,19 @@ namespace EasyWriter_6
             this.BarPeakOn.Items.AddRange(new object[] {
             resources.GetString("BarPeakOn.Items"),
             resources.GetString("BarPeakOn.Items1")});
-            this.BarPeakOn.Location = new System.Drawing.Point(12, 42);
+            this.BarPeakOn.Location = new System.Drawing.Point(140, 42);
             this.BarPeakOn.Name = "BarPeakOn";
             this.BarPeakOn.Size = new System.Drawing.Size(100, 20);
             this.BarPeakOn.TabIndex = 2;
+            // 
+            // label18
+            // 
+            this.label18.AutoSize = true;
+            this.label18.Location = new System.Drawing.Point(12, 76);
+            this.label18.Name = "label18";
+            this.label18.Size = new System.Drawing.Size(121, 12);
+            this.label18.TabIndex = 0;
+            resources.ApplyResources(this.label18, "label18");
             // 
             // AfterImgOn
             // 
@@ -1057,10 +1243,19 @@ namespace EasyWriter_6
             this.AfterImgOn.Items.AddRange(new object[] {
             resources.GetString("AfterImgOn.Items"),
             resources.GetString("AfterImgOn.Items1")});
-            this.AfterImgOn.Location = new System.Drawing.Point(12, 72);
+            this.AfterImgOn.Location = new System.Drawing.Point(140, 72);
             this.AfterImgOn.Name = "AfterImgOn";
             this.AfterImgOn.Size = new System.Drawing.Size(100, 20);
             this.AfterImgOn.TabIndex = 3;
+            // 
+            // label22
+            // 
+            this.label22.AutoSize = true;
+            this.label22.Location = new System.Drawing.Point(12, 106);
+            this.label22.Name = "label22";
+            this.label22.Size = new System.Drawing.Size(133, 12);
+            this.label22.TabIndex = 0;
+            resources.ApplyResources(this.label22, "label22");
             // 
             // SampleTime
             // 
@@ -1069,16 +1264,25 @@ namespace EasyWriter_6
             0,
             0,
             0});
-            this.SampleTime.Location = new System.Drawing.Point(12, 102);
+            this.SampleTime.Location = new System.Drawing.Point(140, 102);
             this.SampleTime.Name = "SampleTime";
             this.SampleTime.Size = new System.Drawing.Size(70, 19);
             this.SampleTime.TabIndex = 4;
+            // 
+            // label23
+            // 
+            this.label23.AutoSize = true;
+            this.label23.Location = new System.Drawing.Point(12, 136);
+            this.label23.Name = "label23";
+            this.label23.Size = new System.Drawing.Size(97, 12);
+            this.label23.TabIndex = 0;
+            resources.ApplyResources(this.label23, "label23");
             // 
             // BackLightSelA
             // 
             this.BackLightSelA.AutoSize = true;
             this.BackLightSelA.Checked = true;
-            this.BackLightSelA.Location = new System.Drawing.Point(12, 134);
+            this.BackLightSelA.Location = new System.Drawing.Point(140, 134);
             this.BackLightSelA.Name = "BackLightSelA";
             this.BackLightSelA.Size = new System.Drawing.Size(80, 16);
             this.BackLightSelA.TabIndex = 5;
@@ -1088,7 +1292,7 @@ namespace EasyWriter_6
             // 
             // BackLightA
             // 
-            this.BackLightA.Location = new System.Drawing.Point(100, 132);
+            this.BackLightA.Location = new System.Drawing.Point(228, 132);
             this.BackLightA.Name = "BackLightA";
             this.BackLightA.Size = new System.Drawing.Size(70, 19);
             this.BackLightA.TabIndex = 6;
@@ -1096,7 +1300,7 @@ namespace EasyWriter_6
             // BackLightSelB
             // 
             this.BackLightSelB.AutoSize = true;
-            this.BackLightSelB.Location = new System.Drawing.Point(12, 164);
+            this.BackLightSelB.Location = new System.Drawing.Point(140, 164);
             this.BackLightSelB.Name = "BackLightSelB";
             this.BackLightSelB.Size = new System.Drawing.Size(80, 16);
             this.BackLightSelB.TabIndex = 7;
@@ -1105,10 +1309,19 @@ namespace EasyWriter_6
             // 
             // BackLightB
             // 
-            this.BackLightB.Location = new System.Drawing.Point(100, 162);
+            this.BackLightB.Location = new System.Drawing.Point(228, 162);
             this.BackLightB.Name = "BackLightB";
             this.BackLightB.Size = new System.Drawing.Size(70, 19);
             this.BackLightB.TabIndex = 8;
+            // 
+            // label24
+            // 
+            this.label24.AutoSize = true;
+            this.label24.Location = new System.Drawing.Point(12, 196);
+            this.label24.Name = "label24";
+            this.label24.Size = new System.Drawing.Size(85, 12);
+            this.label24.TabIndex = 0;
+            resources.ApplyResources(this.label24, "label24");
             // 
             // DispTim
             // 
@@ -1119,10 +1332,19 @@ namespace EasyWriter_6
             resources.GetString("DispTim.Items1"),
             resources.GetString("DispTim.Items2"),
             resources.GetString("DispTim.Items3")});
-            this.DispTim.Location = new System.Drawing.Point(12, 192);
+            this.DispTim.Location = new System.Drawing.Point(140, 192);
             this.DispTim.Name = "DispTim";
             this.DispTim.Size = new System.Drawing.Size(100, 20);
             this.DispTim.TabIndex = 9;
+            // 
+            // label25
+            // 
+            this.label25.AutoSize = true;
+            this.label25.Location = new System.Drawing.Point(12, 226);
+            this.label25.Name = "label25";
+            this.label25.Size = new System.Drawing.Size(37, 12);
+            this.label25.TabIndex = 0;
+            resources.ApplyResources(this.label25, "label25");
             // 
             // BuzzerOn
             // 
@@ -1131,7 +1353,7 @@ namespace EasyWriter_6
             this.BuzzerOn.Items.AddRange(new object[] {
             resources.GetString("BuzzerOn.Items"),
             resources.GetString("BuzzerOn.Items1")});
-            this.BuzzerOn.Location = new System.Drawing.Point(12, 222);
+            this.BuzzerOn.Location = new System.Drawing.Point(140, 222);
             this.BuzzerOn.Name = "BuzzerOn";
             this.BuzzerOn.Size = new System.Drawing.Size(100, 20);
             this.BuzzerOn.TabIndex = 10;
@@ -1151,16 +1373,27 @@ namespace EasyWriter_6
             // 
             this.panel2.Controls.Add(this.kpa9);
             this.panel2.Controls.Add(this.SCR_Time);
+            this.panel2.Controls.Add(this.label27);
             this.panel2.Controls.Add(this.SCR_bst);
+            this.panel2.Controls.Add(this.label26);
             this.panel2.Location = new System.Drawing.Point(12, 40);
             this.panel2.Name = "panel2";
-            this.panel2.Size = new System.Drawing.Size(200, 70);
+            this.panel2.Size = new System.Drawing.Size(260, 70);
             this.panel2.TabIndex = 1;
             this.panel2.Visible = false;
             // 
+            // label26
+            // 
+            this.label26.AutoSize = true;
+            this.label26.Location = new System.Drawing.Point(3, 7);
+            this.label26.Name = "label26";
+            this.label26.Size = new System.Drawing.Size(133, 12);
+            this.label26.TabIndex = 0;
+            resources.ApplyResources(this.label26, "label26");
+            // 
             // SCR_bst
             // 
-            this.SCR_bst.Location = new System.Drawing.Point(3, 3);
+            this.SCR_bst.Location = new System.Drawing.Point(131, 3);
             this.SCR_bst.Name = "SCR_bst";
             this.SCR_bst.Size = new System.Drawing.Size(70, 19);
             this.SCR_bst.TabIndex = 0;
@@ -1168,11 +1401,20 @@ namespace EasyWriter_6
             // kpa9
             // 
             this.kpa9.AutoSize = true;
-            this.kpa9.Location = new System.Drawing.Point(79, 7);
+            this.kpa9.Location = new System.Drawing.Point(207, 7);
             this.kpa9.Name = "kpa9";
             this.kpa9.Size = new System.Drawing.Size(41, 12);
             this.kpa9.TabIndex = 0;
             resources.ApplyResources(this.kpa9, "kpa9");
+            // 
+            // label27
+            // 
+            this.label27.AutoSize = true;
+            this.label27.Location = new System.Drawing.Point(3, 37);
+            this.label27.Name = "label27";
+            this.label27.Size = new System.Drawing.Size(97, 12);
+            this.label27.TabIndex = 0;
+            resources.ApplyResources(this.label27, "label27");
             // 
             // SCR_Time
             // 
@@ -1181,7 +1423,7 @@ namespace EasyWriter_6
             0,
             0,
             0});
-            this.SCR_Time.Location = new System.Drawing.Point(3, 33);
+            this.SCR_Time.Location = new System.Drawing.Point(131, 33);
             this.SCR_Time.Name = "SCR_Time";
             this.SCR_Time.Size = new System.Drawing.Size(70, 19);
             this.SCR_Time.TabIndex = 1;
@@ -1276,14 +1518,20 @@ namespace EasyWriter_6
             this.tabPage1.Controls.Add(this.drop_bst_num);
             this.tabPage1.Controls.Add(this.DropBst_En);
             this.tabPage1.Controls.Add(this.offsetC);
+            this.tabPage1.Controls.Add(this.label6);
             this.tabPage1.Controls.Add(this.kpa3);
             this.tabPage1.Controls.Add(this.boostC);
+            this.tabPage1.Controls.Add(this.label5);
             this.tabPage1.Controls.Add(this.offsetB);
+            this.tabPage1.Controls.Add(this.label4);
             this.tabPage1.Controls.Add(this.kpa2);
             this.tabPage1.Controls.Add(this.boostB);
+            this.tabPage1.Controls.Add(this.label3);
             this.tabPage1.Controls.Add(this.offsetA);
+            this.tabPage1.Controls.Add(this.label2);
             this.tabPage1.Controls.Add(this.kpa1);
             this.tabPage1.Controls.Add(this.boostA);
+            this.tabPage1.Controls.Add(this.label1);
             this.tabPage1.Location = new System.Drawing.Point(4, 22);
             this.tabPage1.Name = "tabPage1";
             this.tabPage1.Padding = new System.Windows.Forms.Padding(3);
@@ -1318,11 +1566,17 @@ namespace EasyWriter_6
             this.tabPage3.Controls.Add(this.ThrOpenV);
             this.tabPage3.Controls.Add(this.button1);
             this.tabPage3.Controls.Add(this.ThrCloseV);
+            this.tabPage3.Controls.Add(this.label12);
             this.tabPage3.Controls.Add(this.InputSignal);
+            this.tabPage3.Controls.Add(this.label11);
             this.tabPage3.Controls.Add(this.SpeedPulseNum);
+            this.tabPage3.Controls.Add(this.label10);
             this.tabPage3.Controls.Add(this.kitou_su);
+            this.tabPage3.Controls.Add(this.label9);
             this.tabPage3.Controls.Add(this.BypassType);
+            this.tabPage3.Controls.Add(this.label8);
             this.tabPage3.Controls.Add(this.Bst_unit);
+            this.tabPage3.Controls.Add(this.label7);
             this.tabPage3.Location = new System.Drawing.Point(4, 22);
             this.tabPage3.Name = "tabPage3";
             this.tabPage3.Padding = new System.Windows.Forms.Padding(3);
@@ -1334,7 +1588,9 @@ namespace EasyWriter_6
             // tabPage4
             // 
             this.tabPage4.Controls.Add(this.Language);
+            this.tabPage4.Controls.Add(this.label14);
             this.tabPage4.Controls.Add(this.BackColorSel);
+            this.tabPage4.Controls.Add(this.label13);
             this.tabPage4.Controls.Add(this.perc4);
             this.tabPage4.Controls.Add(this.Initial_offset);
             this.tabPage4.Controls.Add(this.label21);
@@ -1355,17 +1611,25 @@ namespace EasyWriter_6
             // tabPage5
             // 
             this.tabPage5.Controls.Add(this.BuzzerOn);
+            this.tabPage5.Controls.Add(this.label25);
             this.tabPage5.Controls.Add(this.DispTim);
+            this.tabPage5.Controls.Add(this.label24);
             this.tabPage5.Controls.Add(this.BackLightB);
             this.tabPage5.Controls.Add(this.BackLightSelB);
             this.tabPage5.Controls.Add(this.BackLightA);
             this.tabPage5.Controls.Add(this.BackLightSelA);
+            this.tabPage5.Controls.Add(this.label23);
             this.tabPage5.Controls.Add(this.SampleTime);
+            this.tabPage5.Controls.Add(this.label22);
             this.tabPage5.Controls.Add(this.AfterImgOn);
+            this.tabPage5.Controls.Add(this.label18);
             this.tabPage5.Controls.Add(this.BarPeakOn);
+            this.tabPage5.Controls.Add(this.label17);
             this.tabPage5.Controls.Add(this.BarUnit);
             this.tabPage5.Controls.Add(this.BarMax);
+            this.tabPage5.Controls.Add(this.label16);
             this.tabPage5.Controls.Add(this.BarSel);
+            this.tabPage5.Controls.Add(this.label15);
             this.tabPage5.Location = new System.Drawing.Point(4, 22);
             this.tabPage5.Name = "tabPage5";
             this.tabPage5.Padding = new System.Windows.Forms.Padding(3);
@@ -1484,14 +1748,20 @@ namespace EasyWriter_6
         private System.Windows.Forms.ToolStripButton WariaiUD;
         private System.Windows.Forms.ToolStripButton KintouUD;
         public System.Windows.Forms.TabControl tabControl1;
+        private System.Windows.Forms.Label label1;
         private System.Windows.Forms.NumericUpDown boostA;
         private unit_label kpa1;
+        private System.Windows.Forms.Label label2;
         private System.Windows.Forms.NumericUpDown offsetA;
+        private System.Windows.Forms.Label label3;
         private System.Windows.Forms.NumericUpDown boostB;
         private unit_label kpa2;
+        private System.Windows.Forms.Label label4;
         private System.Windows.Forms.NumericUpDown offsetB;
+        private System.Windows.Forms.Label label5;
         private System.Windows.Forms.NumericUpDown boostC;
         private unit_label kpa3;
+        private System.Windows.Forms.Label label6;
         private System.Windows.Forms.NumericUpDown offsetC;
         private System.Windows.Forms.CheckBox DropBst_En;
         private System.Windows.Forms.NumericUpDown drop_bst_num;
@@ -1531,11 +1801,17 @@ namespace EasyWriter_6
         private System.Windows.Forms.ToolStripMenuItem 元に戻すToolStripMenuItem;
         private System.Windows.Forms.Label Label_MapCol;
         private System.Windows.Forms.Label Label_MapRow;
+        private System.Windows.Forms.Label label7;
         private System.Windows.Forms.ComboBox Bst_unit;
+        private System.Windows.Forms.Label label8;
         private System.Windows.Forms.ComboBox BypassType;
+        private System.Windows.Forms.Label label9;
         private System.Windows.Forms.ComboBox kitou_su;
+        private System.Windows.Forms.Label label10;
         private System.Windows.Forms.ComboBox SpeedPulseNum;
+        private System.Windows.Forms.Label label11;
         public System.Windows.Forms.ComboBox InputSignal;
+        private System.Windows.Forms.Label label12;
         private System.Windows.Forms.NumericUpDown ThrCloseV;
         private System.Windows.Forms.Button button1;
         private System.Windows.Forms.NumericUpDown ThrOpenV;
@@ -1549,24 +1825,36 @@ namespace EasyWriter_6
         private System.Windows.Forms.Label label21;
         private System.Windows.Forms.NumericUpDown Initial_offset;
         private System.Windows.Forms.Label perc4;
+        private System.Windows.Forms.Label label13;
         private System.Windows.Forms.ComboBox BackColorSel;
+        private System.Windows.Forms.Label label14;
         private System.Windows.Forms.ComboBox Language;
+        private System.Windows.Forms.Label label15;
         private System.Windows.Forms.ComboBox BarSel;
+        private System.Windows.Forms.Label label16;
         private System.Windows.Forms.NumericUpDown BarMax;
         private unit_label BarUnit;
+        private System.Windows.Forms.Label label17;
         private System.Windows.Forms.ComboBox BarPeakOn;
+        private System.Windows.Forms.Label label18;
         private System.Windows.Forms.ComboBox AfterImgOn;
+        private System.Windows.Forms.Label label22;
         private System.Windows.Forms.NumericUpDown SampleTime;
+        private System.Windows.Forms.Label label23;
         private System.Windows.Forms.RadioButton BackLightSelA;
         private System.Windows.Forms.NumericUpDown BackLightA;
         private System.Windows.Forms.RadioButton BackLightSelB;
         private System.Windows.Forms.NumericUpDown BackLightB;
+        private System.Windows.Forms.Label label24;
         private System.Windows.Forms.ComboBox DispTim;
+        private System.Windows.Forms.Label label25;
         private System.Windows.Forms.ComboBox BuzzerOn;
         private System.Windows.Forms.CheckBox checkBox1;
         private System.Windows.Forms.Panel panel2;
+        private System.Windows.Forms.Label label26;
         private System.Windows.Forms.NumericUpDown SCR_bst;
         private unit_label kpa9;
+        private System.Windows.Forms.Label label27;
         private System.Windows.Forms.NumericUpDown SCR_Time;
         private System.Windows.Forms.CheckBox LockEnable;
         private System.Windows.Forms.Panel panel1;
