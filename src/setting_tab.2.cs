@@ -535,6 +535,14 @@ namespace EasyWriter_6
 			return result;
 		}
 
+		/// <summary>
+		/// A map cell's boost in the unit just chosen: PSI * 6.9 for kPa, kPa / 6.9 for PSI.
+		/// </summary>
+		private decimal ConvertUnit(decimal bst)
+		{
+			return (Bst_unit.SelectedIndex == 0) ? (bst * 6.9m + ((bst > 0m) ? 0.5m : (-0.5m))) : (bst / 6.9m + ((bst > 0m) ? 0.05m : (-0.05m)));
+		}
+
 		private void ChangeNum(bool unit_change = false)
 		{
 			// NumericUpDown throws when Value is set outside Minimum..Maximum. The ranges are
@@ -670,8 +678,7 @@ namespace EasyWriter_6
 					{
 						for (int j = 0; j <= (EVC6_Pro_Set ? 9 : 4); j++)
 						{
-							decimal bst = Convert.ToDecimal(BufMapData[sel, i, j]);
-							BufMapData[sel, i, j] = MinMaxOK((Bst_unit.SelectedIndex == 0) ? (bst * 6.9m + ((bst > 0m) ? 0.5m : (-0.5m))) : (bst / 6.9m + ((bst > 0m) ? 0.05m : (-0.05m))), MapMinMax[1][i + 1, j + 1], MapMinMax[0][i + 1, j + 1]);
+							BufMapData[sel, i, j] = MinMaxOK(ConvertUnit(Convert.ToDecimal(BufMapData[sel, i, j])), MapMinMax[1][i + 1, j + 1], MapMinMax[0][i + 1, j + 1]);
 						}
 					}
 				}
@@ -687,7 +694,7 @@ namespace EasyWriter_6
 						// conversion round half away from zero. For example, 1.5 psi * 6.9 =
 						// 10.35, plus 0.5 gives 10.85, which truncates to 10. The result is then
 						// clamped to the cell's map limits.
-						dataGridView1[j + 1, i + 1].Value = MinMaxOK((Bst_unit.SelectedIndex == 0) ? (Convert.ToDecimal(dataGridView1[j + 1, i + 1].Value) * 6.9m + ((Convert.ToDecimal(dataGridView1[j + 1, i + 1].Value) > 0m) ? 0.5m : (-0.5m))) : (Convert.ToDecimal(dataGridView1[j + 1, i + 1].Value) / 6.9m + ((Convert.ToDecimal(dataGridView1[j + 1, i + 1].Value) > 0m) ? 0.05m : (-0.05m))), MapMinMax[1][j + 1, i + 1], MapMinMax[0][j + 1, i + 1]);
+						dataGridView1[j + 1, i + 1].Value = MinMaxOK(ConvertUnit(Convert.ToDecimal(dataGridView1[j + 1, i + 1].Value)), MapMinMax[1][j + 1, i + 1], MapMinMax[0][j + 1, i + 1]);
 					}
 				}
 				dataGridView1.CellValueChanged += dataGridView1_CellValueChanged;
