@@ -492,9 +492,10 @@ namespace EasyWriter_6
 
 		/// <summary>
 		/// Note the argument order: Max comes before Min. Input that cannot be converted counts as
-		/// 0 and is then clamped.
+		/// 0 and is then clamped. Boost values, in the Boost view or with bst set, are truncated
+		/// to whole kPa or tenths of PSI.
 		/// </summary>
-		public decimal MinMaxOK(object Data, int Max, int Min)
+		public decimal MinMaxOK(object Data, int Max, int Min, bool bst = false)
 		{
 			decimal result;
 			try
@@ -513,7 +514,7 @@ namespace EasyWriter_6
 			{
 				result = Max;
 			}
-			if (radioButton1.Checked)
+			if (radioButton1.Checked || bst)
 			{
 				if (Bst_unit.SelectedIndex == 0)
 				{
@@ -670,7 +671,9 @@ namespace EasyWriter_6
 			if (unit_change)
 			{
 				// The maps not shown in the grid are converted in their buffers, in the same way as
-				// the grid below.
+				// the grid below and against the boost limits, whichever view is shown.
+				int bstMin = (Bst_unit.SelectedIndex == 0) ? (EVC6_Pro_Set ? MIN_KPA2 : MIN_KPA) : (EVC6_Pro_Set ? MIN_PSI2 : MIN_PSI);
+				int bstMax = (Bst_unit.SelectedIndex == 0) ? (EVC6_Pro_Set ? MAX_KPA3 : MAX_KPA2) : (EVC6_Pro_Set ? MAX_PSI3 : MAX_PSI2);
 				for (int sel = 0; sel <= 2; sel++)
 				{
 					if (sel == SelABC.SelectedIndex && radioButton1.Checked) continue;
@@ -678,7 +681,7 @@ namespace EasyWriter_6
 					{
 						for (int j = 0; j <= (EVC6_Pro_Set ? 9 : 4); j++)
 						{
-							BufMapData[sel, i, j] = MinMaxOK(ConvertUnit(Convert.ToDecimal(BufMapData[sel, i, j])), MapMinMax[1][i + 1, j + 1], MapMinMax[0][i + 1, j + 1]);
+							BufMapData[sel, i, j] = MinMaxOK(ConvertUnit(Convert.ToDecimal(BufMapData[sel, i, j])), bstMax, bstMin, true);
 						}
 					}
 				}

@@ -230,13 +230,17 @@ namespace EasyWriter_6.Tests
         public void UnitChangeConvertsTheMapsNotShown()
         {
             Show(new Data_Class(), false);
-            Edit(1, 1, 69);                                     // map A, then map B shown
-            C<ComboBox>("SelABC").SelectedIndex = 1;
+            Edit(1, 1, 69);                                     // map A: 69 and 0 kPa
+            C<RadioButton>("radioButton2").Checked = true;      // offsets shown: every map in its buffer
             C<ComboBox>("Bst_unit").SelectedIndex = 1;
-            C<ComboBox>("SelABC").SelectedIndex = 0;
-            Assert.Equal(10.0m, Convert.ToDecimal(Grid[1, 1].Value));
+            C<RadioButton>("radioButton1").Checked = true;
+            Assert.Equal(new[] { 10.0m, 0.0m }, new[] { 1, 2 }.Select(c => Convert.ToDecimal(Grid[c, 1].Value)));
             tab.Set_Setting_Data(true);
             Assert.Equal(100, tab.data.setting_data.map.bst[0, 0, 0]);
+            C<ComboBox>("SelABC").SelectedIndex = 1;            // map B shown, back to kPa
+            C<ComboBox>("Bst_unit").SelectedIndex = 0;
+            C<ComboBox>("SelABC").SelectedIndex = 0;
+            Assert.Equal(69m, Convert.ToDecimal(Grid[1, 1].Value));
         }
 
         [Fact]
