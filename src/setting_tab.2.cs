@@ -450,9 +450,20 @@ namespace EasyWriter_6
 			}
 		}
 
+		/// <summary>
+		/// A map cell's boost limit in the unit and map size chosen: the highest with max set, else the lowest.
+		/// </summary>
+		private int BstLimit(bool max)
+		{
+			if (Bst_unit.SelectedIndex == 0)
+			{
+				return max ? (EVC6_Pro_Set ? MAX_KPA3 : MAX_KPA2) : (EVC6_Pro_Set ? MIN_KPA2 : MIN_KPA);
+			}
+			return max ? (EVC6_Pro_Set ? MAX_PSI3 : MAX_PSI2) : (EVC6_Pro_Set ? MIN_PSI2 : MIN_PSI);
+		}
+
 		private void ChangeMapMinMax(int col, int row)
 		{
-			bool flag = EVC6_Pro_Set;
 			// Header cells get their limits from ChangeMapColRowMinMax, not from here.
 			if (row == 0 || col == 0)
 			{
@@ -460,8 +471,8 @@ namespace EasyWriter_6
 			}
 			if (radioButton1.Checked)
 			{
-				MapMinMax[0][row, col] = ((Bst_unit.SelectedIndex == 0) ? (flag ? MIN_KPA2 : MIN_KPA) : (flag ? MIN_PSI2 : MIN_PSI));
-				MapMinMax[1][row, col] = ((Bst_unit.SelectedIndex == 0) ? (flag ? MAX_KPA3 : MAX_KPA2) : (flag ? MAX_PSI3 : MAX_PSI2));
+				MapMinMax[0][row, col] = BstLimit(false);
+				MapMinMax[1][row, col] = BstLimit(true);
 				return;
 			}
 			// Offset cells accept 1 to 199.
@@ -672,8 +683,6 @@ namespace EasyWriter_6
 			{
 				// The maps not shown in the grid are converted in their buffers, in the same way as
 				// the grid below and against the boost limits, whichever view is shown.
-				int bstMin = (Bst_unit.SelectedIndex == 0) ? (EVC6_Pro_Set ? MIN_KPA2 : MIN_KPA) : (EVC6_Pro_Set ? MIN_PSI2 : MIN_PSI);
-				int bstMax = (Bst_unit.SelectedIndex == 0) ? (EVC6_Pro_Set ? MAX_KPA3 : MAX_KPA2) : (EVC6_Pro_Set ? MAX_PSI3 : MAX_PSI2);
 				for (int sel = 0; sel <= 2; sel++)
 				{
 					if (sel == SelABC.SelectedIndex && radioButton1.Checked) continue;
@@ -681,7 +690,7 @@ namespace EasyWriter_6
 					{
 						for (int j = 0; j <= (EVC6_Pro_Set ? 9 : 4); j++)
 						{
-							BufMapData[sel, i, j] = MinMaxOK(ConvertUnit(Convert.ToDecimal(BufMapData[sel, i, j])), bstMax, bstMin, true);
+							BufMapData[sel, i, j] = MinMaxOK(ConvertUnit(Convert.ToDecimal(BufMapData[sel, i, j])), BstLimit(true), BstLimit(false), true);
 						}
 					}
 				}
