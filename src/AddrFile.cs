@@ -146,7 +146,7 @@ namespace EasyWriter_6
             FileControl fc = new FileControl();
             try
             {
-                fc.SetFileStream(dir, FileMode.OpenOrCreate, FileAccess.Write);
+                fc.SetFileStream(dir, FileMode.Create, FileAccess.Write);
                 WriteAddr(fc);
             }
             finally

@@ -366,6 +366,7 @@ namespace EasyWriter_6
                 sampling_time = 4;
                 settei_AB = 0;
                 BackColor = 0;
+                buzzer_off = 0;
                 f_lcd = 0;
                 pow_on = 0;
                 Languages = 0;

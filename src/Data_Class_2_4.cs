@@ -402,7 +402,7 @@ namespace EasyWriter_6
 			public Int16 ButterflySig;
 			public Byte Throttle_FLG;
 
-			public static int Map10x10Size = 994;
+			public static int Map10x10Size = 1000;
 
 			public class map_data
 			{
@@ -522,9 +522,8 @@ namespace EasyWriter_6
 							}
 						}
 						// One more byte is skipped after the offsets. The four checksum bytes
-						// follow high byte first, so the array needs 3+30+1+30+1+30+2+600+300+1+4
-						// = 1002 bytes. Map10x10Size is only 994, so this write runs off the end
-						// of dst.
+						// follow high byte first, so the layout takes 30+1+30+1+30+2+600+300+1+4
+						// = 999 of the Map10x10Size bytes.
 						array_index++;
 						dst[array_index++] = (byte)((chksum >> 24) & 0xFF);
 						dst[array_index++] = (byte)((chksum >> 16) & 0xFF);

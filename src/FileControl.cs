@@ -37,6 +37,10 @@ namespace EasyWriter_6
         /// </summary>
         public void CloseFileStream()
         {
+            if (fp == null)
+            {
+                return;
+            }
             fp.Close();
         }
 
@@ -129,7 +133,7 @@ namespace EasyWriter_6
             byte[] tmp = new byte[1];
             try
             {
-                fp.Read(tmp,0,1);
+                if (fp.Read(tmp, 0, 1) < 1) return -1;
             }
             catch
             {
@@ -200,7 +204,7 @@ namespace EasyWriter_6
             byte[] tmp = new byte[2];
             try
             {
-                fp.Read(tmp, 0, 2);
+                if (fp.Read(tmp, 0, 2) < 2) return -1;
             }
             catch
             {
@@ -228,7 +232,7 @@ namespace EasyWriter_6
             byte[] tmp = new byte[4];
             try
             {
-                fp.Read(tmp, 0, 4);
+                if (fp.Read(tmp, 0, 4) < 4) return -1;
             }
             catch
             {
@@ -255,7 +259,7 @@ namespace EasyWriter_6
             byte[] tmp = new byte[4];
             try
             {
-                fp.Read(tmp, 0, 4);
+                if (fp.Read(tmp, 0, 4) < 4) return -1;
             }
             catch
             {
@@ -283,7 +287,7 @@ namespace EasyWriter_6
             byte[] tmp = new byte[8];
             try
             {
-                fp.Read(tmp, 0, 8);
+                if (fp.Read(tmp, 0, 8) < 8) return -1;
             }
             catch
             {

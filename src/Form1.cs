@@ -2246,9 +2246,6 @@ namespace EasyWriter_6
             // Saved files always have syokisetend = 1.
             ewf.SetData.setting_data.syokisetend = 1;
             ewf.EVC6_V2_Set = s_tab.EVC6_Pro_Set;
-            // Initial_data is refreshed so the saved state no longer counts as an unsaved edit.
-            Initial_data.Comment = new String(s_tab.GetComment().ToCharArray());
-            Initial_data.SetData = new Data_Class(s_tab.data);
 
             if (!ewf.FileSave(fs, 0))
             {
@@ -2257,6 +2254,9 @@ namespace EasyWriter_6
                 return;
             }
             fs.CloseFileStream();
+            // Initial_data is refreshed so the saved state no longer counts as an unsaved edit.
+            Initial_data.Comment = new String(s_tab.GetComment().ToCharArray());
+            Initial_data.SetData = new Data_Class(s_tab.data);
         }
 
         /// <summary>

@@ -154,10 +154,14 @@ namespace EasyWriter_6
             Axis_X = i;
             if ((i = fc.ReadInt16(0)) == -1) return false;
             Unit = (short)i;
+            LogMin.Clear();
+            LogMax.Clear();
             for (i = 0; i < LogMember; i++)
             {
-                if ((j = fc.ReadInt16(0)) == -1) return false;  //LogMin read
+                int min;
+                if ((min = fc.ReadInt16(0)) == -1) return false;  //LogMin read
                 if ((j = fc.ReadInt16(0)) == -1) return false;  //LogMAx read
+                AddMinMax(i, (short)min, (short)j);
                 LogList.Add(new List<short>());
 
                 for (int c = 0; c < LogSize; c++)

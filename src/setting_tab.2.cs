@@ -50,7 +50,7 @@ namespace EasyWriter_6
 						short[,,] array = EVC6_Pro_Set ? data.setting_data.map2.bst : data.setting_data.map.bst;
 						// When comp_unit is nonzero the stored boost is in tenths, so 12 becomes
 						// 1.2. Every value is clamped to its cell limits as it is loaded.
-						BufMapData[sel, j, i] = MinMaxOK(data.setting_data.comp_unit == 0 ? (decimal)array[sel, j, i] : array[sel, j, i] / 10m, MapMinMax[1][j + 1, i + 1], MapMinMax[0][j + 1, i + 1]);
+						BufMapData[sel, j, i] = MinMaxOK(data.setting_data.comp_unit == 0 ? (decimal)array[sel, j, i] : array[sel, j, i] / 10m, BstLimit(true), BstLimit(false));
 						byte[,,] array2 = EVC6_Pro_Set ? data.setting_data.map2.offset : data.setting_data.map.offset;
 						BufMapOffset[sel, j, i] = array2[sel, j, i];
 					}
@@ -435,7 +435,7 @@ namespace EasyWriter_6
 				dataGridView1[0, 1 - rowShift].Value = 0;
 				MapMinMax[0][1, 0] = 0;
 			}
-			for (int j = 2; j <= (EVC6_Pro_Set ? 9 : 4); j++)
+			for (int j = 2; j <= (EVC6_Pro_Set ? 10 : 5); j++)
 			{
 				if (Convert.ToDecimal(dataGridView1[j - colShift, 0].Value) < Convert.ToDecimal(dataGridView1[j - 1 - colShift, 0].Value))
 				{

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Text;
+using System.Windows.Forms;
 using EasyWriter_6;
 using Xunit;
 
@@ -63,6 +64,23 @@ namespace EasyWriter_6.Tests
             Assert.Equal(-55, loaded.SetData.setting_data.map.bst[1, 2, 3]);
             Assert.Equal("コメント test", loaded.Comment);
             Assert.False(loaded.EVC6_V2_Set);
+
+            // A file that can't be opened: false after the error box, and its FileControl is
+            // collected without a stream.
+            Timer timer = new Timer { Interval = 50 };
+            timer.Tick += delegate
+            {
+                foreach (Form f in Application.OpenForms)
+                {
+                    timer.Stop();
+                    f.Close();
+                    return;
+                }
+            };
+            timer.Start();
+            Assert.False(new FileControl().SetFileStream("missing.EV6", FileMode.Open, FileAccess.Read));
+            GC.Collect();
+            GC.WaitForPendingFinalizers();
         }
 
         [Fact]
@@ -145,6 +163,11 @@ namespace EasyWriter_6.Tests
             INIFile.INI_MAP_SIZE = (int)InitialValveMapSize.Map55;
 
             // EW_6.adr was made with the defaults by the constructor and is read back as it is.
+            Assert.Equal(14 * 4 + 8, new FileInfo("EW_6.adr").Length);
+            Assert.True(new AddrFile().Read("EW_6.adr"));
+            // One of the wrong size is refused and written anew in its whole at the next start.
+            File.AppendAllText("EW_6.adr", "JUNK");
+            new AddrFile();
             Assert.Equal(14 * 4 + 8, new FileInfo("EW_6.adr").Length);
             Assert.True(new AddrFile().Read("EW_6.adr"));
             Assert.Equal(0xFFFF8060u, AddrFile.Addr[(int)AddrFile.address.SETTING_TOP]);

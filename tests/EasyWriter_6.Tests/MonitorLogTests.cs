@@ -129,6 +129,8 @@ namespace EasyWriter_6.Tests
             Assert.True(text.Length >= 4);
             Assert.Equal("0.0\t50.0\t60.0\t3000\t40\t5\t6\t0", text[3]);
 
+            // The ranges come from the file, not from the settings.
+            INIFile.LogMax[2] = 8000;
             log_form log = new log_form(COM, null);
             Assert.False(log.LogEnd());
             Assert.True(log.LogOpen("a.log"));

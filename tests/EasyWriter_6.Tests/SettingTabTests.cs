@@ -428,6 +428,7 @@ namespace EasyWriter_6.Tests
             d.setting_data.map.bst[1, 0, 0] = -20;
             d.setting_data.map_kinou[0] = 3;
             Show(d, false);
+            C<RadioButton>("radioButton2").Checked = true;      // with the offsets shown
             tab.EVC6_Pro_Set = true;                            // as Form1 does before writing to a 10x10 unit
             tab.Convert_EVC6toIR(true);
             tab.GridVisibleChange();
