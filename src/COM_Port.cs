@@ -184,21 +184,24 @@ namespace EasyWriter_6
         /// <returns>エラー時は先頭が0</returns>
         public byte[] ReadData(int offset, int length)
         {
-            // The array starts zero-filled. On a timeout or a closed port, all bytes stay 0.
+            // The array starts zero-filled. On a timeout or a closed port, all bytes are 0.
             byte[] recvData = new byte[length];
 
             if (this.IsOpen == true)
             {
                 try
                 {
-                    // Read can return fewer bytes than requested. Any bytes it does not fill stay
-                    // 0.
-                    this.Read(recvData, 0, length);
+                    // Read can return fewer bytes than requested, so it is called until all have
+                    // come.
+                    for (int done = 0; done < length; )
+                    {
+                        done += this.Read(recvData, done, length - done);
+                    }
                 }
                 catch
                 {
                     // タイムアウト時
-                    recvData.Initialize();
+                    System.Array.Clear(recvData, 0, length);
                 }
             }
             else

@@ -192,7 +192,7 @@ namespace EasyWriter_6
             {
                 // When the port name is no longer among the listed ports, the device is treated as
                 // unplugged, and all status and burst state is reset.
-                if (PortName.Contains(ExistCom[i]))
+                if (PortName == ExistCom[i])
                 {
                     return IsOpen;
                 }
@@ -268,6 +268,7 @@ namespace EasyWriter_6
 
                     if (isOpen())
                     {
+                        iCON3ConnectStatus.LastcomOK = false;
                         if (!Send_HealthCheck())
                             break;
 
@@ -687,6 +688,23 @@ namespace EasyWriter_6
             }
         }
         /**
+             * @fn wait_rxdata
+             * @brief 受信データが needバイトに足りない時は残りをポートから読み足す(読込タイムアウトまで待つ)
+             * @param data 受信データ配列
+             * @param byteToRead 未処理のバイト数
+             * @param need 必要なバイト数
+             */
+        private void wait_rxdata(ref byte[] data, ref int byteToRead, int need)
+        {
+            if (byteToRead >= need)
+                return;
+            byte[] rest = ReadData(0, need - byteToRead);
+            int length = data.Length;
+            Array.Resize(ref data, length + rest.Length);
+            rest.CopyTo(data, length);
+            byteToRead = need;
+        }
+        /**
              * @fn received
              * @brief RX_buffer受信後の処理用
              * @detail ヘッダごとに必要に母集団されるデータを参照して処理
@@ -708,10 +726,11 @@ namespace EasyWriter_6
                 int offset = 0;
                 byte[] tmprxd = ReadData(0, byteToRead);
                 // Replies are parsed from one snapshot of the bytes available at this event. Each
-                // pass takes a 3-byte head; read and monitor replies take 22 more. A partial tail
-                // of fewer than 3 bytes is discarded with the snapshot, not carried over.
-                while (byteToRead > 2)
+                // pass takes a 3-byte head; read and monitor replies take 22 more. A reply cut off
+                // at the end of the snapshot is completed from the port by wait_rxdata.
+                while (byteToRead > 0)
                 {
+                    wait_rxdata(ref tmprxd, ref byteToRead, 0x03);
                     byteToRead -= 0x03;
                     set_rxbuffer(offset, 0, 3, tmprxd);
                     offset += 0x03;
@@ -803,10 +822,7 @@ namespace EasyWriter_6
                                 }
                                 break;
                             case code_setting_read:
-                                // Too few bytes left for a full 25-byte packet, so this reply is
-                                // skipped. The bytes already taken stay consumed.
-                                if (byteToRead < 22)
-                                    break;
+                                wait_rxdata(ref tmprxd, ref byteToRead, 22);
                                 byteToRead -= 22;
 
                                 set_rxbuffer(offset, 0x03, 22, tmprxd);
@@ -850,8 +866,7 @@ namespace EasyWriter_6
                                 }
                                 break;
                             case code_moni_read:
-                                if (byteToRead < 22)
-                                    break;
+                                wait_rxdata(ref tmprxd, ref byteToRead, 22);
                                 byteToRead -= 22;
 
                                 set_rxbuffer(offset, 0x03, 22, tmprxd);
@@ -897,8 +912,8 @@ namespace EasyWriter_6
                                 break;
                         }
                         // Burst-read follow-ups are driven by any read reply, even one that failed
-                        // the checksum or was too short. The next chunk is requested anyway, and
-                        // no chunk is retried.
+                        // the checksum. The next chunk is requested anyway, and no chunk is
+                        // retried.
                         if (burst_read)
                         {
                             if (RX_buffer[2] == code_setting_read)
@@ -1057,7 +1072,10 @@ namespace EasyWriter_6
             {
                 try
                 {
-                    Read(rxdata, 0, length);
+                    for (int done = 0; done < length; )
+                    {
+                        done += Read(rxdata, done, length - done);
+                    }
                 }
                 catch
                 {

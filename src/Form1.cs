@@ -1547,11 +1547,11 @@ namespace EasyWriter_6
         /// </summary>
         public void EVC6_Serch_nomes()
         {
-            // When the unit is found, the method returns without restarting the monitor. The
-            // monitor is restarted only when the search fails and logging was on.
+            // When the unit is not found, the method returns without restarting the monitor. The
+            // monitor is restarted only when the unit is found and logging was on.
             bool MonBuf = monitor.Logging;
             EndMonitor();
-            if (COM.SerchEVC6(false))
+            if (!COM.SerchEVC6(false))
             {
                 return;
             }
@@ -1780,6 +1780,9 @@ namespace EasyWriter_6
                         //エラーだからDisCONNECTする
                         com_port_usb.DisConnect_iCON3();
                         MessageBox.Show(EVC6Language.mes_err_read[Language_index]);
+                        iCON3ConnectCheckTimer.Start();
+                        SetFormEnable(true);
+                        return;
                     }
                     iCON3ConnectCheckTimer.Start();
                 }
@@ -2008,6 +2011,7 @@ namespace EasyWriter_6
                         if (!ComparerEVC6Data(com_port_usb.SettingData.Convert_to_Data_Class_Setting(), s_tab.data.setting_data))
                         {
                             SetFormEnable(true);
+                            Monitor_start();
                             return;
                         }
                     }

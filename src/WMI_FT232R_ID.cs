@@ -50,7 +50,7 @@ namespace EasyWriter_6
                          // kept; other USB serial adapters are skipped.
                          ft232.VID = st1.Contains("VID_0403") ? "0403" : "";
                          ft232.PID = st1.Contains("PID_6001") ? "6001" : "";
-                         if((ft232.VID == "0403") & (ft232.PID == "6001"))
+                         if((ft232.VID == "0403") & (ft232.PID == "6001") & str.Contains("(COM"))
                          {
                              // For a name like "USB Serial Port (COM3)", PortName becomes "USB
                              // Serial Port " and PortNumber becomes "COM3" once the brackets and

@@ -618,7 +618,9 @@ namespace EasyWriter_6
         {
             Form1 tmp_form = (Form1)this.FindForm();
 
-            int ret_val = 0;
+            // -1 means no voltage was read. Callers keep the current value whenever the result is
+            // below 0.
+            int ret_val = -1;
 
             bool linkStatus = this.Link.Enabled;
 
@@ -646,8 +648,9 @@ namespace EasyWriter_6
                             MessageBox.Show(EVC6Language.mes_err_quit[LanguageIndex]);
                             tmp_form.SetFormEnable(true);
                             tmp_form.Monitor_start();
-                            // This timeout path restarts monitoring through Monitor_start and does
-                            // not restart the check timer.
+                            // Monitor_start restarts the check timer only when it starts
+                            // monitoring, so it is restarted here as on the other paths.
+                            tmp_form.iCON3ConnectCheckTimer.Start();
                             return ret_val;
                         }
                     }
@@ -703,7 +706,11 @@ namespace EasyWriter_6
             // linked session is not disturbed.
             if(tmp_form.com_port_usb.iCON3ConnectStatus.isConnecting)
             {
-                ThrCloseV.Value = get_ThrVolt_24();
+                int res = get_ThrVolt_24();
+                if (res >= 0)
+                {
+                    ThrCloseV.Value = res;
+                }
             }
             else
             {
@@ -727,7 +734,11 @@ namespace EasyWriter_6
 
             if (tmp_form.com_port_usb.iCON3ConnectStatus.isConnecting)
             {
-                ThrOpenV.Value = get_ThrVolt_24();
+                int res = get_ThrVolt_24();
+                if (res >= 0)
+                {
+                    ThrOpenV.Value = res;
+                }
             }
             else
             {

@@ -16,10 +16,16 @@ namespace EasyWriter_6
 		public void Wait_Set(uint msec)
 		{
 			wait_flg = true;
+			// A wait still pending is replaced, and the timer is started only once timer1 holds it.
+			if (timer1 != null)
+			{
+				timer1.Dispose();
+			}
             TimerCallback timerDelegate =
                 new TimerCallback(Wait_Func);
             timer1 = new System.Threading.Timer(
-			timerDelegate, null, msec, msec*2);
+			timerDelegate, null, Timeout.Infinite, Timeout.Infinite);
+			timer1.Change(msec, msec*2);
 		}
 		/// <summary>
 		/// Calling this before Wait_Set throws because timer1 is null.
