@@ -223,7 +223,7 @@ namespace EasyWriter_6
                 Point[] PointGl3d = new Point[6];
                 PointGl3d[0] = View2Dto3D(_chart.GetLength(0) - 1, 0, 0);                   // X Max
                 PointGl3d[1] = View2Dto3D(0, 0, 0);                                         // 0
-                PointGl3d[2] = View2Dto3D(0, _chart.GetLength(0) - 1, 0);                     // Y Max
+                PointGl3d[2] = View2Dto3D(0, _chart.GetLength(1) - 1, 0);                     // Y Max
                 PointGl3d[3] = View2Dto3D(0, 0, 0);                                         // 0
                 // The Z axis length comes from cell [1,1] only, as the first data cell after the
                 // headers.
@@ -250,7 +250,7 @@ namespace EasyWriter_6
             if (GraphType == GraphTypes._3D_RC && ViewMode == 0)
             {
                 Point PointGh3d_X = View2Dto3D(_chart.GetLength(0) - 1, 0, 0);
-                Point PointGh3d_Y = View2Dto3D(0, _chart.GetLength(0) - 1, 0);
+                Point PointGh3d_Y = View2Dto3D(0, _chart.GetLength(1) - 1, 0);
                 Point PointGh3d_0 = View2Dto3D(0, 0, 0);
 
                 PointGh3d_X.Offset(-5, -15);
@@ -523,9 +523,9 @@ namespace EasyWriter_6
                     // 入力
                     yw = (double)(Rowbottom.Y - RowTop.Y) / (double)(TateMax[i + 1, ActiveY] - TateMin[i + 1, ActiveY]);                    // Gragh長さsd 
                     tmp2 = TateMax[i + 1, ActiveY];
-                    // Inverse of the drawing formula: value = offset_Vu + (max * scale - pixelY) /
-                    // scale.
-                    tmp = offset_Vu + Convert.ToInt32((((double)tmp2) * yw - point.Y) / yw);                        
+                    // Inverse of the drawing formula: value = (max * scale - (pixelY - offset_Vu)) /
+                    // scale, the margin taken off in pixels.
+                    tmp = Convert.ToInt32((((double)tmp2) * yw - (point.Y - offset_Vu)) / yw);
                     _chart[i + 1, ActiveY] = tmp;                                                                                 // 原指一時保存
 
                     //数値更新
@@ -541,7 +541,7 @@ namespace EasyWriter_6
                     // 入力
                     yw = (double)(Rowbottom.Y - RowTop.Y) / (double)(TateMax[ActiveY, i + 1] - TateMin[ActiveY, i + 1]);                    // Gragh長さsd 
                     tmp2 = TateMax[ActiveY , i +1];
-                    tmp = offset_Vu + Convert.ToInt32((((double)tmp2) * yw - point.Y) / yw);
+                    tmp = Convert.ToInt32((((double)tmp2) * yw - (point.Y - offset_Vu)) / yw);
                     _chart[ActiveY, i + 1] = tmp;                                                                                 // 原指一時保存
 
                     //数値更新
@@ -551,14 +551,14 @@ namespace EasyWriter_6
                         mg.SetDGV();
                     }
                     else
-                    { mg.dataGridView1[i, 0].Value = mg.frmMain.s_tab.MinMaxOK(mg.map_boost ? tmp : (Convert.ToDecimal(tmp) / 7), TateMax[i+1, ColIndex], TateMin[i+1, ColIndex]); }
+                    { mg.dataGridView1[i, 0].Value = mg.frmMain.s_tab.MinMaxOK(mg.map_boost ? tmp : (Convert.ToDecimal(tmp) / 7), TateMax[ActiveY, i + 1], TateMin[ActiveY, i + 1]); }
                     break;
 
                 case GraphTypes._3D_RC:
                     // 入力
                     yw = (double)(Rowbottom.Y - RowTop.Y) / (double)(TateMax[i + 1, ActiveY] - TateMin[i + 1, ActiveY]);                    // Gragh長さsd 
                     tmp2 = TateMax[i + 1, ActiveY];
-                    tmp = offset_Vu + Convert.ToInt32((((double)tmp2) * yw - point.Y) / yw);
+                    tmp = Convert.ToInt32((((double)tmp2) * yw - (point.Y - offset_Vu)) / yw);
                     _chart[i + 1, ActiveY] = tmp;                                                                                 // 原指一時保存
 
                     //数値更新
@@ -568,7 +568,7 @@ namespace EasyWriter_6
                         mg.SetDGV();
                     }
                     else
-                    { mg.dataGridView1[i, 0].Value = mg.frmMain.s_tab.MinMaxOK(mg.map_boost ? tmp : (Convert.ToDecimal(tmp) / 7), TateMax[i+1,ColIndex], TateMin[i+1,ColIndex]); }
+                    { mg.dataGridView1[i, 0].Value = mg.frmMain.s_tab.MinMaxOK(mg.map_boost ? tmp : (Convert.ToDecimal(tmp) / 7), TateMax[i + 1, ActiveY], TateMin[i + 1, ActiveY]); }
                     break;
 
             }

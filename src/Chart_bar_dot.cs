@@ -98,7 +98,10 @@ namespace EasyWriter_6
                     Graphics gp = CreateGraphics();
                     if (gp != null)
                     {
-                        gp.FillEllipse(new SolidBrush(color), ClientRectangle);
+                        using (SolidBrush brush = new SolidBrush(color))
+                        {
+                            gp.FillEllipse(brush, ClientRectangle);
+                        }
                     }
                     gp.Dispose();
                 }

@@ -104,8 +104,10 @@ namespace EasyWriter_6
 
             DrawCrossBar(gp, offsetY == 1 ? xdata : 0, offsetX == 1 ? ydata : 0, selABC, cellsize,
                 offsetY == 1, offsetX == 1, color, HeaderSizeWidth, HeaderSizeHeight);
-            // A new pen and brush are created on every draw and are not disposed here.
-            gp.DrawRectangle(new Pen(new SolidBrush(color), 2), rect);
+            using (Pen pen = new Pen(color, 2))
+            {
+                gp.DrawRectangle(pen, rect);
+            }
         }
         /// <summary>
         /// Draws lines through the cell at a position proportional to where the value falls between
@@ -167,8 +169,11 @@ namespace EasyWriter_6
             Point yRightEdge = new Point(yleftedge, (int)sftY + (int)ybaseedgetop);
 
 
-            if(enX)gp.DrawLine(new Pen(new SolidBrush(color), 2), xTopEdge, xBottomEdge);
-            if(enY)gp.DrawLine(new Pen(new SolidBrush(color), 2), yLeftEdge, yRightEdge);
+            using (Pen pen = new Pen(color, 2))
+            {
+                if(enX)gp.DrawLine(pen, xTopEdge, xBottomEdge);
+                if(enY)gp.DrawLine(pen, yLeftEdge, yRightEdge);
+            }
         }
     }
 }

@@ -145,10 +145,13 @@ namespace EasyWriter_6
 			// Reading Handle makes sure the window handle exists before the grid is drawn into the
 			// offscreen bitmap.
 			IntPtr result = Handle;
-			// The old bitmap is disposed before it is replaced so its GDI resources are released.
+			// The old bitmap is disposed before it is replaced so its GDI resources are released,
+			// with Drawdatagrid_now set as in DrawHikaku.
+			Drawdatagrid_now = true;
 			ofscr_datagridview1.Dispose();
 			ofscr_datagridview1 = new Bitmap(dataGridView1.Width, dataGridView1.Height);
 			dataGridView1.DrawToBitmap(ofscr_datagridview1, dataGridView1.ClientRectangle);
+			Drawdatagrid_now = false;
 			dataGridView1_Refresh();
 		}
 

@@ -222,15 +222,18 @@ namespace EasyWriter_6
                     case 0:
                         gp.DrawLine(pen, point3, point4);
                         gp.DrawLine(pen, point, point2);
+                        pen.Dispose();
                         return;
 
                     default:
                         gp.DrawLine(pen, point3, point4);
                         gp.DrawLine(pen, point, point2);
+                        pen.Dispose();
                         return;
                 }
                 gp.DrawLine(pen, point3, point4);
                 gp.DrawLine(pen, point, point2);
+                pen.Dispose();
             }
         }
 
@@ -449,10 +452,13 @@ namespace EasyWriter_6
                 this.use_ofscr_hikaku = false;
             }
             // Reading Handle makes sure the control handle exists before DrawToBitmap runs.
+            // Drawdatagrid_now keeps DrawSurfaces off the snapshot while it is replaced.
             IntPtr handle = this.dataGridView1.Handle;
+            this.Drawdatagrid_now = true;
             this.ofscr_datagridview1.Dispose();
             this.ofscr_datagridview1 = new System.Drawing.Bitmap(this.dataGridView1.Width, this.dataGridView1.Height);
             this.dataGridView1.DrawToBitmap(this.ofscr_datagridview1, this.dataGridView1.ClientRectangle);
+            this.Drawdatagrid_now = false;
             this.dataGridView1_Refresh();
         }
 
@@ -628,6 +634,7 @@ namespace EasyWriter_6
                         num2 += Increment_Y;
                     }
                     gp.DrawString(str[i].Substring(index * num3, str[i].Length - (index * num3)), font, brush, (float) num, (float) num2);
+                    num2 += Increment_Y;
                 }
                 else
                 {

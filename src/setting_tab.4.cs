@@ -860,11 +860,10 @@ namespace EasyWriter_6
                         bool flag = false, flag2 = false;
                         for (int i = 0; i < SelectedCell.Length; i++)
                         {
-                            // Read-only cells are checked only in the first selected cell's
-                            // column, not across the whole selection.
-                            if (dataGridView1[SelectedCell[0].ColumnIndex, SelectedCell[i].RowIndex].ReadOnly)
+                            // Each selected read-only cell is deselected.
+                            if (dataGridView1[SelectedCell[i].ColumnIndex, SelectedCell[i].RowIndex].ReadOnly)
                             {
-                                dataGridView1[SelectedCell[0].ColumnIndex, SelectedCell[i].RowIndex].Selected = false;
+                                dataGridView1[SelectedCell[i].ColumnIndex, SelectedCell[i].RowIndex].Selected = false;
                             }
 
                             flag |= (SelectedCell[i].ColumnIndex == 0);
@@ -893,9 +892,11 @@ namespace EasyWriter_6
 
                 // The old off-screen bitmap is disposed before it is replaced, so GDI resources
                 // are not leaked on every selection change.
+                Drawdatagrid_now = true;
                 if (ofscr_datagridview1 != null) ofscr_datagridview1.Dispose();
                 ofscr_datagridview1 = new Bitmap(dataGridView1.Width, dataGridView1.Height);
                 dataGridView1.DrawToBitmap(ofscr_datagridview1, dataGridView1.ClientRectangle);
+                Drawdatagrid_now = false;
                 dataGridView1_Refresh();
 
                 SelectedCell.Initialize();

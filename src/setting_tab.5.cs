@@ -181,8 +181,8 @@ namespace EasyWriter_6
 
             //入力された値をデシマルに変換してみて、エラーならデフォルトに戻す
             Decimal Value;
-            // Input that is not a number restores the table and returns. Because of that early
-            // return, this handler is not reattached on that path.
+            // Input that is not a number restores the table and returns; tResetMapTable
+            // reattaches this handler.
             try
             {
                 Value = Convert.ToDecimal(dataGridView1[cx, cy].Value);

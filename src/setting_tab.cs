@@ -474,6 +474,7 @@ namespace EasyWriter_6
                 p.CustomEndCap = new AdjustableArrowCap(4f, 4f);
             }
             g.DrawLine(p, Ps, Pe);
+            p.Dispose();
             g.Dispose();
         }
         /// <summary>

@@ -413,9 +413,10 @@ namespace EasyWriter_6.Tests
             Assert.Equal(Chart_bar.GraphTypes._2D_C, chart.GraphType);
             Grid.ClearSelection();
             Grid[3, 1].Selected = true;
-            chart.PointtoInt(new Point(0, chart.offset_Vu), 2, true);   // a dot dropped near the top
+            // A dot dropped half way down the -50..100 kPa scale, below the top margin.
+            chart.PointtoInt(new Point(0, chart.offset_Vu + (chart.Height - 2 * chart.offset_Vu - chart.offset_Vd) / 2), 2, true);
             decimal value = Convert.ToDecimal(Grid[3, 1].Value);
-            Assert.InRange(value, 1m, 100m);
+            Assert.InRange(value, 24m, 26m);
             Assert.Equal(value, Convert.ToDecimal(graph.dataGridView1[2, 0].Value));
             graph.Close();
             main.Dispose();
