@@ -336,13 +336,15 @@ namespace EasyWriter_6
                             }
                         }
                     }
-                    // Dots follow the active row; ActiveY of 0 would index -1 here, unlike the 3D
-                    // path which checks ActiveY > 0.
-                    for (int c = 0; c < xsize - 1; c++)
+                    // Dots follow the active row; as in the 3D path, none is placed while ActiveY is 0.
+                    if (ActiveY > 0)
                     {
-                        GraphDot[c].Location = new Point(
-                                (int)(PointGl[ActiveY - 1][c].X - GraphDot[c].Size.Width / 2d),
-                                (int)(PointGl[ActiveY - 1][c].Y - GraphDot[c].Size.Height / 2d));
+                        for (int c = 0; c < xsize - 1; c++)
+                        {
+                            GraphDot[c].Location = new Point(
+                                    (int)(PointGl[ActiveY - 1][c].X - GraphDot[c].Size.Width / 2d),
+                                    (int)(PointGl[ActiveY - 1][c].Y - GraphDot[c].Size.Height / 2d));
+                        }
                     }
                     break;
 
@@ -385,11 +387,14 @@ namespace EasyWriter_6
                             
                         }
                     }
-                    for (int c = 0; c < xsize - 1; c++)
+                    if (ActiveY > 0)
                     {
-                        GraphDot[c].Location = new Point(
-                                (int)(PointGl[ActiveY - 1][c].X - GraphDot[c].Size.Width / 2d),
-                                (int)(PointGl[ActiveY - 1][c].Y - GraphDot[c].Size.Height / 2d));
+                        for (int c = 0; c < xsize - 1; c++)
+                        {
+                            GraphDot[c].Location = new Point(
+                                    (int)(PointGl[ActiveY - 1][c].X - GraphDot[c].Size.Width / 2d),
+                                    (int)(PointGl[ActiveY - 1][c].Y - GraphDot[c].Size.Height / 2d));
+                        }
                     }
                     break;
 

@@ -12,6 +12,7 @@ namespace EasyWriter_6
         int pagecount = 1;
         public Print_class()
         {
+            pd.PrintPage += new PrintPageEventHandler(pd_PrintPage);
         }
         ~Print_class()
         {
@@ -29,8 +30,6 @@ namespace EasyWriter_6
 
         public bool ShowPrinterSetup()
         {
-            // This subscribes the handler again on every call.
-            pd.PrintPage += new PrintPageEventHandler(pd_PrintPage);
             PrintDialog pdialog = new PrintDialog();
             pdialog.Document = pd;
             if (pdialog.ShowDialog() == DialogResult.Cancel) return false;
