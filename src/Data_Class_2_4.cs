@@ -30,7 +30,7 @@ namespace EasyWriter_6
 		/*--------------------------------*/
 		/*モニタ情報開始アドレス取得		*/
 		/*							　　  */
-		/*başı　	:uint					  */
+		/*戻り値　	:uint					  */
 		/*--------------------------------*/
 		public static UInt32 GetMonitorAddr()
 		{
@@ -40,7 +40,7 @@ namespace EasyWriter_6
 		/*--------------------------------*/
 		/*モニタ情報サイズ取得		　　  */
 		/*							　　  */
-		/*başı　	:int					  */
+		/*戻り値　	:int					  */
 		/*--------------------------------*/
 		public static int GetMonitorSize()
 		{
@@ -53,7 +53,7 @@ namespace EasyWriter_6
 		/*--------------------------------*/
 		/*コントローラ設定情報開始アドレス取得		*/
 		/*							　　  */
-		/*başı　	:uint					  */
+		/*戻り値　	:uint					  */
 		/*--------------------------------*/
 		public static UInt32 GetSettingAddr()
 		{
@@ -63,7 +63,7 @@ namespace EasyWriter_6
 		/*--------------------------------*/
 		/*コントローラ設定情報サイズ取得		　　  */
 		/*							　　  */
-		/*başı　	:int					  */
+		/*戻り値　	:int					  */
 		/*--------------------------------*/
 		public static int GetSettingSize()
 		{
@@ -73,7 +73,7 @@ namespace EasyWriter_6
 		/*--------------------------------*/
 		/*EVCモニタデータ開始アドレス取得		*/
 		/*							　　  */
-		/*başı　	:uint					  */
+		/*戻り値　	:uint					  */
 		/*--------------------------------*/
 		public static UInt32 GetEvcMonitorAddr()
 		{
@@ -83,7 +83,7 @@ namespace EasyWriter_6
 		/*--------------------------------*/
 		/*EVCモニタデータサイズ取得		　　  */
 		/*							　　  */
-		/*başı　	:int					  */
+		/*戻り値　	:int					  */
 		/*--------------------------------*/
 		public static int GetEvcMonitorSize()
 		{
@@ -93,7 +93,7 @@ namespace EasyWriter_6
 		/*--------------------------------*/
 		/*ICON3_LOGデータ開始アドレス取得		*/
 		/*							　　  */
-		/*başı　	:uint					  */
+		/*戻り値　	:uint					  */
 		/*--------------------------------*/
 		public static UInt32 GetIcon3LogAddr()
 		{
@@ -103,7 +103,7 @@ namespace EasyWriter_6
 		/*--------------------------------*/
 		/*ICON3_LOGデータサイズ取得		　　  */
 		/*							　　  */
-		/*başı　	:int					  */
+		/*戻り値　	:int					  */
 		/*--------------------------------*/
 		public static int GetIcon3LogSize()
 		{
