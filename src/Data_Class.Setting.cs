@@ -165,8 +165,8 @@ namespace EasyWriter_6
 
                         case 326: return (byte)((lock_data >> 8) & 0x00FF);
                         case 327: return (byte)((lock_data & 0x00FF));
-                        case 328: return (byte)((scr_boost));
-                        case 329: return (byte)((scr_time));
+                        case 328: return scr_boost;
+                        case 329: return scr_time;
                         case 330: return (byte)((bar_max[0] >> 8) & 0x00FF);
                         case 331: return (byte)((bar_max[0] & 0x00FF));
                         case 332: return (byte)((bar_max[1] >> 8) & 0x00FF);
@@ -350,17 +350,17 @@ namespace EasyWriter_6
                 peek_hold = 0;
                 drop_bst_on = 0;
                 warning_bst_on = 1;
-                drop_bst = (UInt16)(1);
-                warning_bst = (UInt16)(300);
-                bar_max[0] = (UInt16)(300);
-                bar_max[1] = (UInt16)(300);
+                drop_bst = 1;
+                warning_bst = 300;
+                bar_max[0] = 300;
+                bar_max[1] = 300;
                 bar_max8[0] = 120;
                 bar_max8[1] = 100;
                 bar_grapha = 0;
                 bar_peek = 0;
                 for (int i = 0; i < 3; i++)
                 {
-                    map_kinou[i] = (0);
+                    map_kinou[i] = 0;
                 }
                 after_image = 0;
                 sampling_time = 4;
@@ -514,10 +514,8 @@ namespace EasyWriter_6
                             {
                                 for (int i = 0; i < bst.GetLength(2); i++)
                                 {
-                                    byte tmp = (byte)((bst[tank, Area, i] >> 8) & 0xFF); ;
-                                    array[index++] = (tmp);
-                                    tmp = ((byte)(bst[tank, Area, i] & 0xFF));
-                                    array[index++] = (tmp);
+                                    array[index++] = (byte)((bst[tank, Area, i] >> 8) & 0xFF);
+                                    array[index++] = (byte)(bst[tank, Area, i] & 0xFF);
                                     // Boost cells are added to the checksum as unsigned 16-bit
                                     // values, so a cell of -1 adds 65535. Padding bytes are never
                                     // added.
@@ -653,7 +651,7 @@ namespace EasyWriter_6
                             for (int i = 0; i < bst.GetLength(2); i++)
                             {
                                 // The boost map defaults to 0 in every cell.
-                                bst[tank, Area, i] = (Int16)0;
+                                bst[tank, Area, i] = 0;
                             }
                         }
                     }
@@ -668,7 +666,7 @@ namespace EasyWriter_6
                             {
                                 // The offset map defaults to 100 in every cell, the same default
                                 // as kihon_offset and syoki_offset.
-                                offset[tank, Area, i] = (byte)100;
+                                offset[tank, Area, i] = 100;
                             }
                         }
                     }
