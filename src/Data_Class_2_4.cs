@@ -173,7 +173,7 @@ namespace EasyWriter_6
 					{
 						// Each setter replaces only one byte of a field. Writing both bytes of a
 						// field, in any order, rebuilds the full value.
-						case 0: rpm = (UInt16)((rpm & 0xFF00) | value); break; ;
+						case 0: rpm = (UInt16)((rpm & 0xFF00) | value); break;
 						case 1: rpm = (UInt16)((rpm & 0x00FF) | value << 8); break;
 						case 2: thrv = (UInt16)((thrv & 0xFF00) | value); break;
 						case 3: thrv = (UInt16)((thrv & 0x00FF) | (value << 8)); break;
@@ -498,11 +498,8 @@ namespace EasyWriter_6
 							{
 								for (int k = 0; k < bst.GetLength(2); k++)
 								{
-									byte b;
-									b = (byte)((bst[i, j, k] >> 8) & 0xFF);
-									dst[array_index++] = b;
-									b = (byte)((bst[i, j, k]) & 0xFF);
-									dst[array_index++] = b;
+									dst[array_index++] = (byte)((bst[i, j, k] >> 8) & 0xFF);
+									dst[array_index++] = (byte)(bst[i, j, k] & 0xFF);
 
 									// Boost is added to the checksum as its 16-bit unsigned form.
 									// For example, -1 adds 65535, not 255.
