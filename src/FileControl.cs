@@ -140,7 +140,7 @@ namespace EasyWriter_6
                 return -1;
             }
 
-            return (int)tmp[0];
+            return tmp[0];
         }
 
         /// <summary>
@@ -213,7 +213,7 @@ namespace EasyWriter_6
 
             // Little endian: the bytes 0x34, 0x12 give 0x1234. The result ranges from 0 to 65535,
             // with no sign extension.
-            return (int)(tmp[0] | tmp[1] << 8);
+            return tmp[0] | tmp[1] << 8;
         }
 
         /// <summary>
@@ -296,7 +296,7 @@ namespace EasyWriter_6
 
             // Each byte is widened to long before the shift. Shifting an int by 32 or more would
             // wrap the shift count and lose the upper bytes.
-            long retData = Convert.ToInt64(
+            return Convert.ToInt64(
                 tmp[0] |
                 (long)tmp[1] << 8 |
                 (long)tmp[2] << 16 |
@@ -305,8 +305,6 @@ namespace EasyWriter_6
                 (long)tmp[5] << 40 |
                 (long)tmp[6] << 48 |
                 (long)tmp[7] << 56);
-
-            return retData;
         }
 
         /// <summary>
@@ -548,8 +546,7 @@ namespace EasyWriter_6
             // with byte 0 being the least significant.
             for (int i = 0; i < 8; i++ )
             {
-                byte value = (byte)(data & 0xFF);
-                tmp[i] = value;
+                tmp[i] = (byte)(data & 0xFF);
                 data >>= 8;
             }
 
