@@ -22,8 +22,7 @@ namespace EasyWriter_6
         }
         public string Tostring()
         {
-            string str = Convert.ToString(Year) + "/" + Convert.ToString(Month) + "/" + Convert.ToString(Day);
-            return str;
+            return Convert.ToString(Year) + "/" + Convert.ToString(Month) + "/" + Convert.ToString(Day);
 
         }
         private void SetSize(int size)
@@ -95,8 +94,7 @@ namespace EasyWriter_6
          public Int16 Sec;//秒
          public string Tostring()
          {
-             string str = Convert.ToString(Hour) + ":" + Convert.ToString(Min) + ":" + Convert.ToString(Sec);
-             return str;
+             return Convert.ToString(Hour) + ":" + Convert.ToString(Min) + ":" + Convert.ToString(Sec);
          }
         public tag_time()
         {
