@@ -86,10 +86,9 @@ namespace EasyWriter_6
 
         private string _1Line(int LineNum)
         {
-            string rt = "";
             string txt = "{0:0.0}\t{1:0.0}\t{2:0.0}\t{3:0}\t{4:0}\t{5:0}\t{6:0}\t{7:0}\r\n";
 
-            rt = String.Format(txt, (double)LineNum / 10,
+            return String.Format(txt, (double)LineNum / 10,
                 LogList[0][LineNum],    //Boost
                 LogList[1][LineNum],    //Peak
                 LogList[2][LineNum],    //x軸
@@ -97,8 +96,6 @@ namespace EasyWriter_6
                 LogList[4][LineNum],    //BstCor
                 LogList[5][LineNum],    //OFCor
                 LogList[6][LineNum]);   //Check
-
-        return rt;
         }
 
         public bool FileSave_txt(FileControl fc, int offset)
