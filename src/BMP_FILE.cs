@@ -36,10 +36,10 @@ namespace EasyWriter_6
             public UInt16 biBitCount;
             public UInt32 biCompression;
             public UInt32 biSizeImage;
-            public UInt32 biXPixPerMeter;
-            public UInt32 biYPixPerMeter;
+            public UInt32 biXPelsPerMeter;
+            public UInt32 biYPelsPerMeter;
             public UInt32 biClrUsed;
-            public UInt32 biCirImportant;
+            public UInt32 biClrImportant;
             public BITMAPINFOHEADER()
             {
             }
@@ -92,10 +92,10 @@ namespace EasyWriter_6
             BIH.biBitCount = (UInt16)FC.ReadInt16(0);
             BIH.biCompression = (UInt32)FC.ReadInt32(0);
             BIH.biSizeImage = (UInt32)FC.ReadInt32(0);
-            BIH.biXPixPerMeter = (UInt32)FC.ReadInt32(0);
-            BIH.biYPixPerMeter = (UInt32)FC.ReadInt32(0);
+            BIH.biXPelsPerMeter = (UInt32)FC.ReadInt32(0);
+            BIH.biYPelsPerMeter = (UInt32)FC.ReadInt32(0);
             BIH.biClrUsed = (UInt32)FC.ReadInt32(0);
-            BIH.biCirImportant = (UInt32)FC.ReadInt32(0);
+            BIH.biClrImportant = (UInt32)FC.ReadInt32(0);
             return true;
         }
 
