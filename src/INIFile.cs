@@ -35,7 +35,7 @@ namespace EasyWriter_6
         public static bool A_SERCH = true;
         public static string LAST_COM = "";
         public static string MANU_NAME = "";
-        public static int KISEKI_TYPE = 4;   // Form1.KisekiType.KISEKI3
+        public static int KISEKI_TYPE = (int)Form1.KisekiType.KISEKI3;
         public static bool CUR_TYPE = true;
         public static int F_TYPE = 10;
         public static int INI_MAP_SIZE = (int)InitialValveMapSize.Map55;
