@@ -474,7 +474,7 @@ namespace EasyWriter_6
                     byte[] array = new byte[setting.Map10x10Size];
                     uint checksum = 0;
                     int index = 0;
-                    if (_mode == 1)
+                    if (_mode == (int)eMode.MODE10x10)
                     {
                         for (int Area = 0; Area < tbl_rpm.GetLength(0); Area++)
                         {
@@ -553,7 +553,7 @@ namespace EasyWriter_6
                 public void set_10x10map(byte[] data, int index_offset)
                 {
                     int index = index_offset;
-                    if (_mode == 1)
+                    if (_mode == (int)eMode.MODE10x10)
                     {
                         for (int Area = 0; Area < tbl_rpm.GetLength(0); Area++)
                         {
