@@ -14,44 +14,44 @@ namespace EasyWriter_6
     public class COM_PORT_USB : SerialPort
     {
         /// <summary>書き込み成功.</summary>
-        private const byte code_ack = (byte)0x06;
+        private const byte code_ack = 0x06;
         /// <summary>書き込みの失敗.</summary>
-        private const byte code_nak = (byte)0x15;
+        private const byte code_nak = 0x15;
         /// <summary>モニタリング開始.</summary>
-        private const byte code_moni_start = (byte)0xA0;
+        private const byte code_moni_start = 0xA0;
         /// <summary>モニタリング終了.</summary>
-        private const byte code_moni_end = (byte)0xAA;
+        private const byte code_moni_end = 0xAA;
         /// <summary>モニタリング取得.</summary>
-        private const byte code_moni_read = (byte)0xAF;
+        private const byte code_moni_read = 0xAF;
         /// <summary>設定セクションの読み込み.</summary>
-        private const byte code_setting_read = (byte)0x70;
+        private const byte code_setting_read = 0x70;
         /// <summary>設定セクションの書き込み.</summary>
-        private const byte code_setting_write = (byte)0x7A;
+        private const byte code_setting_write = 0x7A;
         /// <summary>制御リセット.</summary>
-        private const byte code_reset = (byte)0xCC;
+        private const byte code_reset = 0xCC;
         /// <summary>生存確認.</summary>
-        private const byte code_health_check = (byte)0x00;
+        private const byte code_health_check = 0x00;
         /// <summary>設定値⇒EEPROM.</summary>
-        private const byte code_setting_flash = (byte)0x0F;
+        private const byte code_setting_flash = 0x0F;
         /// <summary>デバッグ処理.</summary>
-        private const byte code_debug = (byte)0xF0;
+        private const byte code_debug = 0xF0;
         /// <summary>更新要請.</summary>
-        private const byte code_disp_refresh = (byte)0x30;
+        private const byte code_disp_refresh = 0x30;
         /// <summary>履歴のリセット.</summary>
-        private const byte code_logreset = (byte)0xBC;
+        private const byte code_logreset = 0xBC;
 
         /// <summary>RX受信バッファ.</summary>
-        private byte[] RX_buffer = new byte[(byte)0x19];
+        private byte[] RX_buffer = new byte[0x19];
         /// <summary>TX送信バッファ.</summary>
-        private byte[] TX_buffer = new byte[(byte)0x19];
+        private byte[] TX_buffer = new byte[0x19];
         /// <summary>パケットヘッダ.</summary>
         private byte[] header = new byte[] { Convert.ToByte('6'), Convert.ToByte('R') };
         /// <summary>モニタリング開始</summary>
-        private byte[] mstart = new byte[] { (byte)'I', (byte)'3', (byte)0xA0 };
+        private byte[] mstart = new byte[] { (byte)'I', (byte)'3', code_moni_start };
         /// <summary>モニタリング終了.</summary>
-        private byte[] mend = new byte[] { (byte)'I', (byte)'3', (byte)0xAA };
+        private byte[] mend = new byte[] { (byte)'I', (byte)'3', code_moni_end };
         /// <summary>ヘルスチェック.</summary>
-        private byte[] hcheck = new byte[] { (byte)'I', (byte)'3', (byte)0x00 };
+        private byte[] hcheck = new byte[] { (byte)'I', (byte)'3', code_health_check };
 
         /// <summary>システムとUSBの接続状態の強制終了用</summary>
         private bool userOpen = false;
@@ -517,7 +517,7 @@ namespace EasyWriter_6
         */
         public bool Send_HealthCheck()
         {
-            return (send_data((byte)code_health_check, 3) == send_status.Success);
+            return (send_data(code_health_check, 3) == send_status.Success);
         }
 
         /** 
@@ -527,7 +527,7 @@ namespace EasyWriter_6
         public bool Send_MonitorStart()
         {
             ClearReadBuffer();
-            req_monitorstart = (send_data((byte)code_moni_start, 3) == send_status.Success) ? true : false;
+            req_monitorstart = (send_data(code_moni_start, 3) == send_status.Success) ? true : false;
             return req_monitorstart;
         }
         /** 
@@ -536,7 +536,7 @@ namespace EasyWriter_6
              */
         public bool Send_MonitorEnd()
         {
-            req_monitorend = (send_data((byte)code_moni_end, 3) == send_status.Success) ? true : false;
+            req_monitorend = (send_data(code_moni_end, 3) == send_status.Success) ? true : false;
             return req_monitorend;
         }
 
@@ -560,7 +560,7 @@ namespace EasyWriter_6
             burst_count = 1;
             iCON3ConnectStatus.LastSettingReadOK = false;
             iCON3ConnectStatus.NowSettingReading = true;
-            ret = (send_data((byte)code_setting_read, maxsample, Addr, data) == send_status.Success) ? true : false;
+            ret = (send_data(code_setting_read, maxsample, Addr, data) == send_status.Success) ? true : false;
             if (wait)
             {
                 // This spins without sleeping. It ends only when the reply handler sets
@@ -604,7 +604,7 @@ namespace EasyWriter_6
 
             iCON3ConnectStatus.NowSettingWriting = true;
 
-            return (send_data((byte)code_setting_write, wrtSize, Addr, data) == send_status.Success) ? true : false;
+            return (send_data(code_setting_write, wrtSize, Addr, data) == send_status.Success) ? true : false;
         }
 
         /** 
@@ -617,7 +617,7 @@ namespace EasyWriter_6
                                         0xFF,0xFF,0xFF,0xFF,
                                         0xFF,0xFF,0xFF,0xFF,
                                         0xFF,0xFF,0xFF,0xFF};
-            return (send_data((byte)code_setting_flash, 16, Data_Class_2_4.GetSettingAddr(), data) == send_status.Success) ? true : false;
+            return (send_data(code_setting_flash, 16, Data_Class_2_4.GetSettingAddr(), data) == send_status.Success) ? true : false;
         }
         /** 
              * @fn Send_DisplayRefresh
@@ -625,7 +625,7 @@ namespace EasyWriter_6
              */
         public bool Send_DisplayRefresh()
         {
-            return (send_data((byte)code_disp_refresh, 3) == send_status.Success) ? true : false;
+            return (send_data(code_disp_refresh, 3) == send_status.Success) ? true : false;
         }
         /** 
              * @fn Send_DebugMode
@@ -638,7 +638,7 @@ namespace EasyWriter_6
                                         0x00,0xAA,0x00,0xAA,
                                         0x00,0xAA,0x00,0xAA};
 
-            return (send_data((byte)code_debug, (byte)Data_Class_2_4.GetMonitorSize(),
+            return (send_data(code_debug, (byte)Data_Class_2_4.GetMonitorSize(),
                 Data_Class_2_4.GetMonitorAddr(), data) == send_status.Success) ? true : false;
         }
         /** 
@@ -649,7 +649,7 @@ namespace EasyWriter_6
         {
             req_reset = true;
             byte[] data = new byte[0x10];
-            return (send_data((byte)code_reset, 0x10, Data_Class_2_4.GetSettingAddr(), data) == send_status.Success) ? true : false;
+            return (send_data(code_reset, 0x10, Data_Class_2_4.GetSettingAddr(), data) == send_status.Success) ? true : false;
         }
         /**
              * @fn Send_LogReset
@@ -658,7 +658,7 @@ namespace EasyWriter_6
         public bool Send_LogReset()
         {
             req_logreset = true;
-            return (send_data((byte)code_logreset, 3) == send_status.Success) ? true : false;
+            return (send_data(code_logreset, 3) == send_status.Success) ? true : false;
         }
         /**
              * @fn Send_ACK
@@ -666,7 +666,7 @@ namespace EasyWriter_6
              */
         public bool Send_ACK()
         {
-            return (send_data((byte)code_ack, 3) == send_status.Success) ? true : false;
+            return (send_data(code_ack, 3) == send_status.Success) ? true : false;
         }
 
         /** 
@@ -814,7 +814,7 @@ namespace EasyWriter_6
                                     }
                                     burst_count++;
 
-                                    send_data((byte)code_setting_write, wrtSize, burst_addr, data);
+                                    send_data(code_setting_write, wrtSize, burst_addr, data);
                                 }
                                 else if (LastCommand == code_setting_flash)
                                 {
@@ -949,7 +949,7 @@ namespace EasyWriter_6
                                 burst_count++;
                                 byte[] data = new byte[0x10];
 
-                                send_data((byte)code_setting_read, maxsample, burst_addr, data);
+                                send_data(code_setting_read, maxsample, burst_addr, data);
                             }
                         }
                     }

@@ -14,11 +14,11 @@ namespace EasyWriter_6
     public class EVC6_COM : COM_PORT
     {
         /// <summary>書き込み成功.</summary>
-        private const byte code_ack = (byte)0x06;
+        private const byte code_ack = 0x06;
         /// <summary>設定セクションの読み込み.</summary>
-        private const byte code_setting_read = (byte)0x70;
+        private const byte code_setting_read = 0x70;
         /// <summary>設定セクションの書き込み.</summary>
-        private const byte code_setting_write = (byte)0x7A;
+        private const byte code_setting_write = 0x7A;
         /// <summary>パケットヘッダ.</summary>
         private byte[] header = new byte[] { Convert.ToByte('6'), Convert.ToByte('R') };
         /// <summary>フラッシュ書き込み命令・オールリセット命令の値.</summary>
