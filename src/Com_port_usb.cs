@@ -473,7 +473,7 @@ namespace EasyWriter_6
             // Unsent bytes from an earlier command are discarded so they cannot interleave with
             // this packet.
             ClearWriteBuffer();
-            return (WriteData(TX_buffer, 0, length > 3 ? (0x19) : 3) == true) ? send_status.Success : send_status.Write_error;
+            return (WriteData(TX_buffer, 0, length > 3 ? TX_buffer.Length : 3) == true) ? send_status.Success : send_status.Write_error;
         }
        
         /** 
@@ -901,11 +901,11 @@ namespace EasyWriter_6
                             default:
                                 if (LastCommand == code_setting_write)
                                 {
-                                    WriteData(TX_buffer, 0, 0x19);
+                                    WriteData(TX_buffer, 0, TX_buffer.Length);
                                 }
                                 else if (LastCommand == code_setting_read)
                                 {
-                                    WriteData(TX_buffer, 0, 0x19);
+                                    WriteData(TX_buffer, 0, TX_buffer.Length);
                                 }
                                 else
                                     ClearReadBuffer();
