@@ -445,7 +445,7 @@ namespace EasyWriter_6
         }
         /** 
              * @fn send_data
-             * @brief icon3との通信プロトコル用関数。pレーみネータから必要な値を与えて送信用バッファに格納
+             * @brief icon3との通信プロトコル用関数。パラメータから必要な値を与えて送信用バッファに格納
              * @param code 送信コマンド
              * @param length 送信データのサイズ
              * @param address 機器各デバイス用データの先頭アドレス
