@@ -32,24 +32,24 @@ namespace EasyWriter_6
                  foreach (ManagementObject retObjCol in mc.GetInstances())
                  {
                      //文字列取得
-                     Object obj1 = retObjCol.GetPropertyValue("Name");
-                     if(obj1 == null)
+                     Object name = retObjCol.GetPropertyValue("Name");
+                     if(name == null)
                      {
                          str = ""; 
                      }
                      else
                      {
-                         str = (String)obj1;
+                         str = (String)name;
                      }
                      //FT232の情報取得
                      if(str.IndexOf("USB Serial Port")>=0)
                      {
                          FT232_ID ft232;
-                         String st1 = (string)retObjCol.GetPropertyValue("DeviceID");
+                         String deviceID = (string)retObjCol.GetPropertyValue("DeviceID");
                          // Only devices whose DeviceID carries both this vendor and product ID are
                          // kept; other USB serial adapters are skipped.
-                         ft232.VID = st1.Contains("VID_0403") ? "0403" : "";
-                         ft232.PID = st1.Contains("PID_6001") ? "6001" : "";
+                         ft232.VID = deviceID.Contains("VID_0403") ? "0403" : "";
+                         ft232.PID = deviceID.Contains("PID_6001") ? "6001" : "";
                          if((ft232.VID == "0403") & (ft232.PID == "6001") & str.Contains("(COM"))
                          {
                              // For a name like "USB Serial Port (COM3)", PortName becomes "USB
@@ -62,7 +62,7 @@ namespace EasyWriter_6
                              ft232.PortNumber = ft232.PortNumber.Trim();                             
                              // The serial number is what remains of the DeviceID after the bus
                              // prefix and the instance suffix are removed.
-                             ft232.SID = st1.Replace("FTDIBUS\\VID_0403+PID_6001+","");
+                             ft232.SID = deviceID.Replace("FTDIBUS\\VID_0403+PID_6001+","");
                              ft232.SID = ft232.SID.Replace("\\0000","");
                              ts.Add(ft232);
                              number++;
