@@ -34,7 +34,7 @@ namespace EasyWriter_6
 		{
 			timer1.Dispose();
 		}
-		public void Wait_Func(Object il)
+		public void Wait_Func(Object state)
 		{
 			wait_flg = false;
 			//‘Ò‚¿ŽÀs‚ðI—¹
