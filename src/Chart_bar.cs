@@ -315,7 +315,7 @@ namespace EasyWriter_6
                             }
                             // ActiveY counts from 1 (row 0 holds headers), hence the - 1 to match
                             // the 0-based loop index.
-                            if (y == ActiveY - 1)    // COLUMN ACTIVE의 점
+                            if (y == ActiveY - 1)    // points of the active column
                             {
                                 if (x < (xsize - 1))
                                     color_cl[x] = Color.DarkSeaGreen;
@@ -367,7 +367,7 @@ namespace EasyWriter_6
                             }
                             
                             
-                            if (x == ActiveY - 1)    // COLUMN ACTIVE의 점, active row is colored 
+                            if (x == ActiveY - 1)    // points of the active column, active row is colored 
                             {
                                 if (y < (xsize - 1))
                                     color_cl[y] = Color.DarkSeaGreen;
