@@ -359,16 +359,16 @@ namespace EasyWriter_6
             {
                 // Vacuum valve type on the Pro unit: all three targets span from the vacuum floor
                 // up to 0. Index 0 of Bst_unit uses the kPa floor, any other unit uses -14.5.
-                boostA.Minimum = Bst_unit.SelectedIndex == 0 ? MIN_KPA_VACUUM : -14.5M;
-                boostA.Maximum = Bst_unit.SelectedIndex == 0 ? 0 : 0;
-                boostB.Minimum = Bst_unit.SelectedIndex == 0 ? MIN_KPA_VACUUM : -14.5M;
-                boostB.Maximum = Bst_unit.SelectedIndex == 0 ? 0 : 0;
-                boostC.Minimum = Bst_unit.SelectedIndex == 0 ? MIN_KPA_VACUUM : -14.5M;
-                boostC.Maximum = Bst_unit.SelectedIndex == 0 ? 0 : 0;
+                boostA.Minimum = Bst_unit.SelectedIndex == 0 ? MIN_KPA_VACUUM : MIN_PSI_VACUUM;
+                boostA.Maximum = Bst_unit.SelectedIndex == 0 ? MAX_KPA2_VACUUM : MAX_PSI2_VACUUM;
+                boostB.Minimum = Bst_unit.SelectedIndex == 0 ? MIN_KPA_VACUUM : MIN_PSI_VACUUM;
+                boostB.Maximum = Bst_unit.SelectedIndex == 0 ? MAX_KPA2_VACUUM : MAX_PSI2_VACUUM;
+                boostC.Minimum = Bst_unit.SelectedIndex == 0 ? MIN_KPA_VACUUM : MIN_PSI_VACUUM;
+                boostC.Maximum = Bst_unit.SelectedIndex == 0 ? MAX_KPA2_VACUUM : MAX_PSI2_VACUUM;
 
-                boostA.Value = Bst_unit.SelectedIndex == 0 ? MIN_KPA_VACUUM : -14.5M;
-                boostB.Value = Bst_unit.SelectedIndex == 0 ? MIN_KPA_VACUUM : -14.5M;
-                boostC.Value = Bst_unit.SelectedIndex == 0 ? MIN_KPA_VACUUM : -14.5M;
+                boostA.Value = Bst_unit.SelectedIndex == 0 ? MIN_KPA_VACUUM : MIN_PSI_VACUUM;
+                boostB.Value = Bst_unit.SelectedIndex == 0 ? MIN_KPA_VACUUM : MIN_PSI_VACUUM;
+                boostC.Value = Bst_unit.SelectedIndex == 0 ? MIN_KPA_VACUUM : MIN_PSI_VACUUM;
                 BarMaxStruct[0].Value = 0; //ブーストバーMAX値
             }
             else

@@ -315,12 +315,12 @@ namespace EasyWriter_6
 		{
 			if (EVC6_Pro_Set && BypassType.SelectedIndex == 2)
 			{
-				boostA.Minimum = ((Bst_unit.SelectedIndex == 0) ? MIN_KPA_VACUUM : (-14.5m));
-				boostA.Maximum = ((Bst_unit.SelectedIndex == 0) ? 0m : 0m);
-				boostB.Minimum = ((Bst_unit.SelectedIndex == 0) ? MIN_KPA_VACUUM : (-14.5m));
-				boostB.Maximum = ((Bst_unit.SelectedIndex == 0) ? 0m : 0m);
-				boostC.Minimum = ((Bst_unit.SelectedIndex == 0) ? MIN_KPA_VACUUM : (-14.5m));
-				boostC.Maximum = ((Bst_unit.SelectedIndex == 0) ? 0m : 0m);
+				boostA.Minimum = ((Bst_unit.SelectedIndex == 0) ? MIN_KPA_VACUUM : MIN_PSI_VACUUM);
+				boostA.Maximum = ((Bst_unit.SelectedIndex == 0) ? MAX_KPA2_VACUUM : MAX_PSI2_VACUUM);
+				boostB.Minimum = ((Bst_unit.SelectedIndex == 0) ? MIN_KPA_VACUUM : MIN_PSI_VACUUM);
+				boostB.Maximum = ((Bst_unit.SelectedIndex == 0) ? MAX_KPA2_VACUUM : MAX_PSI2_VACUUM);
+				boostC.Minimum = ((Bst_unit.SelectedIndex == 0) ? MIN_KPA_VACUUM : MIN_PSI_VACUUM);
+				boostC.Maximum = ((Bst_unit.SelectedIndex == 0) ? MAX_KPA2_VACUUM : MAX_PSI2_VACUUM);
 			}
 			else
 			{
@@ -577,9 +577,9 @@ namespace EasyWriter_6
 			// instead of being converted.
 			if (EVC6_Pro_Set && BypassType.SelectedIndex == 2)
 			{
-				boostA.Value = ((Bst_unit.SelectedIndex == 0) ? MIN_KPA_VACUUM : (-14.5m));
-				boostB.Value = ((Bst_unit.SelectedIndex == 0) ? MIN_KPA_VACUUM : (-14.5m));
-				boostC.Value = ((Bst_unit.SelectedIndex == 0) ? MIN_KPA_VACUUM : (-14.5m));
+				boostA.Value = ((Bst_unit.SelectedIndex == 0) ? MIN_KPA_VACUUM : MIN_PSI_VACUUM);
+				boostB.Value = ((Bst_unit.SelectedIndex == 0) ? MIN_KPA_VACUUM : MIN_PSI_VACUUM);
+				boostC.Value = ((Bst_unit.SelectedIndex == 0) ? MIN_KPA_VACUUM : MIN_PSI_VACUUM);
 			}
 			else if (Bst_unit.SelectedIndex == 0)
 			{
