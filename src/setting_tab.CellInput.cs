@@ -375,15 +375,15 @@ namespace EasyWriter_6
             {
                 // Non-vacuum types: the lower limit of each target is the current Normal_bst
                 // value. The upper limit depends on the unit.
-                boostA.Minimum = Bst_unit.SelectedIndex == 0 ? Normal_bst.Value : Normal_bst.Value;
+                boostA.Minimum = Normal_bst.Value;
                 boostA.Maximum = Bst_unit.SelectedIndex == 0 ? MAX_KPA1 : MAX_PSI1;
-                boostB.Minimum = Bst_unit.SelectedIndex == 0 ? Normal_bst.Value : Normal_bst.Value;
+                boostB.Minimum = Normal_bst.Value;
                 boostB.Maximum = Bst_unit.SelectedIndex == 0 ? MAX_KPA1 : MAX_PSI1;
-                boostC.Minimum = Bst_unit.SelectedIndex == 0 ? Normal_bst.Value : Normal_bst.Value;
+                boostC.Minimum = Normal_bst.Value;
                 boostC.Maximum = Bst_unit.SelectedIndex == 0 ? MAX_KPA1 : MAX_PSI1;
-                boostA.Value = Bst_unit.SelectedIndex == 0 ? Normal_bst.Value : Normal_bst.Value;
-                boostB.Value = Bst_unit.SelectedIndex == 0 ? Normal_bst.Value : Normal_bst.Value;
-                boostC.Value = Bst_unit.SelectedIndex == 0 ? Normal_bst.Value : Normal_bst.Value;
+                boostA.Value = Normal_bst.Value;
+                boostB.Value = Normal_bst.Value;
+                boostC.Value = Normal_bst.Value;
                 BarMaxStruct[0].Value = Bst_unit.SelectedIndex == 0 ? MAX_KPA1 : MAX_PSI1; //ブーストバーMAX値
             }
 

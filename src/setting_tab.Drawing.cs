@@ -96,14 +96,7 @@ namespace EasyWriter_6
             // control.
             this.InitiaBarMax(this.BarSel.SelectedIndex);
             int selectedIndex = this.BarSel.SelectedIndex;
-            if (this.BarSel.SelectedIndex < 2)
-            {
-                this.BarMax.Value = this.BarMaxStruct[this.BarSel.SelectedIndex].Value;
-            }
-            else
-            {
-                this.BarMax.Value = this.BarMaxStruct[this.BarSel.SelectedIndex].Value;
-            }
+            this.BarMax.Value = this.BarMaxStruct[this.BarSel.SelectedIndex].Value;
             // Slots 0 and 1 are pressures, so they follow the boost unit. Slot 2 follows the input
             // signal, and slot 3 is a percentage.
             switch (selectedIndex)

@@ -324,11 +324,11 @@ namespace EasyWriter_6
 			}
 			else
 			{
-				boostA.Minimum = ((Bst_unit.SelectedIndex == 0) ? Normal_bst.Value : Normal_bst.Value);
+				boostA.Minimum = Normal_bst.Value;
 				boostA.Maximum = (Bst_unit.SelectedIndex == 0) ? MAX_KPA1 : MAX_PSI1;
-				boostB.Minimum = ((Bst_unit.SelectedIndex == 0) ? Normal_bst.Value : Normal_bst.Value);
+				boostB.Minimum = Normal_bst.Value;
 				boostB.Maximum = (Bst_unit.SelectedIndex == 0) ? MAX_KPA1 : MAX_PSI1;
-				boostC.Minimum = ((Bst_unit.SelectedIndex == 0) ? Normal_bst.Value : Normal_bst.Value);
+				boostC.Minimum = Normal_bst.Value;
 				boostC.Maximum = (Bst_unit.SelectedIndex == 0) ? MAX_KPA1 : MAX_PSI1;
 			}
 			boostA.DecimalPlaces = ((Bst_unit.SelectedIndex == 0) ? 0 : 1);
@@ -351,7 +351,7 @@ namespace EasyWriter_6
 		{
 			Normal_bst.Minimum = 0m;
 			Normal_bst.Maximum = ((Bst_unit.SelectedIndex == 0) ? MAX_KPA1 : MAX_PSI1);
-			Initial_bst.Minimum = ((Bst_unit.SelectedIndex == 0) ? Normal_bst.Value : Normal_bst.Value);
+			Initial_bst.Minimum = Normal_bst.Value;
 			Initial_bst.Maximum = (Bst_unit.SelectedIndex == 0) ? MAX_KPA1 : MAX_PSI1;
 			Normal_bst.DecimalPlaces = ((Bst_unit.SelectedIndex == 0) ? 0 : 1);
 			Normal_bst.Increment = ((Bst_unit.SelectedIndex == 0) ? 1m : 0.1m);
