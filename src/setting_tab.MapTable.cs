@@ -231,20 +231,8 @@ namespace EasyWriter_6
 			{
 				ShowGraph();
 				CreateGraph();
-				MapGraph mapGraph = graph;
-				int mapKinouSelIndex = MapKinouSel.SelectedIndex;
-				bool flag = radioButton1.Checked;
-				int inputSignalSel;
-				// MapViewChange receives true for input signal 1 and false for input signal 0.
-				if (InputSignal.SelectedIndex == 0)
-				{
-					inputSignalSel = 1;
-				}
-				else
-				{
-					inputSignalSel = 0;
-				}
-				mapGraph.MapViewChange(mapKinouSelIndex, flag, inputSignalSel != 0);
+				// MapViewChange receives true for input signal 0 (rpm) and false for input signal 1.
+				graph.MapViewChange(MapKinouSel.SelectedIndex, radioButton1.Checked, InputSignal.SelectedIndex == 0);
 			}
 		}
 
@@ -260,17 +248,7 @@ namespace EasyWriter_6
 					array[j, i] = Convert.ToDecimal(dataGridView1[j, i].Value);
 				}
 			}
-			MapGraph mapGraph = graph;
-			int selectedIndex;
-			if (Bst_unit.SelectedIndex == 0 || !radioButton1.Checked)
-			{
-				selectedIndex = 1;
-			}
-			else
-			{
-				selectedIndex = 0;
-			}
-			mapGraph.CreateGraph(selectedIndex != 0, array, MapMinMax[0], MapMinMax[1]);
+			graph.CreateGraph(Bst_unit.SelectedIndex == 0 || !radioButton1.Checked, array, MapMinMax[0], MapMinMax[1]);
 			graph.SetGraphZeroPoint(radioButton1.Checked);
 			graph.SetMapFunc(MapKinouSel.SelectedIndex);
 		}
@@ -286,17 +264,7 @@ namespace EasyWriter_6
 				}
 			}
 			ChangeMapMinMaxAll();
-			MapGraph mapGraph = graph;
-			int selectedIndex;
-			if (Bst_unit.SelectedIndex == 0 || !radioButton1.Checked)
-			{
-				selectedIndex = 1;
-			}
-			else
-			{
-				selectedIndex = 0;
-			}
-			mapGraph.SetGraphData(selectedIndex != 0, array, MapMinMax[0], MapMinMax[1]);
+			graph.SetGraphData(Bst_unit.SelectedIndex == 0 || !radioButton1.Checked, array, MapMinMax[0], MapMinMax[1]);
 			graph.SetGraphZeroPoint(radioButton1.Checked);
 			graph.SetHeadder(MapKinouSel.SelectedIndex, radioButton1.Checked, data.setting_data.sel_rev0_spd1 == 0);
 		}
