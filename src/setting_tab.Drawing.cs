@@ -341,103 +341,102 @@ namespace EasyWriter_6
                 StringFormat format = new StringFormat();
                 format.Alignment = StringAlignment.Far;
                 format.LineAlignment = StringAlignment.Center;
-                int num = 0;
+                int diff = 0;
                 int mapKinouSel = this.MapKinouSel.SelectedIndex;
                 int selectedIndex = this.SelABC.SelectedIndex;
                 string str = "";
-                // num6 and num7 are the last column and row indices to compare. Setting one to 0
-                // collapses that axis to a single line of cells.
-                int num6 = (this.InputSignal.SelectedIndex == 0) ? (this.Hikaku_RPM.GetLength(1) - 1) : (this.Hikaku_SPEED.GetLength(1) - 1);
-                int num7 = this.Hikaku_THR.GetLength(1) - 1;
-                int num8 = 0;
-                int num9 = 0;
+                // lastCol and lastRow are the last column and row indices to compare. Setting one to
+                // 0 collapses that axis to a single line of cells.
+                int lastCol = (this.InputSignal.SelectedIndex == 0) ? (this.Hikaku_RPM.GetLength(1) - 1) : (this.Hikaku_SPEED.GetLength(1) - 1);
+                int lastRow = this.Hikaku_THR.GetLength(1) - 1;
+                int badgeX = 0;
+                int badgeY = 0;
                 switch (mapKinouSel)
                 {
                     case 1:
-                        num6 = 0;
-                        // num8 and num9 are the pixel origin of the first badge. In functions 1
+                        lastCol = 0;
+                        // badgeX and badgeY are the pixel origin of the first badge. In functions 1
                         // and 3 it is shifted past the header column, and in functions 2 and 3 it
                         // is shifted below the header row.
-                        num8 = this.dataGridView1[0, 0].Size.Width + (this.dataGridView1[1, 1].Size.Width / 2);
-                        num9 = 3;
+                        badgeX = this.dataGridView1[0, 0].Size.Width + (this.dataGridView1[1, 1].Size.Width / 2);
+                        badgeY = 3;
                         break;
 
                     case 2:
-                        num7 = 0;
-                        num8 = this.dataGridView1[1, 1].Size.Width / 2;
-                        num9 = this.dataGridView1[1, 0].Size.Height + 3;
+                        lastRow = 0;
+                        badgeX = this.dataGridView1[1, 1].Size.Width / 2;
+                        badgeY = this.dataGridView1[1, 0].Size.Height + 3;
                         break;
 
                     case 3:
-                        num8 = this.dataGridView1[0, 0].Size.Width + (this.dataGridView1[1, 1].Size.Width / 2);
-                        num9 = this.dataGridView1[1, 0].Size.Height + 3;
+                        badgeX = this.dataGridView1[0, 0].Size.Width + (this.dataGridView1[1, 1].Size.Width / 2);
+                        badgeY = this.dataGridView1[1, 0].Size.Height + 3;
                         break;
 
                     case 0:
                     default:
-                        num6 = 0;
-                        num7 = 0;
+                        lastCol = 0;
+                        lastRow = 0;
                         break;
                 }
-                int num10 = this.dataGridView1[1, 1].Size.Width / 2;
                 // Edit mode 1 compares the axis header values, not the map cells.
                 if (this.MapEditModeSelect.SelectedIndex == 1)
                 {
-                    if (num7 > 0)
+                    if (lastRow > 0)
                     {
                         for (int i = 0; i < (this.EVC6_Pro_Set ? 10 : 5); i++)
                         {
                             // Throttle headers are compared unscaled. The reference row is the
                             // current A/B/C selection.
-                            num = Convert.ToInt16(this.dataGridView1[0, i + 1].Value) - this.Hikaku_THR[selectedIndex, i];
-                            layoutRectangle = new Rectangle((num8 - this.dataGridView1[1, 1].Size.Width), ((this.dataGridView1[0, i + 1].Size.Height * i) + num9), (this.dataGridView1[0, i + 1].Size.Width / 2), this.dataGridView1[0, i + 1].Size.Height - 6);
-                            str = Convert.ToString(Convert.ToString(this.Hikaku_THR[selectedIndex, i]));
-                            g.FillRectangle(new SolidBrush(this.HikakuColor(num)), layoutRectangle);
+                            diff = Convert.ToInt16(this.dataGridView1[0, i + 1].Value) - this.Hikaku_THR[selectedIndex, i];
+                            layoutRectangle = new Rectangle((badgeX - this.dataGridView1[1, 1].Size.Width), ((this.dataGridView1[0, i + 1].Size.Height * i) + badgeY), (this.dataGridView1[0, i + 1].Size.Width / 2), this.dataGridView1[0, i + 1].Size.Height - 6);
+                            str = Convert.ToString(this.Hikaku_THR[selectedIndex, i]);
+                            g.FillRectangle(new SolidBrush(this.HikakuColor(diff)), layoutRectangle);
                             g.DrawString(str, font, new SolidBrush(Color.Black), layoutRectangle, format);
                         }
                     }
-                    if (num6 > 0)
+                    if (lastCol > 0)
                     {
                         for (int j = 0; j < (this.EVC6_Pro_Set ? 10 : 5); j++)
                         {
                             // The RPM and speed references are scaled with the same ×100 / ×10
                             // factors as the grid headers, so the difference is in displayed
                             // units.
-                            num = Convert.ToInt32(this.dataGridView1[j + 1, 0].Value) - ((this.InputSignal.SelectedIndex == 0) ? ((int) (this.Hikaku_RPM[selectedIndex, j] * 100)) : ((int) (this.Hikaku_SPEED[selectedIndex, j] * 10)));
-                            layoutRectangle = new Rectangle(num8, (num9 - this.dataGridView1[j + 1, 0].Size.Height), (this.dataGridView1[j + 1, 0].Size.Width / 2), this.dataGridView1[j + 1, 0].Size.Height - 6);
-                            str = Convert.ToString(Convert.ToString((this.InputSignal.SelectedIndex == 0) ? ((int) (this.Hikaku_RPM[selectedIndex, j] * 100)) : ((int) (this.Hikaku_SPEED[selectedIndex, j] * 10))));
-                            g.FillRectangle(new SolidBrush(this.HikakuColor(num)), layoutRectangle);
+                            diff = Convert.ToInt32(this.dataGridView1[j + 1, 0].Value) - ((this.InputSignal.SelectedIndex == 0) ? ((int) (this.Hikaku_RPM[selectedIndex, j] * 100)) : ((int) (this.Hikaku_SPEED[selectedIndex, j] * 10)));
+                            layoutRectangle = new Rectangle(badgeX, (badgeY - this.dataGridView1[j + 1, 0].Size.Height), (this.dataGridView1[j + 1, 0].Size.Width / 2), this.dataGridView1[j + 1, 0].Size.Height - 6);
+                            str = Convert.ToString((this.InputSignal.SelectedIndex == 0) ? ((int) (this.Hikaku_RPM[selectedIndex, j] * 100)) : ((int) (this.Hikaku_SPEED[selectedIndex, j] * 10)));
+                            g.FillRectangle(new SolidBrush(this.HikakuColor(diff)), layoutRectangle);
                             g.DrawString(str, font, new SolidBrush(Color.Black), layoutRectangle, format);
                             if (j < (this.dataGridView1.ColumnCount - 2))
                             {
                                 // The x position advances by the width of the next column, not of
                                 // the current one. The advance stops at the last column.
-                                num8 += this.dataGridView1[j + 2, 0].Size.Width;
+                                badgeX += this.dataGridView1[j + 2, 0].Size.Width;
                             }
                         }
                     }
                 }
                 else
                 {
-                    for (int k = 0; k <= num6; k++)
+                    for (int k = 0; k <= lastCol; k++)
                     {
-                        for (int m = 0; m <= num7; m++)
+                        for (int m = 0; m <= lastRow; m++)
                         {
                             // In PSI boost mode the grid shows values to one decimal, so the cell
                             // is scaled ×10 to match the reference's integer tenths. For example,
                             // 14.5 psi becomes 145 before the reference is subtracted. Offset
                             // values are compared unscaled.
-                            num = Convert.ToInt32((decimal) (Convert.ToDecimal(this.dataGridView1[k + 1, m + 1].Value) * ((this.Bst_unit.SelectedIndex == 1) && this.radioButton1.Checked ? 10 : 1))) - (this.radioButton1.Checked ? this.HikakuBst[selectedIndex, m, k] : this.HikakuOffset[selectedIndex, m, k]);
-                            layoutRectangle = new Rectangle(num8, (num9 + (this.dataGridView1[k + 1, m + 1].Size.Height * m)), (this.dataGridView1[k + 1, m + 1].Size.Width / 2), this.dataGridView1[k + 1, m + 1].Size.Height - 6);
+                            diff = Convert.ToInt32(Convert.ToDecimal(this.dataGridView1[k + 1, m + 1].Value) * ((this.Bst_unit.SelectedIndex == 1) && this.radioButton1.Checked ? 10 : 1)) - (this.radioButton1.Checked ? this.HikakuBst[selectedIndex, m, k] : this.HikakuOffset[selectedIndex, m, k]);
+                            layoutRectangle = new Rectangle(badgeX, (badgeY + (this.dataGridView1[k + 1, m + 1].Size.Height * m)), (this.dataGridView1[k + 1, m + 1].Size.Width / 2), this.dataGridView1[k + 1, m + 1].Size.Height - 6);
                             // The label divides back by 10 in PSI boost mode, so a reference of
                             // 145 prints as 14.5.
-                            str = Convert.ToString(Convert.ToString(this.radioButton1.Checked ? ((decimal) (((decimal) this.HikakuBst[selectedIndex, m, k]) / ((this.Bst_unit.SelectedIndex == 1) && this.radioButton1.Checked ? 10 : 1))) : ((decimal) this.HikakuOffset[selectedIndex, m, k])));
-                            g.FillRectangle(new SolidBrush(this.HikakuColor(num)), layoutRectangle);
+                            str = Convert.ToString(this.radioButton1.Checked ? ((decimal) (((decimal) this.HikakuBst[selectedIndex, m, k]) / ((this.Bst_unit.SelectedIndex == 1) && this.radioButton1.Checked ? 10 : 1))) : ((decimal) this.HikakuOffset[selectedIndex, m, k]));
+                            g.FillRectangle(new SolidBrush(this.HikakuColor(diff)), layoutRectangle);
                             g.DrawString(str, font, new SolidBrush(Color.Black), layoutRectangle, format);
                         }
                         if (k < (this.dataGridView1.ColumnCount - 2))
                         {
-                            num8 += this.dataGridView1[k + 2, 1].Size.Width;
+                            badgeX += this.dataGridView1[k + 2, 1].Size.Width;
                         }
                     }
                 }
