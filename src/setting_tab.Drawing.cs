@@ -304,7 +304,6 @@ namespace EasyWriter_6
         {
             // Alpha 100 lets the grid text show through. Yellow means the edited value is above
             // the reference, turquoise means it is below, and whitesmoke means they are equal.
-            Color transparent = Color.Transparent;
             if (num > 0)
             {
                 return Color.FromArgb(100, Color.Yellow);
@@ -461,7 +460,6 @@ namespace EasyWriter_6
 
         private void DrawTrace(Graphics gp)
         {
-            uint num = (uint) this.dataGridView1[1, 1].Size.Width;
             int width = this.dataGridView1[0, 0].Size.Width;
             int height = this.dataGridView1[0, 0].Size.Height;
             Color[] colors = new Color[] { Color.Red, Color.Blue, Color.YellowGreen };
@@ -472,12 +470,12 @@ namespace EasyWriter_6
                 this.cursortrace.DrawCursor(gp, Convert.ToDecimal(this.NumX_LogLink), this.NumY_LogLink, 0, this.dataGridView1[1, 1].Size, Color.Green, width, height);
                 if (this.HikakuLog_Enable)
                 {
-                    this.cursortrace.DrawCursor(gp, (decimal) this.NumX_hikaku, this.NumY_hikaku, 0, this.dataGridView1[1, 1].Size, Color.Purple, width, height);
+                    this.cursortrace.DrawCursor(gp, this.NumX_hikaku, this.NumY_hikaku, 0, this.dataGridView1[1, 1].Size, Color.Purple, width, height);
                 }
             }
             else
             {
-                this.cursortrace.DrawCursor(gp, (decimal) this.NumX, this.NumY, 0, this.dataGridView1[1, 1].Size, colors[3 & this.EVC_SelABC], width, height);
+                this.cursortrace.DrawCursor(gp, this.NumX, this.NumY, 0, this.dataGridView1[1, 1].Size, colors[3 & this.EVC_SelABC], width, height);
             }
             colors.Initialize();
         }
@@ -685,9 +683,9 @@ namespace EasyWriter_6
             {
                 return imageArray;
             }
-            int selectedIndex = this.SelABC.SelectedIndex;
-            bool flag = this.radioButton2.Checked;
-            int num8 = this.MapEditModeSelect.SelectedIndex;
+            int savedSelABC = this.SelABC.SelectedIndex;
+            bool savedOffsetView = this.radioButton2.Checked;
+            int savedEditMode = this.MapEditModeSelect.SelectedIndex;
             // Force value mode and boost display, so that every capture shows the map cells and
             // not the axis headers.
             this.radioButton1.Checked = true;
@@ -768,10 +766,10 @@ namespace EasyWriter_6
             this.dataGridView1.DrawToBitmap(imageArray[1], new Rectangle(x, y, this.dataGridView1.Size.Width, this.dataGridView1.Size.Height));
             y += increment_Y + this.dataGridView1.Size.Height;
             // Restore the selections the user had before printing.
-            this.SelABC.SelectedIndex = selectedIndex;
-            this.radioButton1.Checked = !flag;
-            this.radioButton2.Checked = flag;
-            this.MapEditModeSelect.SelectedIndex = num8;
+            this.SelABC.SelectedIndex = savedSelABC;
+            this.radioButton1.Checked = !savedOffsetView;
+            this.radioButton2.Checked = savedOffsetView;
+            this.MapEditModeSelect.SelectedIndex = savedEditMode;
             return imageArray;
         }
     }
