@@ -550,86 +550,86 @@ namespace EasyWriter_6
 
         private Point DrawData(Graphics gp, System.Collections.Generic.List<string> HeadderList, System.Collections.Generic.List<string> DataList, System.Drawing.Font font, Brush brush, int OffsetX = 30, int OffsetY = 30, int Increment_X = 20, int Increment_Y = 20)
         {
-            int num = OffsetX;
-            int num2 = OffsetY;
+            int x = OffsetX;
+            int y = OffsetY;
             for (int i = 0; i < HeadderList.Count; i++)
             {
-                gp.DrawString(HeadderList[i], font, brush, (float) num, (float) num2);
+                gp.DrawString(HeadderList[i], font, brush, x, y);
                 // The colon column is left out for header-only lines, which have an empty value.
                 if (DataList[i] != "")
                 {
                     // The colon sits 200 px right of the header and the value 220 px right of it,
                     // so values line up in one column.
-                    gp.DrawString("：", font, brush, (float) (num + 200), (float) num2);
+                    gp.DrawString("：", font, brush, x + 200, y);
                 }
-                gp.DrawString(DataList[i], font, brush, (float) (num + 220), (float) num2);
-                num2 += Increment_Y;
+                gp.DrawString(DataList[i], font, brush, x + 220, y);
+                y += Increment_Y;
             }
-            return new Point(num, num2);
+            return new Point(x, y);
         }
 
         private void DrawStringMany(string str, Graphics gp, System.Drawing.Font font, Brush brush, int OffsetX = 30, int OffsetY = 30, int Increment_X = 20, int Increment_Y = 20)
         {
-            int num = OffsetX;
-            int num2 = OffsetY;
+            int x = OffsetX;
+            int y = OffsetY;
             // Text wraps at a fixed 51 characters (0x33). For example, 120 characters print as two
             // lines of 51, then one line of 18.
-            int num3 = 0x33;
+            int lineLength = 0x33;
             string s = str;
-            int num4 = 0;
+            int lineCount = 0;
             int index = 0;
             // Line breaks are flattened first so that only the fixed-width wrapping splits the
             // text.
             s = s.Replace('\n', ' ');
             s = s.Replace("\r", "");
-            num4 = s.Length / num3;
-            if (num4 > 0)
+            lineCount = s.Length / lineLength;
+            if (lineCount > 0)
             {
-                while (index < num4)
+                while (index < lineCount)
                 {
-                    string mes = s.Substring(index * num3, num3);
+                    string mes = s.Substring(index * lineLength, lineLength);
                     index++;
-                    gp.DrawString(mes, font, brush, (float) num, (float) num2);
-                    num2 += Increment_Y;
+                    gp.DrawString(mes, font, brush, x, y);
+                    y += Increment_Y;
                 }
                 // After this final remainder line, y is not advanced.
-                gp.DrawString(s.Substring(index * num3, s.Length - (index * num3)), font, brush, (float) num, (float) num2);
+                gp.DrawString(s.Substring(index * lineLength, s.Length - (index * lineLength)), font, brush, x, y);
             }
             else
             {
-                gp.DrawString(s, font, brush, (float) num, (float) num2);
-                num2 += Increment_Y;
+                gp.DrawString(s, font, brush, x, y);
+                y += Increment_Y;
             }
         }
 
         private void DrawMultiLineStrings(string[] str, Graphics gp, System.Drawing.Font font, Brush brush, int OffsetX = 30, int OffsetY = 30, int Increment_X = 20, int Increment_Y = 20)
         {
-            int num = OffsetX;
-            int num2 = OffsetY;
-            int num3 = 0x33;
+            int x = OffsetX;
+            int y = OffsetY;
+            int lineLength = 0x33;
             for (int i = 0; i < str.Length; i++)
             {
-                int num5 = 0;
+                int lineCount = 0;
                 int index = 0;
                 // Each string is wrapped separately with the same 51-character rule, so every
                 // array element starts on a fresh line.
-                num5 = str[i].Length / num3;
-                if (num5 > 0)
+                lineCount = str[i].Length / lineLength;
+                if (lineCount > 0)
                 {
-                    while (index < num5)
+                    while (index < lineCount)
                     {
-                        string mes = str[i].Substring(index * num3, num3);
+                        string mes = str[i].Substring(index * lineLength, lineLength);
                         index++;
-                        gp.DrawString(mes, font, brush, (float) num, (float) num2);
-                        num2 += Increment_Y;
+                        gp.DrawString(mes, font, brush, x, y);
+                        y += Increment_Y;
                     }
-                    gp.DrawString(str[i].Substring(index * num3, str[i].Length - (index * num3)), font, brush, (float) num, (float) num2);
-                    num2 += Increment_Y;
+                    gp.DrawString(str[i].Substring(index * lineLength, str[i].Length - (index * lineLength)), font, brush, x, y);
+                    y += Increment_Y;
                 }
                 else
                 {
-                    gp.DrawString(str[i], font, brush, (float) num, (float) num2);
-                    num2 += Increment_Y;
+                    gp.DrawString(str[i], font, brush, x, y);
+                    y += Increment_Y;
                 }
             }
         }
@@ -665,9 +665,9 @@ namespace EasyWriter_6
             // up in the print.
             this.ResetMapTable_ColorReturn(true);
             this.元に戻すToolStripMenuItem.Enabled = false;
-            g.DrawString(EVC6Language.mes_filename[this.LanguageIndex] + ((filename == "") ? "NewFile" : filename), font, brush, (float) x, (float) y);
+            g.DrawString(EVC6Language.mes_filename[this.LanguageIndex] + ((filename == "") ? "NewFile" : filename), font, brush, x, y);
             y += increment_Y;
-            g.DrawString("Map Data", font, brush, (float) x, (float) y);
+            g.DrawString("Map Data", font, brush, x, y);
             x += increment_X;
             y += increment_Y * 2;
             HeadderList.Add(EVC6Language.mes_mapfunc[this.LanguageIndex]);
