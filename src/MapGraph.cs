@@ -115,16 +115,16 @@ namespace EasyWriter_6
             }
 
             // The cursor box starts inverted so the first selected cell sets both corners.
-            chart_bar.Cursor_Min = this.pro ? new Point((int)11 - 1, (int)11 - 1) : new Point((int)6 - 1, (int)6 - 1);
-            chart_bar.Cursor_Max = new Point((int)0, (int)0);
+            chart_bar.Cursor_Min = this.pro ? new Point(11 - 1, 11 - 1) : new Point(6 - 1, 6 - 1);
+            chart_bar.Cursor_Max = new Point(0, 0);
 
             for(int s=0; s<this.dataGridView1.SelectedCells.Count;s++)
             {
                 // With listBox1 at index 1, grid column c and list row r read MapData[c+1, r+1],
                 // where the +1 skips the axis labels. x is also the main grid's column and y its
                 // row.
-                int x = listBox1.SelectedIndex == 1 ? dataGridView1.SelectedCells[s].ColumnIndex+1 : (int)listBox2.SelectedIndices[listBox2.SelectedIndices.Count - 1] + 1;
-                int y = listBox1.SelectedIndex == 1 ? (int)listBox2.SelectedIndices[listBox2.SelectedIndices.Count - 1] + 1 : dataGridView1.SelectedCells[s].ColumnIndex+1;
+                int x = listBox1.SelectedIndex == 1 ? dataGridView1.SelectedCells[s].ColumnIndex+1 : listBox2.SelectedIndices[listBox2.SelectedIndices.Count - 1] + 1;
+                int y = listBox1.SelectedIndex == 1 ? listBox2.SelectedIndices[listBox2.SelectedIndices.Count - 1] + 1 : dataGridView1.SelectedCells[s].ColumnIndex+1;
 
                 // All selected cells share the listBox2 coordinate, so replacing the whole point
                 // still leaves the outer corners. For example, on a pro map with list row 2 and
@@ -397,8 +397,8 @@ namespace EasyWriter_6
 
                 for (int s = 0; s < this.dataGridView1.SelectedCells.Count; s++)
                 {
-                    int x = listBox1.SelectedIndex == 1 ? dataGridView1.SelectedCells[s].ColumnIndex+1 : (int)listBox2.SelectedIndices[listBox2.SelectedIndices.Count - 1] + 1;
-                    int y = listBox1.SelectedIndex == 1 ? (int)listBox2.SelectedIndices[listBox2.SelectedIndices.Count - 1] + 1 : dataGridView1.SelectedCells[s].ColumnIndex+1;
+                    int x = listBox1.SelectedIndex == 1 ? dataGridView1.SelectedCells[s].ColumnIndex+1 : listBox2.SelectedIndices[listBox2.SelectedIndices.Count - 1] + 1;
+                    int y = listBox1.SelectedIndex == 1 ? listBox2.SelectedIndices[listBox2.SelectedIndices.Count - 1] + 1 : dataGridView1.SelectedCells[s].ColumnIndex+1;
                     // While CursorTraceEnable is set, the main grid's selection stays cleared.
                     if (!frmMain.s_tab.CursorTraceEnable)
                         frmMain.s_tab.dataGridView1[x, y].Selected = true;
@@ -428,8 +428,8 @@ namespace EasyWriter_6
 
                 for (int s = 0; s < this.dataGridView1.SelectedCells.Count; s++)
                 {
-                    int x = listBox1.SelectedIndex == 1 ? dataGridView1.SelectedCells[s].ColumnIndex+1 : (int)listBox2.SelectedIndices[listBox2.SelectedIndices.Count - 1] + 1;
-                    int y = listBox1.SelectedIndex == 1 ? (int)listBox2.SelectedIndices[listBox2.SelectedIndices.Count - 1] + 1 : dataGridView1.SelectedCells[s].ColumnIndex+1;
+                    int x = listBox1.SelectedIndex == 1 ? dataGridView1.SelectedCells[s].ColumnIndex+1 : listBox2.SelectedIndices[listBox2.SelectedIndices.Count - 1] + 1;
+                    int y = listBox1.SelectedIndex == 1 ? listBox2.SelectedIndices[listBox2.SelectedIndices.Count - 1] + 1 : dataGridView1.SelectedCells[s].ColumnIndex+1;
                     if (!frmMain.s_tab.CursorTraceEnable)
                         frmMain.s_tab.dataGridView1[x, y].Selected = true;                    
                 }
@@ -457,8 +457,8 @@ namespace EasyWriter_6
 
             if (frmMain != null)
             {
-                int x = listBox1.SelectedIndex == 1 ? e.ColumnIndex + 1: (int)listBox2.SelectedIndices[listBox2.SelectedIndices.Count-1] + 1;
-                int y = listBox1.SelectedIndex == 1 ? (int)listBox2.SelectedIndices[listBox2.SelectedIndices.Count-1]+1 : e.ColumnIndex + 1;
+                int x = listBox1.SelectedIndex == 1 ? e.ColumnIndex + 1: listBox2.SelectedIndices[listBox2.SelectedIndices.Count-1] + 1;
+                int y = listBox1.SelectedIndex == 1 ? listBox2.SelectedIndices[listBox2.SelectedIndices.Count-1]+1 : e.ColumnIndex + 1;
 
                 if (e.ColumnIndex >= 0 && e.RowIndex >= 0)
                 {
@@ -499,8 +499,8 @@ namespace EasyWriter_6
                 for (int s = 0; s < this.dataGridView1.SelectedCells.Count; s++)
                 {
                     data[this.dataGridView1.SelectedCells[s].ColumnIndex] = true;
-                    int x = listBox1.SelectedIndex == 1 ? dataGridView1.SelectedCells[s].ColumnIndex + 1 : (int)listBox2.SelectedIndices[listBox2.SelectedIndices.Count - 1] + 1;
-                    int y = listBox1.SelectedIndex == 1 ? (int)listBox2.SelectedIndices[listBox2.SelectedIndices.Count - 1] + 1 : dataGridView1.SelectedCells[s].ColumnIndex + 1;
+                    int x = listBox1.SelectedIndex == 1 ? dataGridView1.SelectedCells[s].ColumnIndex + 1 : listBox2.SelectedIndices[listBox2.SelectedIndices.Count - 1] + 1;
+                    int y = listBox1.SelectedIndex == 1 ? listBox2.SelectedIndices[listBox2.SelectedIndices.Count - 1] + 1 : dataGridView1.SelectedCells[s].ColumnIndex + 1;
 
                     if (chart_bar.Cursor_Min.X > x - 1 || chart_bar.Cursor_Min.Y > y - 1)
                         chart_bar.Cursor_Min = new Point(x - 1, y - 1);
