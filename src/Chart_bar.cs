@@ -530,7 +530,7 @@ namespace EasyWriter_6
                     tmp2 = TateMax[i + 1, ActiveY];
                     // Inverse of the drawing formula: value = (max * scale - (pixelY - offset_Vu)) /
                     // scale, the margin taken off in pixels.
-                    tmp = Convert.ToInt32((((double)tmp2) * yw - (point.Y - offset_Vu)) / yw);
+                    tmp = Convert.ToInt32((tmp2 * yw - (point.Y - offset_Vu)) / yw);
                     _chart[i + 1, ActiveY] = tmp;                                                                                 // 原指一時保存
 
                     //数値更新
@@ -546,7 +546,7 @@ namespace EasyWriter_6
                     // 入力
                     yw = (double)(Rowbottom.Y - RowTop.Y) / (double)(TateMax[ActiveY, i + 1] - TateMin[ActiveY, i + 1]);                    // Gragh長さsd 
                     tmp2 = TateMax[ActiveY , i +1];
-                    tmp = Convert.ToInt32((((double)tmp2) * yw - (point.Y - offset_Vu)) / yw);
+                    tmp = Convert.ToInt32((tmp2 * yw - (point.Y - offset_Vu)) / yw);
                     _chart[ActiveY, i + 1] = tmp;                                                                                 // 原指一時保存
 
                     //数値更新
@@ -563,7 +563,7 @@ namespace EasyWriter_6
                     // 入力
                     yw = (double)(Rowbottom.Y - RowTop.Y) / (double)(TateMax[i + 1, ActiveY] - TateMin[i + 1, ActiveY]);                    // Gragh長さsd 
                     tmp2 = TateMax[i + 1, ActiveY];
-                    tmp = Convert.ToInt32((((double)tmp2) * yw - (point.Y - offset_Vu)) / yw);
+                    tmp = Convert.ToInt32((tmp2 * yw - (point.Y - offset_Vu)) / yw);
                     _chart[i + 1, ActiveY] = tmp;                                                                                 // 原指一時保存
 
                     //数値更新

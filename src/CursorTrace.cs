@@ -74,7 +74,7 @@ namespace EasyWriter_6
             // get_point returns a one-based position, so one is subtracted before the offset is
             // added.
             HokanPoint.X = _Hokan.get_point(xdata, _Hokan.LabelX, selABC) - 1 + offsetX;
-            HokanPoint.Y = _Hokan.get_point((decimal)ydata, _Hokan.LabelY, selABC) - 1 + offsetY;
+            HokanPoint.Y = _Hokan.get_point(ydata, _Hokan.LabelY, selABC) - 1 + offsetY;
 
 
         }
@@ -118,7 +118,7 @@ namespace EasyWriter_6
         {
             //Œð·ˆÊ’u‚ðŽæ“¾
             int cpX = _Hokan.get_point(xdata, _Hokan.LabelX, selABC) - 1;
-            int cpY = _Hokan.get_point((decimal)ydata, _Hokan.LabelY, selABC) - 1;
+            int cpY = _Hokan.get_point(ydata, _Hokan.LabelY, selABC) - 1;
             //Œð·ˆÊ’uŠO‚ÌêŠ‚Éscx¨´²ÝÉ‚È‚Á‚Ä‚µ‚Ü‚¤‚Ì‚Å’²®‚·‚é
             if (xdata > _Hokan.LabelX[selABC, cpX + 1])
             {
@@ -149,8 +149,8 @@ namespace EasyWriter_6
             
 
             // Example: a 40 px cell with dataX 5 gives a shift of 20 px.
-            double sftX = (double)(cellsize.Width * dataX) / 10;
-            double sftY = (double)(cellsize.Height * dataY) / 10;
+            double sftX = (cellsize.Width * dataX) / 10;
+            double sftY = (cellsize.Height * dataY) / 10;
 
 
             // Starts at the cell centre, so the shift is measured from the middle of cell cpX.
