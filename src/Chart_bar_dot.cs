@@ -69,18 +69,16 @@ namespace EasyWriter_6
         protected override void OnMouseMove(MouseEventArgs e)
         {
             base.OnMouseMove(e);
-            Point _loc = e.Location;
             // Mouse positions are relative to the dot, so the offset from the grab point is
             // applied to Location.
             Point nowPoint = new Point(
-                _loc.X,
+                e.Location.X,
                 e.Location.Y);
 
             if (NowDrag)
             {
-                Point _thislocation = Location;
                 Point newLocation = new Point(
-                    _thislocation.X + (Way == dot_way._free || Way ==   dot_way._X ? nowPoint.X - StartPoint.X : 0),
+                    Location.X + (Way == dot_way._free || Way ==   dot_way._X ? nowPoint.X - StartPoint.X : 0),
                     Location.Y + (Way == dot_way._free || Way == dot_way._Y ? nowPoint.Y - StartPoint.Y : 0));
 
                 Location = newLocation;
