@@ -329,8 +329,7 @@ namespace EasyWriter_6
 
 		private void ChangeMinMaxP5()
 		{
-			int index = BarSel.SelectedIndex;
-			InitiaBarMax(index);
+			InitiaBarMax(BarSel.SelectedIndex);
 			SampleTime.Minimum = 1m;
 			SampleTime.Maximum = (EVC6_Pro_Set ? 15m : 5m);
 		}
