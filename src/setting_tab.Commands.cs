@@ -120,7 +120,7 @@ namespace EasyWriter_6
 
             // The left column ends where DrawData returns. That point is used later to place the
             // comment section below it.
-            Point tmp = DrawData(g, list, list2, f, b, x, y, x_step, y_step);
+            Point leftEnd = DrawData(g, list, list2, f, b, x, y, x_step, y_step);
 
             list.Clear();
             list2.Clear();
@@ -188,9 +188,9 @@ namespace EasyWriter_6
 
             // The comment header and text continue below the left column, using the position saved
             // earlier.
-            tmp = DrawData(g, list, list2, f, b, tmp.X, tmp.Y, x_step, y_step);
+            leftEnd = DrawData(g, list, list2, f, b, leftEnd.X, leftEnd.Y, x_step, y_step);
 
-            DrawStringMany(this.CommentText.Text, g, f, b, tmp.X, tmp.Y, x_step, y_step);
+            DrawStringMany(this.CommentText.Text, g, f, b, leftEnd.X, leftEnd.Y, x_step, y_step);
 
             return a;
         }
@@ -857,7 +857,7 @@ namespace EasyWriter_6
                     }
                     else
                     {
-                        bool flag = false, flag2 = false;
+                        bool headerColumn = false, headerRow = false;
                         for (int i = 0; i < SelectedCell.Length; i++)
                         {
                             // Each selected read-only cell is deselected.
@@ -866,15 +866,15 @@ namespace EasyWriter_6
                                 dataGridView1[SelectedCell[i].ColumnIndex, SelectedCell[i].RowIndex].Selected = false;
                             }
 
-                            flag |= (SelectedCell[i].ColumnIndex == 0);
-                            flag2 |= (SelectedCell[i].RowIndex == 0);
+                            headerColumn |= (SelectedCell[i].ColumnIndex == 0);
+                            headerRow |= (SelectedCell[i].RowIndex == 0);
 
                         }
                         // In the other mode, a selection that touches both header row 0 and header
                         // column 0 is cleared completely.
-                        if (flag)
+                        if (headerColumn)
                         {
-                            if (flag2)
+                            if (headerRow)
                             {
                                 dataGridView1.ClearSelection();
                             }
@@ -907,22 +907,22 @@ namespace EasyWriter_6
 
         private void tabControl1_SelectedIndexChanged(object sender, EventArgs e)
         {
-            bool a = false, b = false;
+            bool mapTab = false, linkOnMapTab = false;
             if (tabControl1.SelectedIndex == 1)
             {
-                a = true;
-                b = this.Link.Enabled;
+                mapTab = true;
+                linkOnMapTab = this.Link.Enabled;
             }
 
-            this.切り取りUToolStripButton.Enabled = a;
-            this.コピーCToolStripButton.Enabled = a;
-            this.貼り付けPToolStripButton.Enabled = a;
-            this.TeisuUD.Enabled = a;
-            this.WariaiUD.Enabled = a;
-            this.KintouUD.Enabled = a;
+            this.切り取りUToolStripButton.Enabled = mapTab;
+            this.コピーCToolStripButton.Enabled = mapTab;
+            this.貼り付けPToolStripButton.Enabled = mapTab;
+            this.TeisuUD.Enabled = mapTab;
+            this.WariaiUD.Enabled = mapTab;
+            this.KintouUD.Enabled = mapTab;
 
-            Kiseki.Enabled = b;
-            CursorTrace.Enabled = b;
+            Kiseki.Enabled = linkOnMapTab;
+            CursorTrace.Enabled = linkOnMapTab;
         }
 
         private void dataGridView1_CellBeginEdit(object sender, DataGridViewCellCancelEventArgs e)
