@@ -5,7 +5,6 @@ using System.Data;
 using System.Drawing;
 using System.Threading;
 using System.Windows.Forms;
-using System.Management;
 
 namespace EasyWriter_6
 {

@@ -1,14 +1,8 @@
 namespace EasyWriter_6
 {
-    using Microsoft.Win32;
     using System;
     using System.Drawing;
     using System.Drawing.Drawing2D;
-    using System.IO.Ports;
-    using System.Management;
-    using System.Runtime.Versioning;
-    using System.Security;
-    using System.Security.AccessControl;
     using System.Threading;
     using System.Windows.Forms;
 
