@@ -39,15 +39,15 @@ namespace EasyWriter_6
             // Writing the axis header cells would otherwise raise CellValueChanged and be treated
             // as a user edit.
             this.dataGridView1.CellValueChanged -= new DataGridViewCellEventHandler(this.dataGridView1_CellValueChanged);
-            int num = 0;
+            int col = 0;
             // The Pro setting shows 10 axis columns, the standard setting 5.
-            while (num < (this.EVC6_Pro_Set ? 10 : 5))
+            while (col < (this.EVC6_Pro_Set ? 10 : 5))
             {
                 // Bit 0 of the input signal index picks the BufMapCol row. Stored values are
                 // scaled for display: ×100 for engine speed, ×10 for vehicle speed. For example, a
                 // stored 45 shows as 4500 rpm, or as 450 in speed mode.
-                this.dataGridView1[num + 1, 0].Value = this.BufMapCol[this.InputSignal.SelectedIndex & 1, num] * (this.InputSignal.SelectedIndex == 0 ? 100 : 10);
-                num++;
+                this.dataGridView1[col + 1, 0].Value = this.BufMapCol[this.InputSignal.SelectedIndex & 1, col] * (this.InputSignal.SelectedIndex == 0 ? 100 : 10);
+                col++;
             }
             this.dataGridView1.CellValueChanged += new DataGridViewCellEventHandler(this.dataGridView1_CellValueChanged);
             this.InitiaBarMax(2);

@@ -47,12 +47,12 @@ namespace EasyWriter_6
 					BufMapRow[j] = EVC6_Pro_Set ? data.setting_data.map2.tbl_thr[sel, j] : data.setting_data.map.tbl_thr[0, j];
 					for (int i = 0; i <= (EVC6_Pro_Set ? 9 : 4); i++)
 					{
-						short[,,] array = EVC6_Pro_Set ? data.setting_data.map2.bst : data.setting_data.map.bst;
+						short[,,] bst = EVC6_Pro_Set ? data.setting_data.map2.bst : data.setting_data.map.bst;
 						// When comp_unit is nonzero the stored boost is in tenths, so 12 becomes
 						// 1.2. Every value is clamped to its cell limits as it is loaded.
-						BufMapData[sel, j, i] = MinMaxOK(data.setting_data.comp_unit == 0 ? (decimal)array[sel, j, i] : array[sel, j, i] / 10m, BstLimit(true), BstLimit(false));
-						byte[,,] array2 = EVC6_Pro_Set ? data.setting_data.map2.offset : data.setting_data.map.offset;
-						BufMapOffset[sel, j, i] = array2[sel, j, i];
+						BufMapData[sel, j, i] = MinMaxOK(data.setting_data.comp_unit == 0 ? (decimal)bst[sel, j, i] : bst[sel, j, i] / 10m, BstLimit(true), BstLimit(false));
+						byte[,,] offset = EVC6_Pro_Set ? data.setting_data.map2.offset : data.setting_data.map.offset;
+						BufMapOffset[sel, j, i] = offset[sel, j, i];
 					}
 				}
 			}
