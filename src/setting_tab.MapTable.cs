@@ -47,12 +47,12 @@ namespace EasyWriter_6
 					BufMapRow[j] = EVC6_Pro_Set ? data.setting_data.map2.tbl_thr[sel, j] : data.setting_data.map.tbl_thr[0, j];
 					for (int i = 0; i <= (EVC6_Pro_Set ? 9 : 4); i++)
 					{
-						short[,,] array = EVC6_Pro_Set ? data.setting_data.map2.bst : data.setting_data.map.bst;
+						short[,,] bst = EVC6_Pro_Set ? data.setting_data.map2.bst : data.setting_data.map.bst;
 						// When comp_unit is nonzero the stored boost is in tenths, so 12 becomes
 						// 1.2. Every value is clamped to its cell limits as it is loaded.
-						BufMapData[sel, j, i] = MinMaxOK(data.setting_data.comp_unit == 0 ? (decimal)array[sel, j, i] : array[sel, j, i] / 10m, BstLimit(true), BstLimit(false));
-						byte[,,] array2 = EVC6_Pro_Set ? data.setting_data.map2.offset : data.setting_data.map.offset;
-						BufMapOffset[sel, j, i] = array2[sel, j, i];
+						BufMapData[sel, j, i] = MinMaxOK(data.setting_data.comp_unit == 0 ? (decimal)bst[sel, j, i] : bst[sel, j, i] / 10m, BstLimit(true), BstLimit(false));
+						byte[,,] offset = EVC6_Pro_Set ? data.setting_data.map2.offset : data.setting_data.map.offset;
+						BufMapOffset[sel, j, i] = offset[sel, j, i];
 					}
 				}
 			}
@@ -231,20 +231,8 @@ namespace EasyWriter_6
 			{
 				ShowGraph();
 				CreateGraph();
-				MapGraph mapGraph = graph;
-				int mapKinouSelIndex = MapKinouSel.SelectedIndex;
-				bool flag = radioButton1.Checked;
-				int inputSignalSel;
-				// MapViewChange receives true for input signal 1 and false for input signal 0.
-				if (InputSignal.SelectedIndex == 0)
-				{
-					inputSignalSel = 1;
-				}
-				else
-				{
-					inputSignalSel = 0;
-				}
-				mapGraph.MapViewChange(mapKinouSelIndex, flag, inputSignalSel != 0);
+				// MapViewChange receives true for input signal 0 (rpm) and false for input signal 1.
+				graph.MapViewChange(MapKinouSel.SelectedIndex, radioButton1.Checked, InputSignal.SelectedIndex == 0);
 			}
 		}
 
@@ -260,17 +248,7 @@ namespace EasyWriter_6
 					array[j, i] = Convert.ToDecimal(dataGridView1[j, i].Value);
 				}
 			}
-			MapGraph mapGraph = graph;
-			int selectedIndex;
-			if (Bst_unit.SelectedIndex == 0 || !radioButton1.Checked)
-			{
-				selectedIndex = 1;
-			}
-			else
-			{
-				selectedIndex = 0;
-			}
-			mapGraph.CreateGraph(selectedIndex != 0, array, MapMinMax[0], MapMinMax[1]);
+			graph.CreateGraph(Bst_unit.SelectedIndex == 0 || !radioButton1.Checked, array, MapMinMax[0], MapMinMax[1]);
 			graph.SetGraphZeroPoint(radioButton1.Checked);
 			graph.SetMapFunc(MapKinouSel.SelectedIndex);
 		}
@@ -286,17 +264,7 @@ namespace EasyWriter_6
 				}
 			}
 			ChangeMapMinMaxAll();
-			MapGraph mapGraph = graph;
-			int selectedIndex;
-			if (Bst_unit.SelectedIndex == 0 || !radioButton1.Checked)
-			{
-				selectedIndex = 1;
-			}
-			else
-			{
-				selectedIndex = 0;
-			}
-			mapGraph.SetGraphData(selectedIndex != 0, array, MapMinMax[0], MapMinMax[1]);
+			graph.SetGraphData(Bst_unit.SelectedIndex == 0 || !radioButton1.Checked, array, MapMinMax[0], MapMinMax[1]);
 			graph.SetGraphZeroPoint(radioButton1.Checked);
 			graph.SetHeadder(MapKinouSel.SelectedIndex, radioButton1.Checked, data.setting_data.sel_rev0_spd1 == 0);
 		}
@@ -315,20 +283,20 @@ namespace EasyWriter_6
 		{
 			if (EVC6_Pro_Set && BypassType.SelectedIndex == 2)
 			{
-				boostA.Minimum = ((Bst_unit.SelectedIndex == 0) ? MIN_KPA_VACUUM : (-14.5m));
-				boostA.Maximum = ((Bst_unit.SelectedIndex == 0) ? 0m : 0m);
-				boostB.Minimum = ((Bst_unit.SelectedIndex == 0) ? MIN_KPA_VACUUM : (-14.5m));
-				boostB.Maximum = ((Bst_unit.SelectedIndex == 0) ? 0m : 0m);
-				boostC.Minimum = ((Bst_unit.SelectedIndex == 0) ? MIN_KPA_VACUUM : (-14.5m));
-				boostC.Maximum = ((Bst_unit.SelectedIndex == 0) ? 0m : 0m);
+				boostA.Minimum = ((Bst_unit.SelectedIndex == 0) ? MIN_KPA_VACUUM : MIN_PSI_VACUUM);
+				boostA.Maximum = ((Bst_unit.SelectedIndex == 0) ? MAX_KPA2_VACUUM : MAX_PSI2_VACUUM);
+				boostB.Minimum = ((Bst_unit.SelectedIndex == 0) ? MIN_KPA_VACUUM : MIN_PSI_VACUUM);
+				boostB.Maximum = ((Bst_unit.SelectedIndex == 0) ? MAX_KPA2_VACUUM : MAX_PSI2_VACUUM);
+				boostC.Minimum = ((Bst_unit.SelectedIndex == 0) ? MIN_KPA_VACUUM : MIN_PSI_VACUUM);
+				boostC.Maximum = ((Bst_unit.SelectedIndex == 0) ? MAX_KPA2_VACUUM : MAX_PSI2_VACUUM);
 			}
 			else
 			{
-				boostA.Minimum = ((Bst_unit.SelectedIndex == 0) ? Normal_bst.Value : Normal_bst.Value);
+				boostA.Minimum = Normal_bst.Value;
 				boostA.Maximum = (Bst_unit.SelectedIndex == 0) ? MAX_KPA1 : MAX_PSI1;
-				boostB.Minimum = ((Bst_unit.SelectedIndex == 0) ? Normal_bst.Value : Normal_bst.Value);
+				boostB.Minimum = Normal_bst.Value;
 				boostB.Maximum = (Bst_unit.SelectedIndex == 0) ? MAX_KPA1 : MAX_PSI1;
-				boostC.Minimum = ((Bst_unit.SelectedIndex == 0) ? Normal_bst.Value : Normal_bst.Value);
+				boostC.Minimum = Normal_bst.Value;
 				boostC.Maximum = (Bst_unit.SelectedIndex == 0) ? MAX_KPA1 : MAX_PSI1;
 			}
 			boostA.DecimalPlaces = ((Bst_unit.SelectedIndex == 0) ? 0 : 1);
@@ -351,7 +319,7 @@ namespace EasyWriter_6
 		{
 			Normal_bst.Minimum = 0m;
 			Normal_bst.Maximum = ((Bst_unit.SelectedIndex == 0) ? MAX_KPA1 : MAX_PSI1);
-			Initial_bst.Minimum = ((Bst_unit.SelectedIndex == 0) ? Normal_bst.Value : Normal_bst.Value);
+			Initial_bst.Minimum = Normal_bst.Value;
 			Initial_bst.Maximum = (Bst_unit.SelectedIndex == 0) ? MAX_KPA1 : MAX_PSI1;
 			Normal_bst.DecimalPlaces = ((Bst_unit.SelectedIndex == 0) ? 0 : 1);
 			Normal_bst.Increment = ((Bst_unit.SelectedIndex == 0) ? 1m : 0.1m);
@@ -361,8 +329,7 @@ namespace EasyWriter_6
 
 		private void ChangeMinMaxP5()
 		{
-			int index = BarSel.SelectedIndex;
-			InitiaBarMax(index);
+			InitiaBarMax(BarSel.SelectedIndex);
 			SampleTime.Minimum = 1m;
 			SampleTime.Maximum = (EVC6_Pro_Set ? 15m : 5m);
 		}
@@ -577,9 +544,9 @@ namespace EasyWriter_6
 			// instead of being converted.
 			if (EVC6_Pro_Set && BypassType.SelectedIndex == 2)
 			{
-				boostA.Value = ((Bst_unit.SelectedIndex == 0) ? MIN_KPA_VACUUM : (-14.5m));
-				boostB.Value = ((Bst_unit.SelectedIndex == 0) ? MIN_KPA_VACUUM : (-14.5m));
-				boostC.Value = ((Bst_unit.SelectedIndex == 0) ? MIN_KPA_VACUUM : (-14.5m));
+				boostA.Value = ((Bst_unit.SelectedIndex == 0) ? MIN_KPA_VACUUM : MIN_PSI_VACUUM);
+				boostB.Value = ((Bst_unit.SelectedIndex == 0) ? MIN_KPA_VACUUM : MIN_PSI_VACUUM);
+				boostC.Value = ((Bst_unit.SelectedIndex == 0) ? MIN_KPA_VACUUM : MIN_PSI_VACUUM);
 			}
 			else if (Bst_unit.SelectedIndex == 0)
 			{

@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using System.Management;
 
 namespace EasyWriter_6
 {
@@ -359,31 +358,31 @@ namespace EasyWriter_6
             {
                 // Vacuum valve type on the Pro unit: all three targets span from the vacuum floor
                 // up to 0. Index 0 of Bst_unit uses the kPa floor, any other unit uses -14.5.
-                boostA.Minimum = Bst_unit.SelectedIndex == 0 ? MIN_KPA_VACUUM : -14.5M;
-                boostA.Maximum = Bst_unit.SelectedIndex == 0 ? 0 : 0;
-                boostB.Minimum = Bst_unit.SelectedIndex == 0 ? MIN_KPA_VACUUM : -14.5M;
-                boostB.Maximum = Bst_unit.SelectedIndex == 0 ? 0 : 0;
-                boostC.Minimum = Bst_unit.SelectedIndex == 0 ? MIN_KPA_VACUUM : -14.5M;
-                boostC.Maximum = Bst_unit.SelectedIndex == 0 ? 0 : 0;
+                boostA.Minimum = Bst_unit.SelectedIndex == 0 ? MIN_KPA_VACUUM : MIN_PSI_VACUUM;
+                boostA.Maximum = Bst_unit.SelectedIndex == 0 ? MAX_KPA2_VACUUM : MAX_PSI2_VACUUM;
+                boostB.Minimum = Bst_unit.SelectedIndex == 0 ? MIN_KPA_VACUUM : MIN_PSI_VACUUM;
+                boostB.Maximum = Bst_unit.SelectedIndex == 0 ? MAX_KPA2_VACUUM : MAX_PSI2_VACUUM;
+                boostC.Minimum = Bst_unit.SelectedIndex == 0 ? MIN_KPA_VACUUM : MIN_PSI_VACUUM;
+                boostC.Maximum = Bst_unit.SelectedIndex == 0 ? MAX_KPA2_VACUUM : MAX_PSI2_VACUUM;
 
-                boostA.Value = Bst_unit.SelectedIndex == 0 ? MIN_KPA_VACUUM : -14.5M;
-                boostB.Value = Bst_unit.SelectedIndex == 0 ? MIN_KPA_VACUUM : -14.5M;
-                boostC.Value = Bst_unit.SelectedIndex == 0 ? MIN_KPA_VACUUM : -14.5M;
+                boostA.Value = Bst_unit.SelectedIndex == 0 ? MIN_KPA_VACUUM : MIN_PSI_VACUUM;
+                boostB.Value = Bst_unit.SelectedIndex == 0 ? MIN_KPA_VACUUM : MIN_PSI_VACUUM;
+                boostC.Value = Bst_unit.SelectedIndex == 0 ? MIN_KPA_VACUUM : MIN_PSI_VACUUM;
                 BarMaxStruct[0].Value = 0; //ブーストバーMAX値
             }
             else
             {
                 // Non-vacuum types: the lower limit of each target is the current Normal_bst
                 // value. The upper limit depends on the unit.
-                boostA.Minimum = Bst_unit.SelectedIndex == 0 ? Normal_bst.Value : Normal_bst.Value;
+                boostA.Minimum = Normal_bst.Value;
                 boostA.Maximum = Bst_unit.SelectedIndex == 0 ? MAX_KPA1 : MAX_PSI1;
-                boostB.Minimum = Bst_unit.SelectedIndex == 0 ? Normal_bst.Value : Normal_bst.Value;
+                boostB.Minimum = Normal_bst.Value;
                 boostB.Maximum = Bst_unit.SelectedIndex == 0 ? MAX_KPA1 : MAX_PSI1;
-                boostC.Minimum = Bst_unit.SelectedIndex == 0 ? Normal_bst.Value : Normal_bst.Value;
+                boostC.Minimum = Normal_bst.Value;
                 boostC.Maximum = Bst_unit.SelectedIndex == 0 ? MAX_KPA1 : MAX_PSI1;
-                boostA.Value = Bst_unit.SelectedIndex == 0 ? Normal_bst.Value : Normal_bst.Value;
-                boostB.Value = Bst_unit.SelectedIndex == 0 ? Normal_bst.Value : Normal_bst.Value;
-                boostC.Value = Bst_unit.SelectedIndex == 0 ? Normal_bst.Value : Normal_bst.Value;
+                boostA.Value = Normal_bst.Value;
+                boostB.Value = Normal_bst.Value;
+                boostC.Value = Normal_bst.Value;
                 BarMaxStruct[0].Value = Bst_unit.SelectedIndex == 0 ? MAX_KPA1 : MAX_PSI1; //ブーストバーMAX値
             }
 

@@ -1,14 +1,8 @@
 namespace EasyWriter_6
 {
-    using Microsoft.Win32;
     using System;
     using System.Drawing;
     using System.Drawing.Drawing2D;
-    using System.IO.Ports;
-    using System.Management;
-    using System.Runtime.Versioning;
-    using System.Security;
-    using System.Security.AccessControl;
     using System.Threading;
     using System.Windows.Forms;
 
@@ -45,15 +39,15 @@ namespace EasyWriter_6
             // Writing the axis header cells would otherwise raise CellValueChanged and be treated
             // as a user edit.
             this.dataGridView1.CellValueChanged -= new DataGridViewCellEventHandler(this.dataGridView1_CellValueChanged);
-            int num = 0;
+            int col = 0;
             // The Pro setting shows 10 axis columns, the standard setting 5.
-            while (num < (this.EVC6_Pro_Set ? 10 : 5))
+            while (col < (this.EVC6_Pro_Set ? 10 : 5))
             {
                 // Bit 0 of the input signal index picks the BufMapCol row. Stored values are
                 // scaled for display: ×100 for engine speed, ×10 for vehicle speed. For example, a
                 // stored 45 shows as 4500 rpm, or as 450 in speed mode.
-                this.dataGridView1[num + 1, 0].Value = this.BufMapCol[this.InputSignal.SelectedIndex & 1, num] * (this.InputSignal.SelectedIndex == 0 ? 100 : 10);
-                num++;
+                this.dataGridView1[col + 1, 0].Value = this.BufMapCol[this.InputSignal.SelectedIndex & 1, col] * (this.InputSignal.SelectedIndex == 0 ? 100 : 10);
+                col++;
             }
             this.dataGridView1.CellValueChanged += new DataGridViewCellEventHandler(this.dataGridView1_CellValueChanged);
             this.InitiaBarMax(2);
@@ -96,14 +90,7 @@ namespace EasyWriter_6
             // control.
             this.InitiaBarMax(this.BarSel.SelectedIndex);
             int selectedIndex = this.BarSel.SelectedIndex;
-            if (this.BarSel.SelectedIndex < 2)
-            {
-                this.BarMax.Value = this.BarMaxStruct[this.BarSel.SelectedIndex].Value;
-            }
-            else
-            {
-                this.BarMax.Value = this.BarMaxStruct[this.BarSel.SelectedIndex].Value;
-            }
+            this.BarMax.Value = this.BarMaxStruct[this.BarSel.SelectedIndex].Value;
             // Slots 0 and 1 are pressures, so they follow the boost unit. Slot 2 follows the input
             // signal, and slot 3 is a percentage.
             switch (selectedIndex)
@@ -311,7 +298,6 @@ namespace EasyWriter_6
         {
             // Alpha 100 lets the grid text show through. Yellow means the edited value is above
             // the reference, turquoise means it is below, and whitesmoke means they are equal.
-            Color transparent = Color.Transparent;
             if (num > 0)
             {
                 return Color.FromArgb(100, Color.Yellow);
@@ -348,103 +334,102 @@ namespace EasyWriter_6
                 StringFormat format = new StringFormat();
                 format.Alignment = StringAlignment.Far;
                 format.LineAlignment = StringAlignment.Center;
-                int num = 0;
+                int diff = 0;
                 int mapKinouSel = this.MapKinouSel.SelectedIndex;
                 int selectedIndex = this.SelABC.SelectedIndex;
                 string str = "";
-                // num6 and num7 are the last column and row indices to compare. Setting one to 0
-                // collapses that axis to a single line of cells.
-                int num6 = (this.InputSignal.SelectedIndex == 0) ? (this.Hikaku_RPM.GetLength(1) - 1) : (this.Hikaku_SPEED.GetLength(1) - 1);
-                int num7 = this.Hikaku_THR.GetLength(1) - 1;
-                int num8 = 0;
-                int num9 = 0;
+                // lastCol and lastRow are the last column and row indices to compare. Setting one to
+                // 0 collapses that axis to a single line of cells.
+                int lastCol = (this.InputSignal.SelectedIndex == 0) ? (this.Hikaku_RPM.GetLength(1) - 1) : (this.Hikaku_SPEED.GetLength(1) - 1);
+                int lastRow = this.Hikaku_THR.GetLength(1) - 1;
+                int badgeX = 0;
+                int badgeY = 0;
                 switch (mapKinouSel)
                 {
                     case 1:
-                        num6 = 0;
-                        // num8 and num9 are the pixel origin of the first badge. In functions 1
+                        lastCol = 0;
+                        // badgeX and badgeY are the pixel origin of the first badge. In functions 1
                         // and 3 it is shifted past the header column, and in functions 2 and 3 it
                         // is shifted below the header row.
-                        num8 = this.dataGridView1[0, 0].Size.Width + (this.dataGridView1[1, 1].Size.Width / 2);
-                        num9 = 3;
+                        badgeX = this.dataGridView1[0, 0].Size.Width + (this.dataGridView1[1, 1].Size.Width / 2);
+                        badgeY = 3;
                         break;
 
                     case 2:
-                        num7 = 0;
-                        num8 = this.dataGridView1[1, 1].Size.Width / 2;
-                        num9 = this.dataGridView1[1, 0].Size.Height + 3;
+                        lastRow = 0;
+                        badgeX = this.dataGridView1[1, 1].Size.Width / 2;
+                        badgeY = this.dataGridView1[1, 0].Size.Height + 3;
                         break;
 
                     case 3:
-                        num8 = this.dataGridView1[0, 0].Size.Width + (this.dataGridView1[1, 1].Size.Width / 2);
-                        num9 = this.dataGridView1[1, 0].Size.Height + 3;
+                        badgeX = this.dataGridView1[0, 0].Size.Width + (this.dataGridView1[1, 1].Size.Width / 2);
+                        badgeY = this.dataGridView1[1, 0].Size.Height + 3;
                         break;
 
                     case 0:
                     default:
-                        num6 = 0;
-                        num7 = 0;
+                        lastCol = 0;
+                        lastRow = 0;
                         break;
                 }
-                int num10 = this.dataGridView1[1, 1].Size.Width / 2;
                 // Edit mode 1 compares the axis header values, not the map cells.
                 if (this.MapEditModeSelect.SelectedIndex == 1)
                 {
-                    if (num7 > 0)
+                    if (lastRow > 0)
                     {
                         for (int i = 0; i < (this.EVC6_Pro_Set ? 10 : 5); i++)
                         {
                             // Throttle headers are compared unscaled. The reference row is the
                             // current A/B/C selection.
-                            num = Convert.ToInt16(this.dataGridView1[0, i + 1].Value) - this.Hikaku_THR[selectedIndex, i];
-                            layoutRectangle = new Rectangle((num8 - this.dataGridView1[1, 1].Size.Width), ((this.dataGridView1[0, i + 1].Size.Height * i) + num9), (this.dataGridView1[0, i + 1].Size.Width / 2), this.dataGridView1[0, i + 1].Size.Height - 6);
-                            str = Convert.ToString(Convert.ToString(this.Hikaku_THR[selectedIndex, i]));
-                            g.FillRectangle(new SolidBrush(this.HikakuColor(num)), layoutRectangle);
+                            diff = Convert.ToInt16(this.dataGridView1[0, i + 1].Value) - this.Hikaku_THR[selectedIndex, i];
+                            layoutRectangle = new Rectangle((badgeX - this.dataGridView1[1, 1].Size.Width), ((this.dataGridView1[0, i + 1].Size.Height * i) + badgeY), (this.dataGridView1[0, i + 1].Size.Width / 2), this.dataGridView1[0, i + 1].Size.Height - 6);
+                            str = Convert.ToString(this.Hikaku_THR[selectedIndex, i]);
+                            g.FillRectangle(new SolidBrush(this.HikakuColor(diff)), layoutRectangle);
                             g.DrawString(str, font, new SolidBrush(Color.Black), layoutRectangle, format);
                         }
                     }
-                    if (num6 > 0)
+                    if (lastCol > 0)
                     {
                         for (int j = 0; j < (this.EVC6_Pro_Set ? 10 : 5); j++)
                         {
                             // The RPM and speed references are scaled with the same ×100 / ×10
                             // factors as the grid headers, so the difference is in displayed
                             // units.
-                            num = Convert.ToInt32(this.dataGridView1[j + 1, 0].Value) - ((this.InputSignal.SelectedIndex == 0) ? ((int) (this.Hikaku_RPM[selectedIndex, j] * 100)) : ((int) (this.Hikaku_SPEED[selectedIndex, j] * 10)));
-                            layoutRectangle = new Rectangle(num8, (num9 - this.dataGridView1[j + 1, 0].Size.Height), (this.dataGridView1[j + 1, 0].Size.Width / 2), this.dataGridView1[j + 1, 0].Size.Height - 6);
-                            str = Convert.ToString(Convert.ToString((this.InputSignal.SelectedIndex == 0) ? ((int) (this.Hikaku_RPM[selectedIndex, j] * 100)) : ((int) (this.Hikaku_SPEED[selectedIndex, j] * 10))));
-                            g.FillRectangle(new SolidBrush(this.HikakuColor(num)), layoutRectangle);
+                            diff = Convert.ToInt32(this.dataGridView1[j + 1, 0].Value) - ((this.InputSignal.SelectedIndex == 0) ? ((int) (this.Hikaku_RPM[selectedIndex, j] * 100)) : ((int) (this.Hikaku_SPEED[selectedIndex, j] * 10)));
+                            layoutRectangle = new Rectangle(badgeX, (badgeY - this.dataGridView1[j + 1, 0].Size.Height), (this.dataGridView1[j + 1, 0].Size.Width / 2), this.dataGridView1[j + 1, 0].Size.Height - 6);
+                            str = Convert.ToString((this.InputSignal.SelectedIndex == 0) ? ((int) (this.Hikaku_RPM[selectedIndex, j] * 100)) : ((int) (this.Hikaku_SPEED[selectedIndex, j] * 10)));
+                            g.FillRectangle(new SolidBrush(this.HikakuColor(diff)), layoutRectangle);
                             g.DrawString(str, font, new SolidBrush(Color.Black), layoutRectangle, format);
                             if (j < (this.dataGridView1.ColumnCount - 2))
                             {
                                 // The x position advances by the width of the next column, not of
                                 // the current one. The advance stops at the last column.
-                                num8 += this.dataGridView1[j + 2, 0].Size.Width;
+                                badgeX += this.dataGridView1[j + 2, 0].Size.Width;
                             }
                         }
                     }
                 }
                 else
                 {
-                    for (int k = 0; k <= num6; k++)
+                    for (int k = 0; k <= lastCol; k++)
                     {
-                        for (int m = 0; m <= num7; m++)
+                        for (int m = 0; m <= lastRow; m++)
                         {
                             // In PSI boost mode the grid shows values to one decimal, so the cell
                             // is scaled ×10 to match the reference's integer tenths. For example,
                             // 14.5 psi becomes 145 before the reference is subtracted. Offset
                             // values are compared unscaled.
-                            num = Convert.ToInt32((decimal) (Convert.ToDecimal(this.dataGridView1[k + 1, m + 1].Value) * ((this.Bst_unit.SelectedIndex == 1) && this.radioButton1.Checked ? 10 : 1))) - (this.radioButton1.Checked ? this.HikakuBst[selectedIndex, m, k] : this.HikakuOffset[selectedIndex, m, k]);
-                            layoutRectangle = new Rectangle(num8, (num9 + (this.dataGridView1[k + 1, m + 1].Size.Height * m)), (this.dataGridView1[k + 1, m + 1].Size.Width / 2), this.dataGridView1[k + 1, m + 1].Size.Height - 6);
+                            diff = Convert.ToInt32(Convert.ToDecimal(this.dataGridView1[k + 1, m + 1].Value) * ((this.Bst_unit.SelectedIndex == 1) && this.radioButton1.Checked ? 10 : 1)) - (this.radioButton1.Checked ? this.HikakuBst[selectedIndex, m, k] : this.HikakuOffset[selectedIndex, m, k]);
+                            layoutRectangle = new Rectangle(badgeX, (badgeY + (this.dataGridView1[k + 1, m + 1].Size.Height * m)), (this.dataGridView1[k + 1, m + 1].Size.Width / 2), this.dataGridView1[k + 1, m + 1].Size.Height - 6);
                             // The label divides back by 10 in PSI boost mode, so a reference of
                             // 145 prints as 14.5.
-                            str = Convert.ToString(Convert.ToString(this.radioButton1.Checked ? ((decimal) (((decimal) this.HikakuBst[selectedIndex, m, k]) / ((this.Bst_unit.SelectedIndex == 1) && this.radioButton1.Checked ? 10 : 1))) : ((decimal) this.HikakuOffset[selectedIndex, m, k])));
-                            g.FillRectangle(new SolidBrush(this.HikakuColor(num)), layoutRectangle);
+                            str = Convert.ToString(this.radioButton1.Checked ? ((decimal) (((decimal) this.HikakuBst[selectedIndex, m, k]) / ((this.Bst_unit.SelectedIndex == 1) && this.radioButton1.Checked ? 10 : 1))) : ((decimal) this.HikakuOffset[selectedIndex, m, k]));
+                            g.FillRectangle(new SolidBrush(this.HikakuColor(diff)), layoutRectangle);
                             g.DrawString(str, font, new SolidBrush(Color.Black), layoutRectangle, format);
                         }
                         if (k < (this.dataGridView1.ColumnCount - 2))
                         {
-                            num8 += this.dataGridView1[k + 2, 1].Size.Width;
+                            badgeX += this.dataGridView1[k + 2, 1].Size.Width;
                         }
                     }
                 }
@@ -469,7 +454,6 @@ namespace EasyWriter_6
 
         private void DrawTrace(Graphics gp)
         {
-            uint num = (uint) this.dataGridView1[1, 1].Size.Width;
             int width = this.dataGridView1[0, 0].Size.Width;
             int height = this.dataGridView1[0, 0].Size.Height;
             Color[] colors = new Color[] { Color.Red, Color.Blue, Color.YellowGreen };
@@ -480,12 +464,12 @@ namespace EasyWriter_6
                 this.cursortrace.DrawCursor(gp, Convert.ToDecimal(this.NumX_LogLink), this.NumY_LogLink, 0, this.dataGridView1[1, 1].Size, Color.Green, width, height);
                 if (this.HikakuLog_Enable)
                 {
-                    this.cursortrace.DrawCursor(gp, (decimal) this.NumX_hikaku, this.NumY_hikaku, 0, this.dataGridView1[1, 1].Size, Color.Purple, width, height);
+                    this.cursortrace.DrawCursor(gp, this.NumX_hikaku, this.NumY_hikaku, 0, this.dataGridView1[1, 1].Size, Color.Purple, width, height);
                 }
             }
             else
             {
-                this.cursortrace.DrawCursor(gp, (decimal) this.NumX, this.NumY, 0, this.dataGridView1[1, 1].Size, colors[3 & this.EVC_SelABC], width, height);
+                this.cursortrace.DrawCursor(gp, this.NumX, this.NumY, 0, this.dataGridView1[1, 1].Size, colors[3 & this.EVC_SelABC], width, height);
             }
             colors.Initialize();
         }
@@ -560,86 +544,86 @@ namespace EasyWriter_6
 
         private Point DrawData(Graphics gp, System.Collections.Generic.List<string> HeadderList, System.Collections.Generic.List<string> DataList, System.Drawing.Font font, Brush brush, int OffsetX = 30, int OffsetY = 30, int Increment_X = 20, int Increment_Y = 20)
         {
-            int num = OffsetX;
-            int num2 = OffsetY;
+            int x = OffsetX;
+            int y = OffsetY;
             for (int i = 0; i < HeadderList.Count; i++)
             {
-                gp.DrawString(HeadderList[i], font, brush, (float) num, (float) num2);
+                gp.DrawString(HeadderList[i], font, brush, x, y);
                 // The colon column is left out for header-only lines, which have an empty value.
                 if (DataList[i] != "")
                 {
                     // The colon sits 200 px right of the header and the value 220 px right of it,
                     // so values line up in one column.
-                    gp.DrawString("：", font, brush, (float) (num + 200), (float) num2);
+                    gp.DrawString("：", font, brush, x + 200, y);
                 }
-                gp.DrawString(DataList[i], font, brush, (float) (num + 220), (float) num2);
-                num2 += Increment_Y;
+                gp.DrawString(DataList[i], font, brush, x + 220, y);
+                y += Increment_Y;
             }
-            return new Point(num, num2);
+            return new Point(x, y);
         }
 
         private void DrawStringMany(string str, Graphics gp, System.Drawing.Font font, Brush brush, int OffsetX = 30, int OffsetY = 30, int Increment_X = 20, int Increment_Y = 20)
         {
-            int num = OffsetX;
-            int num2 = OffsetY;
+            int x = OffsetX;
+            int y = OffsetY;
             // Text wraps at a fixed 51 characters (0x33). For example, 120 characters print as two
             // lines of 51, then one line of 18.
-            int num3 = 0x33;
+            int lineLength = 0x33;
             string s = str;
-            int num4 = 0;
+            int lineCount = 0;
             int index = 0;
             // Line breaks are flattened first so that only the fixed-width wrapping splits the
             // text.
             s = s.Replace('\n', ' ');
             s = s.Replace("\r", "");
-            num4 = s.Length / num3;
-            if (num4 > 0)
+            lineCount = s.Length / lineLength;
+            if (lineCount > 0)
             {
-                while (index < num4)
+                while (index < lineCount)
                 {
-                    string mes = s.Substring(index * num3, num3);
+                    string mes = s.Substring(index * lineLength, lineLength);
                     index++;
-                    gp.DrawString(mes, font, brush, (float) num, (float) num2);
-                    num2 += Increment_Y;
+                    gp.DrawString(mes, font, brush, x, y);
+                    y += Increment_Y;
                 }
                 // After this final remainder line, y is not advanced.
-                gp.DrawString(s.Substring(index * num3, s.Length - (index * num3)), font, brush, (float) num, (float) num2);
+                gp.DrawString(s.Substring(index * lineLength, s.Length - (index * lineLength)), font, brush, x, y);
             }
             else
             {
-                gp.DrawString(s, font, brush, (float) num, (float) num2);
-                num2 += Increment_Y;
+                gp.DrawString(s, font, brush, x, y);
+                y += Increment_Y;
             }
         }
 
         private void DrawMultiLineStrings(string[] str, Graphics gp, System.Drawing.Font font, Brush brush, int OffsetX = 30, int OffsetY = 30, int Increment_X = 20, int Increment_Y = 20)
         {
-            int num = OffsetX;
-            int num2 = OffsetY;
-            int num3 = 0x33;
+            int x = OffsetX;
+            int y = OffsetY;
+            int lineLength = 0x33;
             for (int i = 0; i < str.Length; i++)
             {
-                int num5 = 0;
+                int lineCount = 0;
                 int index = 0;
                 // Each string is wrapped separately with the same 51-character rule, so every
                 // array element starts on a fresh line.
-                num5 = str[i].Length / num3;
-                if (num5 > 0)
+                lineCount = str[i].Length / lineLength;
+                if (lineCount > 0)
                 {
-                    while (index < num5)
+                    while (index < lineCount)
                     {
-                        string mes = str[i].Substring(index * num3, num3);
+                        string mes = str[i].Substring(index * lineLength, lineLength);
                         index++;
-                        gp.DrawString(mes, font, brush, (float) num, (float) num2);
-                        num2 += Increment_Y;
+                        gp.DrawString(mes, font, brush, x, y);
+                        y += Increment_Y;
                     }
-                    gp.DrawString(str[i].Substring(index * num3, str[i].Length - (index * num3)), font, brush, (float) num, (float) num2);
-                    num2 += Increment_Y;
+                    gp.DrawString(str[i].Substring(index * lineLength, str[i].Length - (index * lineLength)), font, brush, x, y);
+                    y += Increment_Y;
                 }
                 else
                 {
-                    gp.DrawString(str[i], font, brush, (float) num, (float) num2);
-                    num2 += Increment_Y;
+                    gp.DrawString(str[i], font, brush, x, y);
+                    y += Increment_Y;
                 }
             }
         }
@@ -675,9 +659,9 @@ namespace EasyWriter_6
             // up in the print.
             this.ResetMapTable_ColorReturn(true);
             this.元に戻すToolStripMenuItem.Enabled = false;
-            g.DrawString(EVC6Language.mes_filename[this.LanguageIndex] + ((filename == "") ? "NewFile" : filename), font, brush, (float) x, (float) y);
+            g.DrawString(EVC6Language.mes_filename[this.LanguageIndex] + ((filename == "") ? "NewFile" : filename), font, brush, x, y);
             y += increment_Y;
-            g.DrawString("Map Data", font, brush, (float) x, (float) y);
+            g.DrawString("Map Data", font, brush, x, y);
             x += increment_X;
             y += increment_Y * 2;
             HeadderList.Add(EVC6Language.mes_mapfunc[this.LanguageIndex]);
@@ -693,9 +677,9 @@ namespace EasyWriter_6
             {
                 return imageArray;
             }
-            int selectedIndex = this.SelABC.SelectedIndex;
-            bool flag = this.radioButton2.Checked;
-            int num8 = this.MapEditModeSelect.SelectedIndex;
+            int savedSelABC = this.SelABC.SelectedIndex;
+            bool savedOffsetView = this.radioButton2.Checked;
+            int savedEditMode = this.MapEditModeSelect.SelectedIndex;
             // Force value mode and boost display, so that every capture shows the map cells and
             // not the axis headers.
             this.radioButton1.Checked = true;
@@ -776,10 +760,10 @@ namespace EasyWriter_6
             this.dataGridView1.DrawToBitmap(imageArray[1], new Rectangle(x, y, this.dataGridView1.Size.Width, this.dataGridView1.Size.Height));
             y += increment_Y + this.dataGridView1.Size.Height;
             // Restore the selections the user had before printing.
-            this.SelABC.SelectedIndex = selectedIndex;
-            this.radioButton1.Checked = !flag;
-            this.radioButton2.Checked = flag;
-            this.MapEditModeSelect.SelectedIndex = num8;
+            this.SelABC.SelectedIndex = savedSelABC;
+            this.radioButton1.Checked = !savedOffsetView;
+            this.radioButton2.Checked = savedOffsetView;
+            this.MapEditModeSelect.SelectedIndex = savedEditMode;
             return imageArray;
         }
     }
