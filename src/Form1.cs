@@ -1576,9 +1576,9 @@ namespace EasyWriter_6
                     String Message = EVC6Language.mes_err_connect[EVC6Language.Language];
                     // Names each part whose reported version is 0. Japanese puts the part names
                     // before the message, English after it.
-                    string option = ((COM.Data.monitor_data.disp_ver == 0) ? (EVC6Language.Language == 0 ? "ディスプレイ / " : "Display, ") : "") +
-                        ((COM.Data.monitor_data.valve_ver == 0) ? (EVC6Language.Language == 0 ? "バルブ " : "Valve ") : "");
-                    String ShowMessage = ((EVC6Language.Language == 0) ? option + Message : Message + option);
+                    string option = ((COM.Data.monitor_data.disp_ver == 0) ? (EVC6Language.Language == EVC6Language.Japanese ? "ディスプレイ / " : "Display, ") : "") +
+                        ((COM.Data.monitor_data.valve_ver == 0) ? (EVC6Language.Language == EVC6Language.Japanese ? "バルブ " : "Valve ") : "");
+                    String ShowMessage = ((EVC6Language.Language == EVC6Language.Japanese) ? option + Message : Message + option);
                     MessageBox.Show(ShowMessage);
                 }
                 return false;
@@ -3087,7 +3087,7 @@ namespace EasyWriter_6
                 EVC6Language.SetCulture(culturename);
                 // Index 1 is English and 0 is Japanese. This index selects the entries of the
                 // EVC6Language message arrays.
-                Language_index = (EVC6Language.EN == culturename)?1:0;
+                Language_index = (EVC6Language.EN == culturename)?EVC6Language.English:EVC6Language.Japanese;
                 EW6_Restart();
             }
 
@@ -3118,8 +3118,8 @@ namespace EasyWriter_6
 
         private void languageToolStripMenuItem_DropDownOpened(object sender, EventArgs e)
         {
-            japanToolStripMenuItem.Checked = (Language_index == 0);
-            englishToolStripMenuItem.Checked = (Language_index == 1);
+            japanToolStripMenuItem.Checked = (Language_index == EVC6Language.Japanese);
+            englishToolStripMenuItem.Checked = (Language_index == EVC6Language.English);
         }
 
         #endregion
