@@ -2268,10 +2268,7 @@ namespace EasyWriter_6
         /// </summary>
         public void SaveWithName()
         {
-            DialogResult r;
-            r = saveFileDialog1.ShowDialog(this);
-
-            if (r == DialogResult.Cancel)
+            if (saveFileDialog1.ShowDialog(this) == DialogResult.Cancel)
             {
                 return;
             }
@@ -2344,10 +2341,7 @@ namespace EasyWriter_6
         #region"ファイルを開く"
         public void OpenSet()
         {
-            DialogResult r;
-            r = openFileDialog1.ShowDialog(this);
-
-            if (r == DialogResult.Cancel)
+            if (openFileDialog1.ShowDialog(this) == DialogResult.Cancel)
             {
                 return;
             }
@@ -3074,8 +3068,7 @@ namespace EasyWriter_6
         #region"言語変更関係"
         private String GetCurrentCultureName()
         {
-            System.Globalization.CultureInfo ci = System.Threading.Thread.CurrentThread.CurrentUICulture;
-            return ci.Name;
+            return System.Threading.Thread.CurrentThread.CurrentUICulture.Name;
         }
         private void CultureSet(String culturename)
         {

@@ -13,8 +13,7 @@ namespace EasyWriter_6
         }
         private string ToStrVersion(int num)
         {
-            string str = string.Format("{0,0:F2}", num / 100.0);
-            return str;
+            return string.Format("{0,0:F2}", num / 100.0);
         }
         /// <summary>
         /// A value of 0 means that unit did not report a version.
