@@ -442,7 +442,7 @@ namespace EasyWriter_6
 
         #region"変数"
         /// <summary>
-        /// 画像函数
+        /// 画像関数
         /// </summary>
         private bool ImageSendMasterEnable = false;
         /// <summary>
